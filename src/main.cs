@@ -1,0 +1,262 @@
+using DevExpress.Utils.Extensions;
+using DevExpress.XtraBars.FluentDesignSystem;
+using DevExpress.XtraGrid;
+using DevExpress.XtraSplashScreen;
+using DevExpress.XtraSplashScreen.Fluent;
+using dlsapi.Models;
+using Newtonsoft.Json;
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Formatting;
+using System.Windows.Forms;
+
+namespace Downtime_Logs_System
+{
+    public partial class main : FluentDesignForm
+    {
+        private HttpResponseMessage response;
+        public main()
+        {
+            InitializeComponent();
+        }
+        /// <summary>
+        /// Each area opens a fresh instance of its screen inside panel1, replacing whatever was
+        /// shown there before.
+        /// </summary>
+        private void accordionControl1_SelectedElementChanged(object sender, DevExpress.XtraBars.Navigation.SelectedElementChangedEventArgs e)
+        {
+            if(e.Element == accordionControlElementFP)
+            {
+                panel1.Controls.Clear();
+                flour_packing f = new flour_packing();
+                // A form must be set to non-top-level before it can be added to another control's
+                // Controls collection.
+                f.TopLevel = false;
+                f.Dock = DockStyle.Fill;
+                // Show is still needed for a hosted form, otherwise it stays hidden inside the
+                // panel.
+                f.Show();
+                panel1.Controls.Add(f);
+            }
+            else if(e.Element == accordionControlElementBP)
+            {
+                panel1.Controls.Clear();
+                bran_packing bp = new bran_packing();
+                bp.TopLevel = false;
+                bp.Dock = DockStyle.Fill;
+                bp.Show();
+                panel1.Controls.Add(bp);
+            }
+            else if (e.Element == accordionControlElementMill)
+            {
+                panel1.Controls.Clear();
+                mill bp = new mill();
+                bp.TopLevel = false;
+                bp.Dock = DockStyle.Fill;
+                bp.Show();
+                panel1.Controls.Add(bp);
+            }
+            else if (e.Element == accordionControlElementRWBCWB)
+            {
+                panel1.Controls.Clear();
+                rwb_cwb bp = new rwb_cwb();
+                bp.TopLevel = false;
+                bp.Dock = DockStyle.Fill;
+                bp.Show();
+                panel1.Controls.Add(bp);
+            }
+            else if (e.Element == accordionControlElementSilo)
+            {
+                panel1.Controls.Clear();
+                silo bp = new silo();
+                bp.TopLevel = false;
+                bp.Dock = DockStyle.Fill;
+                bp.Show();
+                panel1.Controls.Add(bp);
+            }
+            else
+            {
+                panel1.Controls.Clear();
+            }
+        }
+        /// <summary>
+        /// Covers this form with a DevExpress overlay while a server call is running.
+        /// </summary>
+        IOverlaySplashScreenHandle ShowProgressPanel()
+        {
+            return SplashScreenManager.ShowOverlayForm(this);
+        }
+        void CloseProgressPanel(IOverlaySplashScreenHandle handle)
+        {
+            // The handle is null when the user answered No or the overlay was never opened, so
+            // closing is skipped.
+            if (handle != null)
+                SplashScreenManager.CloseOverlayForm(handle);
+        }
+        private void barButtonItemCalaca_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            // The branch is stored before the question is asked.
+            GlobalVariable.branch = "Calaca";
+            DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to Change Branch to " + GlobalVariable.branch + "?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (dialog == DialogResult.Yes)
+            {
+                // On Yes, the title shows the new branch and the open dashboard is cleared.
+                this.Text = "Downtime Logs System [" + GlobalVariable.branch + "]";
+                panel1.Controls.Clear();
+                // Setting this to null raises SelectedElementChanged, which lands in its else
+                // branch.
+                accordionControl1.SelectedElement = null;
+                ribbonControlMain.Minimized = true;
+            }
+        }
+
+        private void barButtonItemCalamba_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            GlobalVariable.branch = "Calamba";
+            DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to Change Branch to " + GlobalVariable.branch + "?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            if (dialog == DialogResult.Yes)
+            {
+                this.Text = "Downtime Logs System [" + GlobalVariable.branch + "]";
+                panel1.Controls.Clear();
+                accordionControl1.SelectedElement = null;
+                ribbonControlMain.Minimized = true;
+            }
+        }
+        private void main_Load(object sender, EventArgs e)
+        {
+            ribbonControlMain.Minimized = true;
+            // Each check compares against a module name as stored in accessmodule, so renaming a
+            // module means changing the matching string here.
+            if (!GlobalVariable.accessmodule.Contains("Department"))
+            {
+                barButtonItemDepartment.Enabled = false;
+            }
+            if (!GlobalVariable.accessmodule.Contains("Access Right"))
+            {
+                barButtonItemAccessRight.Enabled = false;
+            }
+            if (!GlobalVariable.accessmodule.Contains("Log Details"))
+            {
+                barButtonItemLogDetails.Enabled = false;
+            }
+            if (!GlobalVariable.accessmodule.Contains("User"))
+            {
+                barButtonItemUser.Enabled = false;
+            }
+            if (!GlobalVariable.accessmodule.Contains("Change Branch"))
+            {
+                // Branch switching hides the whole ribbon page instead of disabling its two
+                // buttons.
+                ribbonPageChangebranch.Visible = false;
+            }
+            if (!GlobalVariable.accessmodule.Contains("FP - Dashboard"))
+            {
+                accordionControlElementFP.Enabled = false;
+            }
+            if (!GlobalVariable.accessmodule.Contains("BP - Dashboard"))
+            {
+                accordionControlElementBP.Enabled = false;
+            }
+            if (!GlobalVariable.accessmodule.Contains("MILL - Dashboard"))
+            {
+                accordionControlElementMill.Enabled = false;
+            }
+            if (!GlobalVariable.accessmodule.Contains("SILO - Dashboard"))
+            {
+                accordionControlElementSilo.Enabled = false;
+            }
+            if (!GlobalVariable.accessmodule.Contains("RWB/CWB - Dashboard"))
+            {
+                accordionControlElementRWBCWB.Enabled = false;
+            }
+        }
+
+        private void barButtonItemLogDetails_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            // The main window stays disabled while the maintenance screen is open.
+            Enabled = false;
+            // Stored so other screens can reach this window.
+            GlobalVariable.main = this;
+            main_logdetails m = new main_logdetails();
+            m.Show();
+            ribbonControlMain.Minimized = true;
+        }
+
+        private async void main_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            IOverlaySplashScreenHandle handle = null;
+            try
+            {
+                // Answering No keeps the window open.
+                DialogResult delete = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to Logout?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (delete == DialogResult.Yes)
+                {
+                    handle = ShowProgressPanel();
+                    // Only the Id is filled in, taken from GlobalVariable.login_id, to identify
+                    // the session being logged out on the server.
+                    LoginHistory his = new LoginHistory();
+                    his.Id = GlobalVariable.login_id;
+                     // The call is awaited, so the closing handler has already returned by the
+                     // time the response arrives.
+                     response = await GlobalVariable.httpclient().PutAsJsonAsync("login/history", his);
+                    if (response.IsSuccessStatusCode)
+                    {
+                        // The login screen opens again only after the server accepts the logout.
+                        login m = new login();
+                        m.Show();
+                    }
+                    else
+                    {
+                        e.Cancel = true;
+                    }
+                }
+                else
+                {
+                    e.Cancel = true;
+                }
+            }
+            catch (Exception ex)
+            {
+                // Any failure from the request is shown in full to the user.
+                CloseProgressPanel(handle);
+                DevExpress.XtraEditors.XtraMessageBox.Show(ex.ToString());
+                Enabled = true;
+            }
+            finally
+            {
+                // Runs on every path, so the overlay is removed and the window re-enabled whatever
+                // the outcome.
+                CloseProgressPanel(handle);
+                Enabled = true;
+            }
+        }
+
+        private void barButtonItemUser_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Enabled = false;
+            GlobalVariable.main = this;
+            main_user m = new main_user();
+            m.Show();
+            ribbonControlMain.Minimized = true;
+        }
+
+        private void barButtonItemDepartment_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Enabled = false;
+            GlobalVariable.main = this;
+            main_department m = new main_department();
+            m.Show();
+            ribbonControlMain.Minimized = true;
+        }
+
+        private void barButtonItemAccessRight_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
+        {
+            Enabled = false;
+            GlobalVariable.main = this;
+            main_access m = new main_access();
+            m.Show();
+            ribbonControlMain.Minimized = true;
+        }
+    }
+}
