@@ -12,7 +12,6 @@ using System.Net.Http.Headers;
 using System.Windows.Forms;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraEditors.DXErrorProvider;
-using DevExpress.XtraEditors.ViewInfo;
 using System.ComponentModel;
 using System.Timers;
 

@@ -9,8 +9,6 @@ using DevExpress.Utils;
 using DevExpress.XtraGrid.Columns;
 using DevExpress.XtraGrid.Views.BandedGrid;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 using DevExpress.XtraSplashScreen;
 using Newtonsoft.Json;
 using System.Net.Http;

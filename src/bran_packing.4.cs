@@ -1,4 +1,3 @@
-using Downtime_Logs_System.Forms;
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;

@@ -1,6 +1,5 @@
 using DevExpress.XtraEditors;
 using DevExpress.XtraEditors.DXErrorProvider;
-using Downtime_Logs_System.usercontrol;
 using System;
 using System.Collections.Generic;
 using System.Net.Http;
@@ -10,7 +9,6 @@ using dlsapi.Models;
 using DevExpress.XtraBars;
 using DevExpress.XtraSplashScreen;
 using Newtonsoft.Json.Linq;
-using DevExpress.XtraReports.UI;
 
 namespace Downtime_Logs_System
 {

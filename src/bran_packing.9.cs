@@ -8,8 +8,6 @@ using System.Net.Http;
 using System.Windows.Forms;
 using DevExpress.XtraSplashScreen;
 using System.Drawing.Drawing2D;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraPrinting.Preview;
 
 namespace Downtime_Logs_System
 {

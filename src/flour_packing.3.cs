@@ -4,25 +4,17 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking2010.Views;
 using Newtonsoft.Json;
 using DevExpress.XtraGrid.Columns;
 using System.Net.Http;
-using DevExpress.Data.PLinq.Helpers;
 using Newtonsoft.Json.Linq;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using System.Net;
-using DevExpress.LookAndFeel;
-using DevExpress.XtraBars.Alerter;
-using DevExpress.XtraGrid.Menu;
 using DevExpress.XtraBars.Navigation;
 using System.Net.Http.Headers;
 using static System.Net.WebRequestMethods;
 using System.Security.Policy;
-using DevExpress.Utils.Extensions;
-using DevExpress.XtraGrid.Views.Base;
 namespace Downtime_Logs_System
 {
     public partial class flour_packing: DevExpress.XtraEditors.XtraForm
@@ -215,7 +207,7 @@ namespace Downtime_Logs_System
 				var View = gridViewForDrafts;
 				// Reads the focused drafts row, so it depends on a row having been clicked in
 				// gridViewForDrafts first.
-				response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + View.GetRowCellValue(View.FocusedRowHandle, View.Columns["shift"]) + "&branch=" + GlobalVariable.branch + "&branch=Flour Packing");
+				response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + View.GetRowCellValue(View.FocusedRowHandle, View.Columns["shift"]) + "&branch=" + GlobalVariable.branch + "&location=Flour Packing");
 				if (response.IsSuccessStatusCode)
 				{
 					splitContainerControl.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel1;
@@ -245,7 +237,7 @@ namespace Downtime_Logs_System
 					}
 					if (View.GetRowCellValue(View.FocusedRowHandle, View.Columns["category"]).ToString() == "C-Line-B")
 					{
-						tabPaneCreate.SelectedPage = tabNavigationPageCreateCLineA;
+						tabPaneCreate.SelectedPage = tabNavigationPageCreateCLineB;
 					}
 					// The body is read only after the layout has switched, so the edit panel
 					// appears even when the array is empty.

@@ -1,9 +1,7 @@
-using Downtime_Logs_System.Downtime.create_downtimeform;
 using DevExpress.XtraSplashScreen;
 using dlsapi.Models;
 using DevExpress.XtraEditors.DXErrorProvider;
 using DevExpress.XtraEditors.Repository;
-using DevExpress.XtraEditors.Popup;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Net.Http;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.Controls;
 using DevExpress.XtraBars;
 using DevExpress.XtraSplashScreen;
 using Newtonsoft.Json;

@@ -6,9 +6,6 @@ using DevExpress.XtraEditors.DXErrorProvider;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting.BarCode;
-using DevExpress.XtraReports.UI;
-using DevExpress.XtraReports.Parameters;
 
 
 namespace Downtime_Logs_System
@@ -54,7 +51,7 @@ namespace Downtime_Logs_System
                 // above.
                 if (response.IsSuccessStatusCode)
                 {
-                    splitContainerControl.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel2;
+                    splitContainerControl.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel1;
                     simpleButtonCreate.Text = "Cancel Adding";
                     string json = await response.Content.ReadAsStringAsync();
 
@@ -269,7 +266,7 @@ namespace Downtime_Logs_System
                 response = await GlobalVariable.httpclient().GetAsync("downtime/filter1?id=" + view.GetRowCellValue(view.FocusedRowHandle, view.Columns["id"])?.ToString());
                 if (response.IsSuccessStatusCode)
                 {
-                    splitContainerControl.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel2;
+                    splitContainerControl.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel1;
                     simpleButtonCreate.Text = "Cancel Revision";
                     string json = await response.Content.ReadAsStringAsync();
                     GlobalVariable.fp = this;

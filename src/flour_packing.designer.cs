@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
 using Newtonsoft.Json;
-using DevExpress.XtraGrid.Filter;
 using DevExpress.XtraSplashScreen;
 
 namespace Downtime_Logs_System
@@ -13,7 +12,6 @@ namespace Downtime_Logs_System
     public partial class flour_packing :   DevExpress.XtraEditors.XtraForm
     {
        
-        private System.Net.Http.HttpResponseMessage response;
       
         private create_downtime aline1;
         private create_downtime aline2;
@@ -21,7 +19,6 @@ namespace Downtime_Logs_System
         private create_downtime bline2;
         private create_downtime clinea;
         private create_downtime clineb;
-        public string query;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
         private DevExpress.XtraEditors.SplitContainerControl splitContainerControl;
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel2;

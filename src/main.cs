@@ -1,8 +1,6 @@
-using DevExpress.Utils.Extensions;
 using DevExpress.XtraBars.FluentDesignSystem;
 using DevExpress.XtraGrid;
 using DevExpress.XtraSplashScreen;
-using DevExpress.XtraSplashScreen.Fluent;
 using dlsapi.Models;
 using Newtonsoft.Json;
 using System;

@@ -3,28 +3,16 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Linq;
 using System.Windows.Forms;
-using DevExpress.Export;
-using DevExpress.XtraBars.Alerter;
 using DevExpress.XtraEditors;
-using DevExpress.XtraEditors.ButtonPanel;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraEditors.Mask;
 using DevExpress.XtraEditors.Repository;
 using DevExpress.XtraGrid;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Helpers;
-using DevExpress.XtraGrid.Registrator;
-using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraSplashScreen;
-using Downtime_Logs_System.Model;
-using Downtime_Logs_System.Reports;
 using Newtonsoft.Json;
 using System.Net.Http;
 using System.Data.SqlTypes;
 using DevExpress.XtraBars.Navigation;
-using DevExpress.XtraPrinting.Preview;
 
 namespace Downtime_Logs_System
 {

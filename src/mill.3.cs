@@ -8,11 +8,8 @@ using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
-using DevExpress.XtraPrinting;
-using DevExpress.Data;
 using DevExpress.XtraSplashScreen;
 using Newtonsoft.Json;
-using DevExpress.XtraReports.UI;
 
 namespace Downtime_Logs_System
 {

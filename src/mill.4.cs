@@ -1,8 +1,5 @@
-using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraSplashScreen;
-using Downtime_Logs_System.UserControl;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;

@@ -1,4 +1,3 @@
-using DevExpress.Mvvm.Native;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -10,12 +9,9 @@ using System.Windows.Forms;
 using dlsapi.Models;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Base;
-using DevExpress.XtraGrid.Views.BandedGrid.Drawing;
 using DevExpress.XtraSplashScreen;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using DevExpress.XtraEditors.Controls;
 
 namespace Downtime_Logs_System
 {
@@ -23,7 +19,7 @@ namespace Downtime_Logs_System
     {
         /// <summary>
         /// This handler opens the reviewer's context menu for records whose status contains
-        /// "Noted". Review and Logs are hidden there.
+        /// "Noted", with Review and Logs.
         /// </summary>
         private async void gridViewForReview_RowCellClick(object sender, DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs e)
         {
@@ -62,14 +58,14 @@ namespace Downtime_Logs_System
                             // id and sets the item visibility.
                             if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
 
-                            barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemReview.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
-                            barButtonItemApprove.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
-                            barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemReview.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            barButtonItemApprove.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
 
                         }
                     }
@@ -95,8 +91,7 @@ namespace Downtime_Logs_System
         }
 
         /// <summary>
-        /// This handler opens the approver's context menu. Approve and Logs are hidden, and Review
-        /// stays visible.
+        /// This handler opens the approver's context menu, with Approve and Logs.
         /// </summary>
         private async void gridViewForApprove_RowCellClick(object sender, DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs e)
         {
@@ -126,14 +121,14 @@ namespace Downtime_Logs_System
                         {
                             if ( e.Button == MouseButtons.Right ) popupMenu1.ShowPopup(Control.MousePosition);
 
-                            barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemReview.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemApprove.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
-                            barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
-                            barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemReview.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemApprove.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
 
                         }
                     }
@@ -180,20 +175,20 @@ namespace Downtime_Logs_System
                         string json = await response.Content.ReadAsStringAsync();
                         JObject jsonObject = JObject.Parse(json);
 
-                        // Only a status containing "Declined" opens the revision menu. Revise is
-                        // hidden there, and every other action stays visible.
+                        // Only a status containing "Declined" opens the revision menu, with Revise
+                        // and Logs.
                         if (jsonObject["status"].ToString().Contains("Declined"))
                         {
                             if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
 
-                            barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemReview.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemApprove.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
-                            barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
-                            barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemReview.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemApprove.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
 
                         }
                     }

@@ -10,7 +10,6 @@ using System.Net.Http.Headers;
 using dlsapi.Models;
 using Newtonsoft.Json.Linq;
 using System.Security.Cryptography;
-using DevExpress.XtraEditors.Controls;
 
 namespace Downtime_Logs_System
 {

@@ -1,5 +1,4 @@
 using DevExpress.XtraEditors;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraSplashScreen;
 using dlsapi.Models;
 using Newtonsoft.Json;

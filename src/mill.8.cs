@@ -1,12 +1,7 @@
 using DevExpress.XtraGrid.Views.Grid;
-using Downtime_Logs_System.Forms;
-using Downtime_Logs_System.Forms.Options;
-using Downtime_Logs_System.Forms.Reports.Rlist;
-using Downtime_Logs_System.Models;
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraSplashScreen;
-using Downtime_Logs_System.Models.qdowntimelogs;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -14,7 +9,6 @@ using System.Data;
 using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
-using Downtime_Logs_System.Forms.Milling;
 using DevExpress.XtraGrid;
 
 namespace Downtime_Logs_System

@@ -1,9 +1,7 @@
 using DevExpress.Utils;
 using DevExpress.XtraEditors;
 using DevExpress.XtraGrid.Columns;
-using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
@@ -16,8 +14,6 @@ using Newtonsoft.Json.Linq;
 using static Downtime_Logs_System.create_downtime;
 using DevExpress.XtraSplashScreen;
 using System.Net.Http.Formatting;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 using System.Drawing.Printing;
 
 namespace Downtime_Logs_System

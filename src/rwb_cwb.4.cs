@@ -9,11 +9,8 @@ using DevExpress.XtraEditors;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using DevExpress.XtraBars;
-using DevExpress.XtraBars.Docking2010;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using DevExpress.XtraGrid;
-using DevExpress.LookAndFeel;
 using DevExpress.XtraSplashScreen;
 
 namespace Downtime_Logs_System

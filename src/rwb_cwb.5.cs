@@ -9,10 +9,7 @@ using System.Net.Http;
 using System.Net.Http.Headers;
 using Newtonsoft.Json.Serialization;
 using System.Net;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using System.Media;
-using DevExpress.XtraEditors.Controls;
-using DevExpress.XtraGrid.Views.Base.ViewInfo;
 using DevExpress.XtraSplashScreen;
 using dlsapi.Models;
 

@@ -1,6 +1,4 @@
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraPrinting;
-using DevExpress.XtraReports.UI;
 using DevExpress.XtraSplashScreen;
 using dlsapi.Models;
 using Downtime_Logs_System.Properties;
@@ -10,17 +8,10 @@ using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Windows.Forms;
-using TimePicker;
-using DevExpress.XtraEditors.Mask;
-using Downtime_Logs_System.Reports;
 using System.Net.NetworkInformation;
 using DevExpress.XtraGrid.Columns;
 using System.Media;
-using DevExpress.XtraPrinting.Preview;
-using DevExpress.XtraReports.Parameters;
 using System.Drawing.Printing;
-using Downtime_Logs_System.DataAccess;
-using DevExpress.XtraGrid.Views.Layout;
 using DevExpress.XtraEditors;
 
 namespace Downtime_Logs_System

@@ -1,7 +1,5 @@
 using DevExpress.XtraGrid;
-using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraGrid.Views.Grid;
-using DevExpress.XtraPrinting.Native;
 using DevExpress.XtraSplashScreen;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -43,7 +41,7 @@ namespace Downtime_Logs_System
 
                 if (response.IsSuccessStatusCode)
                 {
-                    splitContainerControl.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel2;
+                    splitContainerControl.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel1;
                     simpleButtonCreate.Text = "Cancel Adding";
                     string jsons = await response.Content.ReadAsStringAsync();
                     GlobalVariable.rwb_cwb = this;
@@ -57,7 +55,7 @@ namespace Downtime_Logs_System
                         comboBoxEditShift.Enabled = false;
                         comboBoxEditShiftMiller.Enabled = false;
 
-                        splitContainerControlActions.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel1;
+                        splitContainerControlActions.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel2;
 
                         //transfer data to the controls / gridview
                         //MillA
@@ -144,7 +142,7 @@ namespace Downtime_Logs_System
 
                 if (response.IsSuccessStatusCode)
                 {
-                    splitContainerControl.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel2;
+                    splitContainerControl.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel1;
                     simpleButtonCreate.Text = "Cancel Revision";
                     string jsons = await response.Content.ReadAsStringAsync();
                     GlobalVariable.rwb_cwb = this;
@@ -157,7 +155,7 @@ namespace Downtime_Logs_System
                         comboBoxEditShiftMiller.Text = jsonObj["shiftmiller"].ToString();
                         comboBoxEditShift.Enabled = false;
                         comboBoxEditShiftMiller.Enabled = false;
-                        splitContainerControlActions.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel1;
+                        splitContainerControlActions.PanelVisibility = DevExpress.XtraEditors.SplitPanelVisibility.Panel2;
 
                         //transfer data to the controls / gridview
                         //MillA

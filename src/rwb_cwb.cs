@@ -7,7 +7,6 @@ using DevExpress.XtraEditors;
 using System.Net.Http;
 using Newtonsoft.Json;
 using System.Net.Http.Headers;
-using DevExpress.XtraPrinting;
 using DevExpress.Utils.VisualEffects;
 
 namespace Downtime_Logs_System

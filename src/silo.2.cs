@@ -10,19 +10,11 @@ using System.Linq;
 using System.Net.Http;
 using System.Windows.Forms;
 using DevExpress.XtraBars;
-using DevExpress.XtraPrinting;
 using DevExpress.XtraBars.Navigation;
-using DevExpress.XtraGrid.Views.Grid.ViewInfo;
 using DevExpress.XtraGrid.Views.Grid;
 using static Downtime_Logs_System.GlobalVariable;
-using DevExpress.XtraPrintingLinks;
-using DevExpress.XtraReports.UserDesigner;
-using DevExpress.Data.Linq.Helpers;
 using DevExpress.XtraSplashScreen;
-using static Downtime_Logs_System.Models;
 using System.Net.Http.Headers;
-using DevExpress.Export;
-using DevExpress.XtraPrinting.Preview;
 
 namespace Downtime_Logs_System
 {

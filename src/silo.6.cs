@@ -1,6 +1,5 @@
 using DevExpress.XtraBars;
 using DevExpress.XtraEditors;
-using DevExpress.XtraGrid.Views.Base;
 using DevExpress.XtraSplashScreen;
 using DevExpress.XtraGrid.Views.Grid;
 using Newtonsoft.Json;

@@ -1,0 +1,14 @@
+// Part of the dlsapi stand-in (stubs/dlsapi): the request models of the downtime service,
+// compiled into both the stand-in service and the program (Downtime_Logs_System.csproj links them).
+using System;
+
+namespace dlsapi.Models
+{
+    public class DowntimeHistory
+    {
+        public int DtId { get; set; }
+        public string Branch { get; set; }
+        public string Details { get; set; }
+        public string Tby { get; set; }
+    }
+}

@@ -1,0 +1,12 @@
+// Part of the dlsapi stand-in (stubs/dlsapi): the request models of the downtime service,
+// compiled into both the stand-in service and the program (Downtime_Logs_System.csproj links them).
+using System;
+
+namespace dlsapi.Models
+{
+    public class Login
+    {
+        public string Username { get; set; }
+        public string Password { get; set; }
+    }
+}

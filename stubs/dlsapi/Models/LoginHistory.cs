@@ -1,0 +1,13 @@
+// Part of the dlsapi stand-in (stubs/dlsapi): the request models of the downtime service,
+// compiled into both the stand-in service and the program (Downtime_Logs_System.csproj links them).
+using System;
+
+namespace dlsapi.Models
+{
+    public class LoginHistory
+    {
+        public int Id { get; set; }
+        public string Username { get; set; }
+        public string Branch { get; set; }
+    }
+}
