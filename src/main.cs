@@ -94,12 +94,12 @@ namespace Downtime_Logs_System
         }
         private void barButtonItemCalaca_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            // The branch is stored before the question is asked.
-            GlobalVariable.branch = "Calaca";
-            DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to Change Branch to " + GlobalVariable.branch + "?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to Change Branch to Calaca?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (dialog == DialogResult.Yes)
             {
-                // On Yes, the title shows the new branch and the open dashboard is cleared.
+                // Only on Yes the branch changes, the title shows it and the open dashboard is
+                // cleared.
+                GlobalVariable.branch = "Calaca";
                 this.Text = "Downtime Logs System [" + GlobalVariable.branch + "]";
                 panel1.Controls.Clear();
                 // Setting this to null raises SelectedElementChanged, which lands in its else
@@ -111,10 +111,10 @@ namespace Downtime_Logs_System
 
         private void barButtonItemCalamba_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            GlobalVariable.branch = "Calamba";
-            DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to Change Branch to " + GlobalVariable.branch + "?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+            DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to Change Branch to Calamba?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
             if (dialog == DialogResult.Yes)
             {
+                GlobalVariable.branch = "Calamba";
                 this.Text = "Downtime Logs System [" + GlobalVariable.branch + "]";
                 panel1.Controls.Clear();
                 accordionControl1.SelectedElement = null;

@@ -1,0 +1,500 @@
+// Stand-in for DevExpress DevExpress.XtraEditors and DevExpress.XtraEditors.Controls (stubs/DevExpress):
+// XtraForm, XtraMessageBox (a modal XtraMessageBoxForm), the editors (SimpleButton, LabelControl, TextEdit,
+// MemoEdit, ComboBoxEdit), SplitContainerControl and the ControlNavigator that GridControl embeds,
+// each built on System.Windows.Forms.
+using System;
+using System.Collections.Generic;
+using System.ComponentModel;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using DevExpress.XtraEditors.Controls;
+using DevExpress.XtraEditors.Repository;
+
+namespace DevExpress.XtraEditors.Controls
+{
+    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+
+    /// <summary>Items of a RepositoryItemComboBox.</summary>
+    public class ComboBoxItemCollection : DevExpress.Utils.DXCollection<object> { }
+}
+
+namespace DevExpress.XtraEditors
+{
+    public class FormIconOptions
+    {
+        private readonly Form form;
+        private System.Drawing.Image image;
+        internal FormIconOptions(Form form) { this.form = form; }
+
+        /// <summary>The form's icon, made from this picture.</summary>
+        public System.Drawing.Image Image
+        {
+            get => image;
+            set
+            {
+                image = value;
+                if (value is Bitmap bmp)
+                {
+                    try { form.Icon = System.Drawing.Icon.FromHandle(bmp.GetHicon()); } catch { }
+                }
+            }
+        }
+    }
+
+    public class XtraForm : Form
+    {
+        public XtraForm() { IconOptions = new FormIconOptions(this); }
+        public FormIconOptions IconOptions { get; }
+    }
+
+    /// <summary>The modal window XtraMessageBox.Show opens (found in Application.OpenForms).</summary>
+    public class XtraMessageBoxForm : XtraForm
+    {
+        public XtraMessageBoxForm(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            Message = text ?? "";
+            Text = caption ?? "";
+            Buttons = buttons;
+            MessageIcon = icon;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = false;
+            MinimizeBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            Font = SystemFonts.MessageBoxFont ?? Font;
+
+            var body = new Panel { Dock = DockStyle.Fill, AutoScroll = true, Padding = new Padding(12) };
+            var label = new Label { Name = "labelMessage", AutoSize = true, MaximumSize = new Size(560, 0), Text = Message, Location = new Point(12, 12) };
+            var sysIcon = IconOf(icon);
+            if (sysIcon != null)
+            {
+                body.Controls.Add(new PictureBox { Image = sysIcon.ToBitmap(), Size = new Size(32, 32), Location = new Point(12, 12), SizeMode = PictureBoxSizeMode.CenterImage });
+                label.Left = 56;
+            }
+            body.Controls.Add(label);
+
+            var bar = new FlowLayoutPanel { Dock = DockStyle.Bottom, FlowDirection = FlowDirection.RightToLeft, Height = 42, Padding = new Padding(6) };
+            var results = ResultsOf(buttons);
+            foreach (var r in results.Reverse())
+            {
+                var b = new Button { Text = r.ToString(), DialogResult = r, Name = "button" + r, Width = 80, Height = 26 };
+                bar.Controls.Add(b);
+                if (r == results[0]) AcceptButton = b;
+                if (r == DialogResult.Cancel || r == DialogResult.No || results.Length == 1) CancelButton = b;
+            }
+            Controls.Add(body);
+            Controls.Add(bar);
+
+            var pref = label.PreferredSize;
+            int width = Math.Max(Math.Min(label.Left + pref.Width + 40, 660), 260);
+            int height = Math.Min(Math.Max(pref.Height, 32) + 24 + bar.Height + 40, 520);
+            ClientSize = new Size(width, height - 40 + 12);
+        }
+
+        /// <summary>The text shown.</summary>
+        public string Message { get; }
+        public MessageBoxButtons Buttons { get; }
+        public MessageBoxIcon MessageIcon { get; }
+
+        static DialogResult[] ResultsOf(MessageBoxButtons b)
+        {
+            switch (b)
+            {
+                case MessageBoxButtons.OKCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
+                case MessageBoxButtons.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
+                case MessageBoxButtons.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
+                case MessageBoxButtons.RetryCancel: return new[] { DialogResult.Retry, DialogResult.Cancel };
+                case MessageBoxButtons.AbortRetryIgnore: return new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore };
+                default: return new[] { DialogResult.OK };
+            }
+        }
+
+        static System.Drawing.Icon IconOf(MessageBoxIcon icon)
+        {
+            switch (icon)
+            {
+                case MessageBoxIcon.Error: return SystemIcons.Error;          // also Hand, Stop
+                case MessageBoxIcon.Question: return SystemIcons.Question;
+                case MessageBoxIcon.Warning: return SystemIcons.Warning;      // also Exclamation
+                case MessageBoxIcon.Information: return SystemIcons.Information; // also Asterisk
+                default: return null;
+            }
+        }
+    }
+
+    public static class XtraMessageBox
+    {
+        public static DialogResult Show(string text) => Show(null, text, "", MessageBoxButtons.OK, MessageBoxIcon.None);
+        public static DialogResult Show(string text, string caption) => Show(null, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None);
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => Show(null, text, caption, buttons, MessageBoxIcon.None);
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => Show(null, text, caption, buttons, icon);
+
+        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            using (var form = new XtraMessageBoxForm(text, caption, buttons, icon))
+                return owner != null ? form.ShowDialog(owner) : form.ShowDialog();
+        }
+    }
+
+    public class SimpleButtonImageOptions
+    {
+        private readonly Button button;
+        internal SimpleButtonImageOptions(Button button) { this.button = button; }
+        public System.Drawing.Image Image
+        {
+            get => button.Image;
+            set
+            {
+                button.Image = value;
+                button.ImageAlign = ContentAlignment.MiddleLeft;
+                button.TextImageRelation = value != null ? TextImageRelation.ImageBeforeText : TextImageRelation.Overlay;
+            }
+        }
+    }
+
+    public class SimpleButton : Button
+    {
+        public SimpleButton() { ImageOptions = new SimpleButtonImageOptions(this); }
+        public SimpleButtonImageOptions ImageOptions { get; }
+    }
+
+    public class LabelControl : Label
+    {
+        public LabelControl() { AutoSize = true; }
+    }
+
+    /// <summary>Base of the editors: a control that hosts one WinForms editor and forwards its input events.</summary>
+    public abstract class BaseEdit : Control
+    {
+        private Control inner;
+
+        protected void Host(Control editor)
+        {
+            inner = editor;
+            editor.Dock = DockStyle.Fill;
+            editor.TextChanged += (s, e) => OnTextChanged(e);
+            editor.KeyPress += (s, e) => OnKeyPress(e);
+            editor.KeyDown += (s, e) => OnKeyDown(e);
+            editor.KeyUp += (s, e) => OnKeyUp(e);
+            editor.Click += (s, e) => OnClick(e);
+            editor.DoubleClick += (s, e) => OnDoubleClick(e);
+            Controls.Add(editor);
+        }
+
+        protected override void OnGotFocus(EventArgs e)
+        {
+            base.OnGotFocus(e);
+            inner?.Focus();
+        }
+
+        public override bool Focused => base.Focused || (inner != null && inner.Focused);
+    }
+
+    public class TextEdit : BaseEdit
+    {
+        internal readonly TextBox box = new TextBox();
+        private readonly RepositoryItemTextEdit properties;
+
+        public TextEdit()
+        {
+            properties = CreateProperties();
+            properties.Changed += ApplyProperties;
+            Host(box);
+            Size = new Size(100, 20);
+            ApplyProperties();
+        }
+
+        protected virtual RepositoryItemTextEdit CreateProperties() => new RepositoryItemTextEdit();
+
+        public RepositoryItemTextEdit Properties => properties;
+
+        public override string Text
+        {
+            get => box.Text;
+            set => box.Text = value ?? "";
+        }
+
+        private void ApplyProperties()
+        {
+            box.ReadOnly = properties.ReadOnly;
+            box.PasswordChar = properties.PasswordChar;
+            box.UseSystemPasswordChar = properties.UseSystemPasswordChar;
+        }
+    }
+
+    public class MemoEdit : TextEdit
+    {
+        public MemoEdit()
+        {
+            box.Multiline = true;
+            box.AcceptsReturn = true;
+            box.WordWrap = true;
+            box.ScrollBars = ScrollBars.Vertical;
+            Size = new Size(100, 96);
+        }
+
+        protected override RepositoryItemTextEdit CreateProperties() => new RepositoryItemMemoEdit();
+
+        public new RepositoryItemMemoEdit Properties => (RepositoryItemMemoEdit)base.Properties;
+    }
+
+    /// <summary>A combo box that accepts free text; its list is Properties.Items.</summary>
+    public class ComboBoxEdit : BaseEdit
+    {
+        private readonly ComboBox box = new ComboBox();
+        private readonly RepositoryItemComboBox properties = new RepositoryItemComboBox();
+
+        public ComboBoxEdit()
+        {
+            box.DropDownStyle = ComboBoxStyle.DropDown;
+            Host(box);
+            Size = new Size(100, 20);
+            properties.Changed += SyncItems;
+            box.SelectedIndexChanged += (s, e) => SelectedValueChanged?.Invoke(this, EventArgs.Empty);
+            box.KeyPress += (s, e) => { if (properties.TextEditStyle != TextEditStyles.Standard) e.Handled = true; };
+            box.MouseDown += (s, e) => { if (properties.TextEditStyle != TextEditStyles.Standard && box.Enabled) box.DroppedDown = true; };
+        }
+
+        public RepositoryItemComboBox Properties => properties;
+
+        /// <summary>Raised when the chosen item changes.</summary>
+        public event EventHandler SelectedValueChanged;
+
+        public override string Text
+        {
+            get => box.Text;
+            set => box.Text = value ?? "";
+        }
+
+        public int SelectedIndex
+        {
+            get => box.SelectedIndex;
+            set => box.SelectedIndex = value;
+        }
+
+        public object SelectedItem
+        {
+            get => box.SelectedItem;
+            set
+            {
+                if (value != null && box.Items.Contains(value)) box.SelectedItem = value;
+                else box.Text = value?.ToString() ?? "";
+            }
+        }
+
+        private void SyncItems()
+        {
+            string text = box.Text;
+            IEnumerable<object> items = properties.Items;
+            if (properties.Sorted) items = items.OrderBy(i => i?.ToString(), StringComparer.CurrentCulture);
+            box.BeginUpdate();
+            box.Items.Clear();
+            foreach (var item in items) if (item != null) box.Items.Add(item);
+            box.EndUpdate();
+            if (box.Text != text) box.Text = text;
+        }
+    }
+
+    public enum SplitPanelVisibility { Both, Panel1, Panel2 }
+
+    public class SplitGroupPanel : Panel, ISupportInitialize
+    {
+        public void BeginInit() { }
+        public void EndInit() { }
+    }
+
+    /// <summary>Two panels side by side (Horizontal) or one above the other, with a draggable splitter.</summary>
+    public class SplitContainerControl : Control, ISupportInitialize
+    {
+        private const int Gap = 6;
+        private bool horizontal = true;
+        private int splitterPosition = 100;
+        private SplitPanelVisibility panelVisibility = SplitPanelVisibility.Both;
+        private bool dragging;
+
+        public SplitContainerControl()
+        {
+            Panel1 = new SplitGroupPanel { Name = "Panel1", Text = "Panel1" };
+            Panel2 = new SplitGroupPanel { Name = "Panel2", Text = "Panel2" };
+            Controls.Add(Panel1);
+            Controls.Add(Panel2);
+            Size = new Size(400, 300);
+        }
+
+        public SplitGroupPanel Panel1 { get; }
+        public SplitGroupPanel Panel2 { get; }
+
+        public bool Horizontal
+        {
+            get => horizontal;
+            set { horizontal = value; PerformLayout(); }
+        }
+
+        /// <summary>Size of Panel1 in pixels.</summary>
+        public int SplitterPosition
+        {
+            get => splitterPosition;
+            set { splitterPosition = Math.Max(0, value); PerformLayout(); }
+        }
+
+        public SplitPanelVisibility PanelVisibility
+        {
+            get => panelVisibility;
+            set { panelVisibility = value; PerformLayout(); }
+        }
+
+        public void BeginInit() { }
+        public void EndInit() { PerformLayout(); }
+
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            var r = ClientRectangle;
+            Panel1.Visible = panelVisibility != SplitPanelVisibility.Panel2;
+            Panel2.Visible = panelVisibility != SplitPanelVisibility.Panel1;
+            if (panelVisibility == SplitPanelVisibility.Panel1) { Panel1.Bounds = r; return; }
+            if (panelVisibility == SplitPanelVisibility.Panel2) { Panel2.Bounds = r; return; }
+            if (horizontal)
+            {
+                int p = Math.Max(0, Math.Min(splitterPosition, r.Width - Gap));
+                Panel1.Bounds = new Rectangle(0, 0, p, r.Height);
+                Panel2.Bounds = new Rectangle(p + Gap, 0, Math.Max(0, r.Width - p - Gap), r.Height);
+            }
+            else
+            {
+                int p = Math.Max(0, Math.Min(splitterPosition, r.Height - Gap));
+                Panel1.Bounds = new Rectangle(0, 0, r.Width, p);
+                Panel2.Bounds = new Rectangle(0, p + Gap, r.Width, Math.Max(0, r.Height - p - Gap));
+            }
+        }
+
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            base.OnMouseDown(e);
+            dragging = panelVisibility == SplitPanelVisibility.Both && e.Button == MouseButtons.Left;
+            if (dragging) Capture = true;
+        }
+
+        protected override void OnMouseMove(MouseEventArgs e)
+        {
+            base.OnMouseMove(e);
+            if (panelVisibility == SplitPanelVisibility.Both)
+                Cursor = horizontal ? Cursors.VSplit : Cursors.HSplit;
+            if (dragging) SplitterPosition = horizontal ? e.X : e.Y;
+        }
+
+        protected override void OnMouseUp(MouseEventArgs e)
+        {
+            base.OnMouseUp(e);
+            dragging = false;
+            Capture = false;
+        }
+    }
+
+    public enum NavigatorButtonType { Custom, First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit }
+
+    public class NavigatorButton
+    {
+        private bool visible = true;
+        private bool enabled = true;
+        internal Action Changed;
+
+        internal NavigatorButton(NavigatorButtonType type) { ButtonType = type; }
+
+        public NavigatorButtonType ButtonType { get; }
+        public string Hint { get; set; }
+
+        public bool Visible
+        {
+            get => visible;
+            set { visible = value; Changed?.Invoke(); }
+        }
+
+        public bool Enabled
+        {
+            get => enabled;
+            set { enabled = value; Changed?.Invoke(); }
+        }
+    }
+
+    public class NavigatorButtonClickEventArgs : EventArgs
+    {
+        public NavigatorButtonClickEventArgs(NavigatorButton button) { Button = button; }
+        public NavigatorButton Button { get; }
+        /// <summary>Set to true to cancel the button's action.</summary>
+        public bool Handled { get; set; }
+    }
+
+    public delegate void NavigatorButtonClickEventHandler(object sender, NavigatorButtonClickEventArgs e);
+
+    public class ControlNavigatorButtons
+    {
+        private readonly ControlNavigator owner;
+
+        internal ControlNavigatorButtons(ControlNavigator owner)
+        {
+            this.owner = owner;
+            Append = new NavigatorButton(NavigatorButtonType.Append) { Hint = "Append" };
+            Remove = new NavigatorButton(NavigatorButtonType.Remove) { Hint = "Delete" };
+            EndEdit = new NavigatorButton(NavigatorButtonType.EndEdit) { Hint = "End Edit" };
+        }
+
+        public NavigatorButton Append { get; }
+        public NavigatorButton Remove { get; }
+        public NavigatorButton EndEdit { get; }
+
+        internal IEnumerable<NavigatorButton> All => new[] { Append, Remove, EndEdit };
+
+        /// <summary>Raises ButtonClick, then (unless Handled) does the button's action.</summary>
+        public void DoClick(NavigatorButton button) => owner.DoClick(button);
+    }
+
+    /// <summary>The bar of Append / Remove / EndEdit buttons under a GridControl.</summary>
+    public class ControlNavigator : Control
+    {
+        private readonly Dictionary<NavigatorButton, Button> shown = new Dictionary<NavigatorButton, Button>();
+        internal Action<NavigatorButton> Perform;
+
+        public ControlNavigator()
+        {
+            Buttons = new ControlNavigatorButtons(this);
+            Height = 26;
+            int x = 2;
+            foreach (var nb in Buttons.All)
+            {
+                var text = nb.ButtonType == NavigatorButtonType.Append ? "+" : nb.ButtonType == NavigatorButtonType.Remove ? "\u2212" : "\u2713";
+                var b = new Button { Text = text, Name = "navigator" + nb.ButtonType, Size = new Size(28, 22), Location = new Point(x, 2), Tag = nb };
+                b.Click += (s, e) => DoClick(nb);
+                shown[nb] = b;
+                nb.Changed = Sync;
+                Controls.Add(b);
+                x += 30;
+            }
+        }
+
+        public ControlNavigatorButtons Buttons { get; }
+
+        public event NavigatorButtonClickEventHandler ButtonClick;
+
+        internal void DoClick(NavigatorButton button)
+        {
+            if (button == null) return;
+            var e = new NavigatorButtonClickEventArgs(button);
+            ButtonClick?.Invoke(this, e);
+            if (!e.Handled) Perform?.Invoke(button);
+        }
+
+        private void Sync()
+        {
+            int x = 2;
+            foreach (var nb in Buttons.All)
+            {
+                var b = shown[nb];
+                b.Visible = nb.Visible;
+                b.Enabled = nb.Enabled;
+                if (nb.Visible) { b.Left = x; x += 30; }
+            }
+        }
+    }
+}

@@ -1,0 +1,145 @@
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
+using System.Windows.Forms;
+using DevExpress.XtraEditors;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Downtime_Logs_System.Tests
+{
+    /// <summary>
+    /// A fresh service stand-in (stubs/dlsapi) for one test class, holding only its seed data.
+    /// </summary>
+    public sealed class Service : IDisposable
+    {
+        readonly Process process;
+
+        public Service()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            while (!File.Exists(Path.Combine(dir, "Downtime_Logs_System.sln"))) dir = Path.GetDirectoryName(dir);
+            var start = new ProcessStartInfo("dotnet", "stubs/dlsapi/bin/Debug/net10.0/dlsapi.dll --urls http://localhost:5080")
+            { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
+            process = Process.Start(start);
+            process.OutputDataReceived += (s, e) => { };
+            process.BeginOutputReadLine();
+            using (var client = new HttpClient())
+            {
+                var clock = Stopwatch.StartNew();
+                while (true)
+                {
+                    try { if (client.GetAsync("http://localhost:5080/department").Result.IsSuccessStatusCode) break; }
+                    catch (AggregateException) { }
+                    if (clock.Elapsed.TotalSeconds > 30) throw new TimeoutException("service stand-in did not start");
+                    Thread.Sleep(200);
+                }
+            }
+        }
+
+        public void Dispose()
+        {
+            process.Kill();
+            process.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// Runs every test on one UI thread, pumps its messages, and answers the program's message
+    /// boxes in order, keeping what they said.
+    /// </summary>
+    public static class Ui
+    {
+        public static readonly List<string> Messages = new List<string>();
+        static readonly Queue<DialogResult> answers = new Queue<DialogResult>();
+        static BlockingCollection<Action> work;
+        static System.Windows.Forms.Timer timer;
+
+        public static void Run(Action test)
+        {
+            if (work == null)
+            {
+                work = new BlockingCollection<Action>();
+                var thread = new Thread(() => { foreach (var a in work.GetConsumingEnumerable()) a(); });
+                thread.SetApartmentState(ApartmentState.STA);
+                thread.IsBackground = true;
+                thread.Start();
+            }
+            Exception error = null;
+            var done = new ManualResetEventSlim();
+            work.Add(() =>
+            {
+                try
+                {
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                    Messages.Clear();
+                    answers.Clear();
+                    if (timer == null)
+                    {
+                        timer = new System.Windows.Forms.Timer { Interval = 50 };
+                        timer.Tick += (s, e) => AnswerBoxes();
+                        timer.Start();
+                    }
+                    test();
+                }
+                catch (Exception e) { error = e; }
+                finally
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { f.Hide(); f.Dispose(); }
+                    done.Set();
+                }
+            });
+            done.Wait();
+            if (error != null) ExceptionDispatchInfo.Capture(error).Throw();
+        }
+
+        static void AnswerBoxes()
+        {
+            foreach (var box in Application.OpenForms.OfType<XtraMessageBoxForm>().Where(b => b.Visible).ToList())
+            {
+                Messages.Add(box.Message);
+                box.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
+            }
+        }
+
+        /// <summary>The answers the next message boxes get (OK when none is left).</summary>
+        public static void Answer(params DialogResult[] results)
+        {
+            foreach (var r in results) answers.Enqueue(r);
+        }
+
+        /// <summary>Pumps messages until the condition holds.</summary>
+        public static void Until(Func<bool> condition, int seconds = 20)
+        {
+            var clock = Stopwatch.StartNew();
+            while (!condition())
+            {
+                if (clock.Elapsed.TotalSeconds > seconds)
+                    throw new TimeoutException("still waiting; messages: " + string.Join(" | ", Messages));
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+        }
+
+        /// <summary>Pumps messages for a while, for work that shows no sign when it ends.</summary>
+        public static void Settle(int ms = 700)
+        {
+            var clock = Stopwatch.StartNew();
+            while (clock.ElapsedMilliseconds < ms) { Application.DoEvents(); Thread.Sleep(10); }
+        }
+
+        /// <summary>A field of a form, private or not.</summary>
+        public static T Field<T>(object form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(form);
+        }
+    }
+}
