@@ -142,4 +142,39 @@ namespace Downtime_Logs_System.Tests
             return (T)form.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).GetValue(form);
         }
     }
+
+    /// <summary>
+    /// The user's way into the program: the login window, then the main window's menu.
+    /// </summary>
+    public static class Session
+    {
+        /// <summary>Logs in through a login window and returns the main window it opens.</summary>
+        public static main Login(string user, string password = null)
+        {
+            var form = new login();
+            form.Show();
+            form.textEditUsername.Text = user;
+            form.textEditPassword.Text = password ?? user;
+            form.simpleButtonLogin.PerformClick();
+            Ui.Until(() => Application.OpenForms.OfType<main>().Any(m => m.Visible));
+            return Application.OpenForms.OfType<main>().First(m => m.Visible);
+        }
+
+        /// <summary>Opens an area's dashboard from the main window's menu, once it has loaded.</summary>
+        public static T Open<T>(main window, string element) where T : Form
+        {
+            var menu = Ui.Field<DevExpress.XtraBars.Navigation.AccordionControl>(window, "accordionControl1");
+            menu.SelectedElement = Ui.Field<DevExpress.XtraBars.Navigation.AccordionControlElement>(window, element);
+            var dashboard = Ui.Field<Panel>(window, "panel1").Controls.OfType<T>().Single();
+            Idle(dashboard);
+            return dashboard;
+        }
+
+        /// <summary>Waits until no progress overlay is open on the form.</summary>
+        public static void Idle(Control form)
+        {
+            Ui.Settle(300);
+            Ui.Until(() => form.Controls.Find(DevExpress.XtraSplashScreen.SplashScreenManager.OverlayLabelName, true).Length == 0);
+        }
+    }
 }
