@@ -101,6 +101,14 @@ namespace Downtime_Logs_System
             try
             {
                 handle = ShowProgressPanel();
+                if (stage != null) dashboard();
+                if (stage == "Acknowledged")
+                {
+                    // Read before the first await: the dashboard may reload its list meanwhile
+                    // (Add Remarks' Confirm does, then opens this report again), which moves the
+                    // focus to another row.
+                    dept = gridViewForAck.GetRowCellValue(gridViewForAck.FocusedRowHandle, "involved_dept").ToString();
+                }
                 response = await GlobalVariable.httpclient().GetAsync("downtime/filter1?id=" + GlobalVariable.dt_id);
                 if (response.IsSuccessStatusCode)
                 {
@@ -125,11 +133,6 @@ namespace Downtime_Logs_System
                 {
                     string json = await response.Content.ReadAsStringAsync();
                     gridControlLogs.DataSource = JsonConvert.DeserializeObject(json, typeof(DataTable));
-                }
-                if (stage != null) dashboard();
-                if (stage == "Acknowledged")
-                {
-                    dept = gridViewForAck.GetRowCellValue(gridViewForAck.FocusedRowHandle, "involved_dept").ToString();
                 }
             }
             catch (Exception ex)
