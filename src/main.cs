@@ -181,8 +181,16 @@ namespace Downtime_Logs_System
             ribbonControlMain.Minimized = true;
         }
 
+        // Set once the service has recorded the logout, so that the window's own Close goes
+        // through.
+        private bool loggedout;
+
         private async void main_FormClosing(object sender, FormClosingEventArgs e)
         {
+            if (loggedout) return;
+            // The handler awaits the service, and a close can only be cancelled before the first
+            // await: the window stays open and closes itself once the logout is recorded.
+            e.Cancel = true;
             IOverlaySplashScreenHandle handle = null;
             try
             {
@@ -195,38 +203,31 @@ namespace Downtime_Logs_System
                     // the session being logged out on the server.
                     LoginHistory his = new LoginHistory();
                     his.Id = GlobalVariable.login_id;
-                     // The call is awaited, so the closing handler has already returned by the
-                     // time the response arrives.
-                     response = await GlobalVariable.httpclient().PutAsJsonAsync("login/history", his);
+                    response = await GlobalVariable.httpclient().PutAsJsonAsync("login/history", his);
+                    // A logout the service refuses leaves the window open.
                     if (response.IsSuccessStatusCode)
                     {
                         // The login screen opens again only after the server accepts the logout.
+                        CloseProgressPanel(handle);
+                        handle = null;
+                        loggedout = true;
                         login m = new login();
                         m.Show();
+                        Close();
                     }
-                    else
-                    {
-                        e.Cancel = true;
-                    }
-                }
-                else
-                {
-                    e.Cancel = true;
                 }
             }
             catch (Exception ex)
             {
                 // Any failure from the request is shown in full to the user.
                 CloseProgressPanel(handle);
+                handle = null;
                 DevExpress.XtraEditors.XtraMessageBox.Show(ex.ToString());
-                Enabled = true;
             }
             finally
             {
-                // Runs on every path, so the overlay is removed and the window re-enabled whatever
-                // the outcome.
+                // Runs on every path, so the overlay is removed whatever the outcome.
                 CloseProgressPanel(handle);
-                Enabled = true;
             }
         }
 
