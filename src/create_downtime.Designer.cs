@@ -29,7 +29,7 @@ namespace Downtime_Logs_System
         private void InitializeComponent()
         {
             this.tableLayoutPanel1 = new System.Windows.Forms.TableLayoutPanel();
-            this.gridControl = new Downtime_Logs_System.create_downtime.linegrid();
+            this.gridControl = new DevExpress.XtraGrid.GridControl();
             this.bandedGridView = new DevExpress.XtraGrid.Views.BandedGrid.BandedGridView();
             this.gridBandTime = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
             this.gridBandDowntime = new DevExpress.XtraGrid.Views.BandedGrid.GridBand();
@@ -407,7 +407,7 @@ namespace Downtime_Logs_System
         #endregion
 
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel1;
-        public Downtime_Logs_System.create_downtime.linegrid gridControl;
+        public DevExpress.XtraGrid.GridControl gridControl;
         public DevExpress.XtraGrid.Views.BandedGrid.BandedGridView bandedGridView;
         private DevExpress.XtraGrid.Views.BandedGrid.GridBand gridBandTime;
         private DevExpress.XtraGrid.Views.BandedGrid.GridBand gridBandDowntime;

@@ -217,23 +217,5 @@ namespace Downtime_Logs_System
             }
             textEditTD.Text = (minutes / 60) + " hr(s) " + (minutes % 60) + " min(s)";
         }
-
-        /// <summary>
-        /// The line's grid: a GridControl that raises DataSourceChanged when rows are bound, so
-        /// that the form can complete the bound table.
-        /// </summary>
-        public class linegrid : DevExpress.XtraGrid.GridControl
-        {
-            public event EventHandler DataSourceChanged;
-            public new object DataSource
-            {
-                get { return base.DataSource; }
-                set
-                {
-                    base.DataSource = value;
-                    DataSourceChanged?.Invoke(this, EventArgs.Empty);
-                }
-            }
-        }
     }
 }

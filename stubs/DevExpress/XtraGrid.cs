@@ -75,8 +75,12 @@ namespace DevExpress.XtraGrid
                 dataSource = value;
                 if (mainView == null && value != null) MainView = new GridView();
                 mainView?.DataSourceChanged();
+                DataSourceChanged?.Invoke(this, EventArgs.Empty);
             }
         }
+
+        /// <summary>Raised after DataSource is set.</summary>
+        public event EventHandler DataSourceChanged;
 
         public BaseView MainView
         {
