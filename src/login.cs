@@ -74,7 +74,6 @@ namespace Downtime_Logs_System
                         main m = new main();
                         m.barStaticItemName.Caption = GlobalVariable.userlogin;
                         m.Text = "Downtime Logs System [" + GlobalVariable.branch + "]";
-                        GlobalVariable.main = m;
                         m.Show();
                         // Hidden, not closed: closing a login window ends the program.
                         textEditPassword.Text = "";

@@ -183,7 +183,7 @@ namespace Downtime_Logs_System
         private void main_logdetails_FormClosed(object sender, FormClosedEventArgs e)
         {
             // main disabled itself before opening this screen.
-            if (GlobalVariable.main != null) GlobalVariable.main.Enabled = true;
+            GlobalVariable.main.Enabled = true;
         }
     }
 }

@@ -24,11 +24,9 @@ namespace DevExpress.XtraEditors.Repository
     {
         private bool readOnly;
         private char passwordChar;
-        private bool useSystemPasswordChar;
 
         public bool ReadOnly { get => readOnly; set { readOnly = value; OnChanged(); } }
         public char PasswordChar { get => passwordChar; set { passwordChar = value; OnChanged(); } }
-        public bool UseSystemPasswordChar { get => useSystemPasswordChar; set { useSystemPasswordChar = value; OnChanged(); } }
     }
 
     public class RepositoryItemMemoEdit : RepositoryItemTextEdit { }

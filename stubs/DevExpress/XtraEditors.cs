@@ -13,7 +13,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraEditors.Controls
 {
-    public enum TextEditStyles { Standard, DisableTextEditor, HideTextEditor }
+    public enum TextEditStyles { Standard, DisableTextEditor }
 
     /// <summary>Items of a RepositoryItemComboBox.</summary>
     public class ComboBoxItemCollection : DevExpress.Utils.DXCollection<object> { }
@@ -56,7 +56,6 @@ namespace DevExpress.XtraEditors
             Message = text ?? "";
             Text = caption ?? "";
             Buttons = buttons;
-            MessageIcon = icon;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
@@ -95,7 +94,6 @@ namespace DevExpress.XtraEditors
         /// <summary>The text shown.</summary>
         public string Message { get; }
         public MessageBoxButtons Buttons { get; }
-        public MessageBoxIcon MessageIcon { get; }
 
         static DialogResult[] ResultsOf(MessageBoxButtons b)
         {
@@ -125,15 +123,12 @@ namespace DevExpress.XtraEditors
 
     public static class XtraMessageBox
     {
-        public static DialogResult Show(string text) => Show(null, text, "", MessageBoxButtons.OK, MessageBoxIcon.None);
-        public static DialogResult Show(string text, string caption) => Show(null, text, caption, MessageBoxButtons.OK, MessageBoxIcon.None);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons) => Show(null, text, caption, buttons, MessageBoxIcon.None);
-        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon) => Show(null, text, caption, buttons, icon);
+        public static DialogResult Show(string text) => Show(text, "", MessageBoxButtons.OK, MessageBoxIcon.None);
 
-        public static DialogResult Show(IWin32Window owner, string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             using (var form = new XtraMessageBoxForm(text, caption, buttons, icon))
-                return owner != null ? form.ShowDialog(owner) : form.ShowDialog();
+                return form.ShowDialog();
         }
     }
 
@@ -219,7 +214,6 @@ namespace DevExpress.XtraEditors
         {
             box.ReadOnly = properties.ReadOnly;
             box.PasswordChar = properties.PasswordChar;
-            box.UseSystemPasswordChar = properties.UseSystemPasswordChar;
         }
     }
 
@@ -265,12 +259,6 @@ namespace DevExpress.XtraEditors
         {
             get => box.Text;
             set => box.Text = value ?? "";
-        }
-
-        public int SelectedIndex
-        {
-            get => box.SelectedIndex;
-            set => box.SelectedIndex = value;
         }
 
         public object SelectedItem
@@ -463,13 +451,12 @@ namespace DevExpress.XtraEditors
             int x = 2;
             foreach (var nb in Buttons.All)
             {
-                var text = nb.ButtonType == NavigatorButtonType.Append ? "+" : nb.ButtonType == NavigatorButtonType.Remove ? "\u2212" : "\u2713";
-                var b = new Button { Text = text, Name = "navigator" + nb.ButtonType, Size = new Size(28, 22), Location = new Point(x, 2), Tag = nb };
+                var b = new Button { Text = nb.Hint, Name = "navigator" + nb.ButtonType, Size = new Size(72, 22), Location = new Point(x, 2), Tag = nb };
                 b.Click += (s, e) => DoClick(nb);
                 shown[nb] = b;
                 nb.Changed = Sync;
                 Controls.Add(b);
-                x += 30;
+                x += 74;
             }
         }
 
@@ -493,7 +480,7 @@ namespace DevExpress.XtraEditors
                 var b = shown[nb];
                 b.Visible = nb.Visible;
                 b.Enabled = nb.Enabled;
-                if (nb.Visible) { b.Left = x; x += 30; }
+                if (nb.Visible) { b.Left = x; x += 74; }
             }
         }
     }

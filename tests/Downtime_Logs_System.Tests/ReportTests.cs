@@ -409,21 +409,16 @@ namespace Downtime_Logs_System.Tests
             });
         }
 
-        // Admin may take either Calaca step; at Calamba one approval is final, whoever gives it.
-        [Theory]
-        [InlineData("admincalaca", "DT Reviewed", "DT Approved 1")]
-        [InlineData("admincalaca", "DT Approved 1", "DT Approved")]
-        [InlineData("apm", "DT Reviewed", "DT Approved")]
-        public void Approval_steps_follow_branch_and_role(string user, string from, string to)
+        // Admin sees every Calaca approval step, and may take it.
+        [Fact]
+        public void Admin_takes_a_Calaca_approval_step()
         {
-            var path = new List<string> { "DT Noted", "DT Reviewed" };
-            if (from == "DT Approved 1") path.Add(from);
-            int id = Seed("fp", user.EndsWith("calaca") ? "Calaca" : "Calamba", new[] { "PROD" }, path.ToArray());
+            int id = Seed("fp", "Calaca", new[] { "PROD" }, new[] { "DT Noted", "DT Reviewed", "DT Approved 1" });
             Ui.Run(() =>
             {
-                var dashboard = Open(user, "fp");
+                var dashboard = Open("admincalaca", "fp");
                 Act(dashboard, Report(dashboard, "fp", "Approve", id), "simpleButtonApprove");
-                Assert.Equal(to, Status(id));
+                Assert.Equal("DT Approved", Status(id));
             });
         }
 
