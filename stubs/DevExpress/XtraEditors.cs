@@ -441,7 +441,8 @@ namespace DevExpress.XtraEditors
     /// <summary>The bar of Append / Remove / EndEdit buttons under a GridControl.</summary>
     public class ControlNavigator : Control
     {
-        private readonly Dictionary<NavigatorButton, Button> shown = new Dictionary<NavigatorButton, Button>();
+        // Bordered labels: Mono draws a Button's caption blank inside a form hosted in a hosted form.
+        private readonly Dictionary<NavigatorButton, Label> shown = new Dictionary<NavigatorButton, Label>();
         internal Action<NavigatorButton> Perform;
 
         public ControlNavigator()
@@ -451,7 +452,7 @@ namespace DevExpress.XtraEditors
             int x = 2;
             foreach (var nb in Buttons.All)
             {
-                var b = new Button { Text = nb.Hint, Name = "navigator" + nb.ButtonType, Size = new Size(72, 22), Location = new Point(x, 2), Tag = nb };
+                var b = new Label { BorderStyle = BorderStyle.FixedSingle, TextAlign = ContentAlignment.MiddleCenter, Text = nb.Hint, Name = "navigator" + nb.ButtonType, Size = new Size(72, 22), Location = new Point(x, 2), Tag = nb };
                 b.Click += (s, e) => DoClick(nb);
                 shown[nb] = b;
                 nb.Changed = Sync;
