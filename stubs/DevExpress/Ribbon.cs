@@ -11,7 +11,7 @@ using DevExpress.XtraEditors.Repository;
 
 namespace DevExpress.XtraBars.Ribbon
 {
-    public enum RibbonControlStyle { Default, Office2007, Office2010, Office2013, Office2019, OfficeUniversal, TabletOffice, MacOffice }
+    public enum RibbonControlStyle { Default, Office2019 }
 
     public class RibbonPageGroup : Component
     {
@@ -121,12 +121,9 @@ namespace DevExpress.XtraBars.Ribbon
             set { minimized = value; Rebuild(); }
         }
 
-        /// <summary>The page whose items the expanded ribbon shows (the first visible page by default).</summary>
-        public RibbonPage SelectedPage
-        {
-            get => selectedPage != null && selectedPage.Visible && Pages.Contains(selectedPage) ? selectedPage : Pages.FirstOrDefault(p => p.Visible);
-            set { selectedPage = value; Rebuild(); }
-        }
+        // The page whose items the expanded ribbon shows: the last page menu opened, else the first visible page.
+        private RibbonPage SelectedPage =>
+            selectedPage != null && selectedPage.Visible && Pages.Contains(selectedPage) ? selectedPage : Pages.FirstOrDefault(p => p.Visible);
 
         public void BeginInit() { initializing = true; }
         public void EndInit() { initializing = false; Rebuild(); }

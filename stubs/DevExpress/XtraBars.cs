@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 namespace DevExpress.XtraBars
 {
-    public enum BarItemVisibility { Always, Never, OnlyInCustomizing, OnlyInRuntime }
+    public enum BarItemVisibility { Always, Never }
     public enum BarItemLinkAlignment { Default, Left, Right }
     public enum PopupShowMode { Default, Classic, Inplace }
 
@@ -48,7 +48,7 @@ namespace DevExpress.XtraBars
         public BarItemLinkAlignment Alignment { get => alignment; set { alignment = value; OnChanged(); } }
         public BarItemImageOptions ImageOptions { get; }
 
-        internal bool IsShown => visibility == BarItemVisibility.Always || visibility == BarItemVisibility.OnlyInRuntime;
+        internal bool IsShown => visibility == BarItemVisibility.Always;
 
         public event ItemClickEventHandler ItemClick;
 

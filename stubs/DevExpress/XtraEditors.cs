@@ -55,7 +55,6 @@ namespace DevExpress.XtraEditors
         {
             Message = text ?? "";
             Text = caption ?? "";
-            Buttons = buttons;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = false;
             MinimizeBox = false;
@@ -80,7 +79,7 @@ namespace DevExpress.XtraEditors
                 var b = new Button { Text = r.ToString(), DialogResult = r, Name = "button" + r, Width = 80, Height = 26 };
                 bar.Controls.Add(b);
                 if (r == results[0]) AcceptButton = b;
-                if (r == DialogResult.Cancel || r == DialogResult.No || results.Length == 1) CancelButton = b;
+                if (r == DialogResult.No || results.Length == 1) CancelButton = b;
             }
             Controls.Add(body);
             Controls.Add(bar);
@@ -93,20 +92,10 @@ namespace DevExpress.XtraEditors
 
         /// <summary>The text shown.</summary>
         public string Message { get; }
-        public MessageBoxButtons Buttons { get; }
 
-        static DialogResult[] ResultsOf(MessageBoxButtons b)
-        {
-            switch (b)
-            {
-                case MessageBoxButtons.OKCancel: return new[] { DialogResult.OK, DialogResult.Cancel };
-                case MessageBoxButtons.YesNo: return new[] { DialogResult.Yes, DialogResult.No };
-                case MessageBoxButtons.YesNoCancel: return new[] { DialogResult.Yes, DialogResult.No, DialogResult.Cancel };
-                case MessageBoxButtons.RetryCancel: return new[] { DialogResult.Retry, DialogResult.Cancel };
-                case MessageBoxButtons.AbortRetryIgnore: return new[] { DialogResult.Abort, DialogResult.Retry, DialogResult.Ignore };
-                default: return new[] { DialogResult.OK };
-            }
-        }
+        // The program asks with OK or YesNo.
+        static DialogResult[] ResultsOf(MessageBoxButtons b) =>
+            b == MessageBoxButtons.YesNo ? new[] { DialogResult.Yes, DialogResult.No } : new[] { DialogResult.OK };
 
         static System.Drawing.Icon IconOf(MessageBoxIcon icon)
         {
@@ -159,7 +148,7 @@ namespace DevExpress.XtraEditors
         public LabelControl() { AutoSize = true; }
     }
 
-    /// <summary>Base of the editors: a control that hosts one WinForms editor and forwards its input events.</summary>
+    /// <summary>Base of the editors: a control that hosts one WinForms editor and passes it the focus.</summary>
     public abstract class BaseEdit : Control
     {
         private Control inner;
@@ -168,12 +157,6 @@ namespace DevExpress.XtraEditors
         {
             inner = editor;
             editor.Dock = DockStyle.Fill;
-            editor.TextChanged += (s, e) => OnTextChanged(e);
-            editor.KeyPress += (s, e) => OnKeyPress(e);
-            editor.KeyDown += (s, e) => OnKeyDown(e);
-            editor.KeyUp += (s, e) => OnKeyUp(e);
-            editor.Click += (s, e) => OnClick(e);
-            editor.DoubleClick += (s, e) => OnDoubleClick(e);
             Controls.Add(editor);
         }
 
@@ -182,8 +165,6 @@ namespace DevExpress.XtraEditors
             base.OnGotFocus(e);
             inner?.Focus();
         }
-
-        public override bool Focused => base.Focused || (inner != null && inner.Focused);
     }
 
     public class TextEdit : BaseEdit
@@ -292,14 +273,10 @@ namespace DevExpress.XtraEditors
         public void EndInit() { }
     }
 
-    /// <summary>Two panels side by side (Horizontal) or one above the other, with a draggable splitter.</summary>
+    /// <summary>Two panels side by side, or only the one PanelVisibility names.</summary>
     public class SplitContainerControl : Control, ISupportInitialize
     {
-        private const int Gap = 6;
-        private bool horizontal = true;
-        private int splitterPosition = 100;
         private SplitPanelVisibility panelVisibility = SplitPanelVisibility.Both;
-        private bool dragging;
 
         public SplitContainerControl()
         {
@@ -312,19 +289,6 @@ namespace DevExpress.XtraEditors
 
         public SplitGroupPanel Panel1 { get; }
         public SplitGroupPanel Panel2 { get; }
-
-        public bool Horizontal
-        {
-            get => horizontal;
-            set { horizontal = value; PerformLayout(); }
-        }
-
-        /// <summary>Size of Panel1 in pixels.</summary>
-        public int SplitterPosition
-        {
-            get => splitterPosition;
-            set { splitterPosition = Math.Max(0, value); PerformLayout(); }
-        }
 
         public SplitPanelVisibility PanelVisibility
         {
@@ -343,44 +307,12 @@ namespace DevExpress.XtraEditors
             Panel2.Visible = panelVisibility != SplitPanelVisibility.Panel1;
             if (panelVisibility == SplitPanelVisibility.Panel1) { Panel1.Bounds = r; return; }
             if (panelVisibility == SplitPanelVisibility.Panel2) { Panel2.Bounds = r; return; }
-            if (horizontal)
-            {
-                int p = Math.Max(0, Math.Min(splitterPosition, r.Width - Gap));
-                Panel1.Bounds = new Rectangle(0, 0, p, r.Height);
-                Panel2.Bounds = new Rectangle(p + Gap, 0, Math.Max(0, r.Width - p - Gap), r.Height);
-            }
-            else
-            {
-                int p = Math.Max(0, Math.Min(splitterPosition, r.Height - Gap));
-                Panel1.Bounds = new Rectangle(0, 0, r.Width, p);
-                Panel2.Bounds = new Rectangle(0, p + Gap, r.Width, Math.Max(0, r.Height - p - Gap));
-            }
-        }
-
-        protected override void OnMouseDown(MouseEventArgs e)
-        {
-            base.OnMouseDown(e);
-            dragging = panelVisibility == SplitPanelVisibility.Both && e.Button == MouseButtons.Left;
-            if (dragging) Capture = true;
-        }
-
-        protected override void OnMouseMove(MouseEventArgs e)
-        {
-            base.OnMouseMove(e);
-            if (panelVisibility == SplitPanelVisibility.Both)
-                Cursor = horizontal ? Cursors.VSplit : Cursors.HSplit;
-            if (dragging) SplitterPosition = horizontal ? e.X : e.Y;
-        }
-
-        protected override void OnMouseUp(MouseEventArgs e)
-        {
-            base.OnMouseUp(e);
-            dragging = false;
-            Capture = false;
+            Panel1.Bounds = new Rectangle(0, 0, r.Width / 2, r.Height);
+            Panel2.Bounds = new Rectangle(r.Width / 2, 0, r.Width - r.Width / 2, r.Height);
         }
     }
 
-    public enum NavigatorButtonType { Custom, First, PrevPage, Prev, Next, NextPage, Last, Append, Remove, Edit, EndEdit, CancelEdit }
+    public enum NavigatorButtonType { Append, Remove, EndEdit }
 
     public class NavigatorButton
     {

@@ -1,5 +1,5 @@
 // Stand-in for DevExpress DevExpress.XtraGrid (stubs/DevExpress), with its namespaces .Columns, .Views.Base,
-// .Views.Grid and .Views.BandedGrid: GridControl shows its MainView's rows (from a DataTable or DataView
+// .Views.Grid and .Views.BandedGrid: GridControl shows its MainView's rows (from a DataTable
 // DataSource) in a DataGridView, with an optional embedded navigator (Append / Remove / EndEdit).
 // Row handles are positions in the bound DataView; GetRowCellValue reads the bound DataRow.
 using System;
@@ -48,12 +48,6 @@ namespace DevExpress.XtraGrid
             Grid.CellValueChanged += (s, e) => mainView?.GridCellValueChanged(e.RowIndex, e.ColumnIndex);
             Grid.CellMouseClick += (s, e) => mainView?.GridCellMouseClick(e);
             Grid.CurrentCellChanged += (s, e) => mainView?.GridCurrentCellChanged();
-            Grid.CurrentCellDirtyStateChanged += (s, e) =>
-            {
-                // a check box click is committed at once
-                if (Grid.IsCurrentCellDirty && Grid.CurrentCell is DataGridViewCheckBoxCell)
-                    Grid.CommitEdit(DataGridViewDataErrorContexts.Commit);
-            };
             Grid.DataError += (s, e) => e.ThrowException = false;
             Grid.Paint += (s, e) => mainView?.GridPaint(e.Graphics);
 
@@ -66,7 +60,7 @@ namespace DevExpress.XtraGrid
             Size = new Size(400, 200);
         }
 
-        /// <summary>A DataTable (or DataView); null empties the grid.</summary>
+        /// <summary>A DataTable; null empties the grid.</summary>
         public object DataSource
         {
             get => dataSource;
@@ -113,19 +107,7 @@ namespace DevExpress.XtraGrid
 
         public ControlNavigator EmbeddedNavigator => navigator;
 
-        internal DataView BoundView
-        {
-            get
-            {
-                switch (dataSource)
-                {
-                    case DataTable t: return t.DefaultView;
-                    case DataView v: return v;
-                    case DataSet ds when ds.Tables.Count > 0: return ds.Tables[0].DefaultView;
-                    default: return null;
-                }
-            }
-        }
+        internal DataView BoundView => (dataSource as DataTable)?.DefaultView;
 
         public void BeginInit() { }
         public void EndInit() { mainView?.DataSourceChanged(); }
@@ -327,8 +309,6 @@ namespace DevExpress.XtraGrid.Views.Grid
             OptionsView = new GridOptionsView { Changed = LayoutChanged };
         }
 
-        public GridView(GridControl grid) : this() { GridControl = grid; }
-
         /// <summary>The declared columns; with none, one column per field of the data.</summary>
         public GridColumnCollection Columns { get; }
         public GridOptionsBehavior OptionsBehavior { get; }
@@ -343,7 +323,6 @@ namespace DevExpress.XtraGrid.Views.Grid
         // ---- rows ----------------------------------------------------------------------------
 
         public int DataRowCount => data?.Count ?? 0;
-        public int RowCount => DataRowCount;
 
         public bool IsValidRowHandle(int rowHandle) => rowHandle >= 0 && rowHandle < DataRowCount;
 
@@ -554,14 +533,7 @@ namespace DevExpress.XtraGrid.Views.Grid
                 g.AutoSizeColumnsMode = autoWidth ? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
                 foreach (var col in DisplayColumns())
                 {
-                    DataGridViewColumn dc;
-                    if (col.ColumnEdit is RepositoryItemCheckEdit)
-                        dc = new DataGridViewCheckBoxColumn();
-                    else
-                    {
-                        dc = new DataGridViewTextBoxColumn();
-                        if (col.ColumnEdit is RepositoryItemMemoEdit) dc.DefaultCellStyle.WrapMode = DataGridViewTriState.True;
-                    }
+                    DataGridViewColumn dc = new DataGridViewTextBoxColumn();
                     dc.Name = col.FieldName;
                     dc.HeaderText = string.IsNullOrEmpty(col.Caption) ? col.FieldName : col.Caption;
                     dc.Tag = col;
@@ -593,8 +565,7 @@ namespace DevExpress.XtraGrid.Views.Grid
         private object DisplayValue(int rowHandle, DataGridViewColumn dc)
         {
             var v = GetRowCellValue(rowHandle, ((GridColumn)dc.Tag).FieldName);
-            if (v == null || v is DBNull) return dc is DataGridViewCheckBoxColumn ? (object)false : null;
-            if (dc is DataGridViewCheckBoxColumn) return v;
+            if (v == null || v is DBNull) return null;
             return Convert.ToString(v, CultureInfo.CurrentCulture);
         }
 
@@ -810,9 +781,7 @@ namespace DevExpress.XtraGrid.Views.BandedGrid
             Bands.Changed = LayoutChanged;
         }
 
-        public BandedGridView(GridControl grid) : this() { GridControl = grid; }
-
-        public GridBandCollection Bands { get; }= new GridBandCollection();
+        public GridBandCollection Bands { get; } = new GridBandCollection();
 
         internal override IEnumerable<GridColumn> DisplayColumns()
         {

@@ -57,7 +57,7 @@ namespace Downtime_Logs_System.Tests
         static string[] Lines(Area area, string branch) => branch == "Calamba" ? area.Calamba : area.Calaca;
         static string Miller(string branch) => branch + " Shift Miller";
 
-        static readonly HttpClient http = new HttpClient { BaseAddress = new System.Uri("http://localhost:5080/") };
+        static readonly HttpClient http = Service.Client;
 
         [Theory, MemberData(nameof(AtBothBranches))]
         public void Opening_shows_the_users_stages_the_branchs_lines_and_its_shift_millers(string key, string branch)

@@ -23,6 +23,9 @@ namespace Downtime_Logs_System.Tests
     {
         readonly Process process;
 
+        /// <summary>A client of the stand-in, for tests that read or seed its data.</summary>
+        public static readonly HttpClient Client = new HttpClient { BaseAddress = new Uri("http://localhost:5080/") };
+
         public Service()
         {
             string dir = AppDomain.CurrentDomain.BaseDirectory;
@@ -32,16 +35,13 @@ namespace Downtime_Logs_System.Tests
             process = Process.Start(start);
             process.OutputDataReceived += (s, e) => { };
             process.BeginOutputReadLine();
-            using (var client = new HttpClient())
+            var clock = Stopwatch.StartNew();
+            while (true)
             {
-                var clock = Stopwatch.StartNew();
-                while (true)
-                {
-                    try { if (client.GetAsync("http://localhost:5080/department").Result.IsSuccessStatusCode) break; }
-                    catch (AggregateException) { }
-                    if (clock.Elapsed.TotalSeconds > 30) throw new TimeoutException("service stand-in did not start");
-                    Thread.Sleep(200);
-                }
+                try { if (Client.GetAsync("department").Result.IsSuccessStatusCode) break; }
+                catch (AggregateException) { }
+                if (clock.Elapsed.TotalSeconds > 30) throw new TimeoutException("service stand-in did not start");
+                Thread.Sleep(200);
             }
         }
 

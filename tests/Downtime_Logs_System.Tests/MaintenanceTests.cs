@@ -15,7 +15,7 @@ namespace Downtime_Logs_System.Tests
     /// <summary>Issue 5: the four maintenance screens, and what they feed to the rest of the program.</summary>
     public class MaintenanceTests : IClassFixture<Service>
     {
-        static readonly HttpClient service = new HttpClient { BaseAddress = new Uri("http://localhost:5080/") };
+        static readonly HttpClient service = Service.Client;
 
         /// <summary>The rows the service stand-in holds.</summary>
         static JArray Rows(string route) => JArray.Parse(service.GetStringAsync(route).Result);

@@ -39,7 +39,7 @@ namespace Downtime_Logs_System.Tests
 
         public static TheoryData<string> Dashboards => new TheoryData<string> { "fp", "bp", "mill", "rwb", "silo" };
 
-        static readonly HttpClient http = new HttpClient { BaseAddress = new Uri("http://localhost:5080/") };
+        static readonly HttpClient http = Service.Client;
 
         // ---- the service, reached directly to seed a record and to read it back ----
 
