@@ -20,33 +20,37 @@ namespace Downtime_Logs_System
         }
         public static string Encrypt(byte[] key, string dataToEncrypt)
         {
-            AesManaged aesAlg = new AesManaged();
-            aesAlg.Key = key;
-            aesAlg.IV = key;
-            using (MemoryStream memStream = new MemoryStream())
-            using (CryptoStream crypStream = new CryptoStream(memStream, aesAlg.CreateEncryptor(), CryptoStreamMode.Write))
+            using (AesManaged aesAlg = new AesManaged())
             {
-                byte[] toEncrypt = UTF8Encoding.UTF8.GetBytes(dataToEncrypt);
-                crypStream.Write(toEncrypt, 0, toEncrypt.Length);
-                crypStream.FlushFinalBlock();
-                crypStream.Close();
-                return Convert.ToBase64String(memStream.ToArray());
+                aesAlg.Key = key;
+                aesAlg.IV = key;
+                using (MemoryStream memStream = new MemoryStream())
+                using (CryptoStream crypStream = new CryptoStream(memStream, aesAlg.CreateEncryptor(), CryptoStreamMode.Write))
+                {
+                    byte[] toEncrypt = UTF8Encoding.UTF8.GetBytes(dataToEncrypt);
+                    crypStream.Write(toEncrypt, 0, toEncrypt.Length);
+                    crypStream.FlushFinalBlock();
+                    crypStream.Close();
+                    return Convert.ToBase64String(memStream.ToArray());
+                }
             }
         }
         public static string Decrypt(byte[] key, string encryptedString)
         {
-            AesManaged aesAlg = new AesManaged();
-            Byte[] decrypText = System.Convert.FromBase64String(encryptedString);
-            aesAlg.Key = key;
-            aesAlg.IV = key;
-            using (MemoryStream memStream = new MemoryStream())
-            using (CryptoStream crypStream = new CryptoStream(memStream, aesAlg.CreateDecryptor(), CryptoStreamMode.Write))
+            using (AesManaged aesAlg = new AesManaged())
             {
-                crypStream.Write(decrypText, 0, decrypText.Length);
-                crypStream.Flush();
-                crypStream.Close();
-                byte[] buffer = memStream.ToArray();
-                return UTF8Encoding.UTF8.GetString(buffer, 0, buffer.Length);
+                Byte[] decrypText = System.Convert.FromBase64String(encryptedString);
+                aesAlg.Key = key;
+                aesAlg.IV = key;
+                using (MemoryStream memStream = new MemoryStream())
+                using (CryptoStream crypStream = new CryptoStream(memStream, aesAlg.CreateDecryptor(), CryptoStreamMode.Write))
+                {
+                    crypStream.Write(decrypText, 0, decrypText.Length);
+                    crypStream.Flush();
+                    crypStream.Close();
+                    byte[] buffer = memStream.ToArray();
+                    return UTF8Encoding.UTF8.GetString(buffer, 0, buffer.Length);
+                }
             }
         }
     }

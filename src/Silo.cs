@@ -899,30 +899,36 @@ namespace Downtime_Logs_System
         }
 
         /// <summary>
-        /// Fills the shift miller choices from the names returned for the current branch. There is
-        /// no try/catch here, so a failed connection or unreadable JSON escapes this async void
-        /// method onto the UI thread as an unhandled exception. A non-success status leaves the
+        /// Fills the shift miller choices from the names returned for the current branch. A failed
+        /// connection or unreadable JSON is shown in a message box. A non-success status leaves the
         /// list unchanged.
         /// </summary>
         public async void retrieve_shiftmiller()
         {
-            response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                
-                string json = await response.Content.ReadAsStringAsync();
-                DataTable list = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
-                foreach (DataRow dr in list.Rows)
+                response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
+                if (response.IsSuccessStatusCode)
                 {
-                    // Items are appended without clearing first, so every call adds the names
-                    // again.
-                    comboBoxEditShiftMiller.Properties.Items.Add(dr["name"].ToString());
+                
+                    string json = await response.Content.ReadAsStringAsync();
+                    DataTable list = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    foreach (DataRow dr in list.Rows)
+                    {
+                        // Items are appended without clearing first, so every call adds the names
+                        // again.
+                        comboBoxEditShiftMiller.Properties.Items.Add(dr["name"].ToString());
+
+                    }
+                    // Sorting is switched on after the names are added, so the dropdown shows them in
+                    // alphabetical order whatever order the service returned.
+                    comboBoxEditShiftMiller.Properties.Sorted = true;
 
                 }
-                // Sorting is switched on after the names are added, so the dropdown shows them in
-                // alphabetical order whatever order the service returned.
-                comboBoxEditShiftMiller.Properties.Sorted = true;
-
+            }
+            catch (Exception ex)
+            {
+                XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -161,17 +161,18 @@ namespace Downtime_Logs_System
                         // The raw draft JSON is kept in GlobalVariable.json rather than parsed
                         // here.
                         GlobalVariable.json = await response.Content.ReadAsStringAsync();
-                        // The popup opens only on right click, but the menu visibility below is
-                        // set on any click.
-                        if (e.Button == MouseButtons.Right)
-                            popupMenu1.ShowPopup(MousePosition);
                         barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                         barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemReview.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemApprove.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                        barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                        // The popup opens only on right click, but the menu visibility above is
+                        // set on any click.
+                        if (e.Button == MouseButtons.Right)
+                            popupMenu1.ShowPopup(MousePosition);
                     }
                     else
                     {
@@ -322,8 +323,6 @@ namespace Downtime_Logs_System
                         if (result["status"].ToString().Contains("Acknowledged") || result["status"].ToString().Contains("Revised") || result["status"].ToString().Contains("Created"))
                         {
 
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -332,6 +331,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else
@@ -375,8 +376,6 @@ namespace Downtime_Logs_System
                         // Parsing throws on a body that is not a JSON object, which ends in the
                         // catch before the menu changes.
                         JObject result = JObject.Parse(json);
-                        if (e.Button == MouseButtons.Right)
-                            popupMenu1.ShowPopup(MousePosition);
                         barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -385,6 +384,8 @@ namespace Downtime_Logs_System
                         barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                         barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                         barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                        if (e.Button == MouseButtons.Right)
+                            popupMenu1.ShowPopup(MousePosition);
                     }
                     else
                     {
@@ -569,8 +570,6 @@ namespace Downtime_Logs_System
                         if (result["status"].ToString().Contains("Created") || result["status"].ToString().Contains("Acknowledged") || result["status"].ToString().Contains("Revised"))
                         {
 
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
@@ -579,6 +578,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
 
                         }
                     }

@@ -38,11 +38,6 @@ namespace Downtime_Logs_System
                         // matches. A missing "status" key throws, and the catch below reports it.
                         if (data["status"].ToString().Contains("Noted"))
                         {
-                            // The menu opens only on a right-click. A left click still sets the
-                            // item visibility below.
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
-
                             // Every item is set on each match, so nothing left over from a
                             // different record's status stays visible. When no status matches,
                             // visibility is left unchanged.
@@ -54,6 +49,10 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                            // The menu opens only on a right-click. A left click still sets the
+                            // item visibility above.
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else
@@ -98,9 +97,6 @@ namespace Downtime_Logs_System
                         // substring as in the review handler.
                         if (data["status"].ToString().Contains("Reviewed") || data["status"].ToString().Contains("Approved 1"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -109,6 +105,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else
@@ -149,9 +147,6 @@ namespace Downtime_Logs_System
 
                         if (data["status"].ToString().Contains("Declined"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -160,6 +155,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Always;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
 
                     }

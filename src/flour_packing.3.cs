@@ -171,18 +171,18 @@ namespace Downtime_Logs_System
 						// Kept in GlobalVariable.json so other forms can read the draft that was
 						// clicked.
 						GlobalVariable.json = await response.Content.ReadAsStringAsync();
-						// The menu opens only on right-click, but the item visibility below is set
-						// on any click.
-						if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
-						// For drafts only the modify item is shown; the Logs item keeps whatever
-						// visibility an earlier click gave it.
+						// For drafts only the modify item is shown.
 						barButtonItemModifyDrafts.Visibility = BarItemVisibility.Always;
 						barButtonItemNoted.Visibility = BarItemVisibility.Never;
 						barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
 						barButtonItemReview.Visibility = BarItemVisibility.Never;
 						barButtonItemApprove.Visibility = BarItemVisibility.Never;
 						barButtonItemView.Visibility = BarItemVisibility.Never;
+						barButtonItemLogs.Visibility = BarItemVisibility.Never;
 						barButtonItemRevise.Visibility = BarItemVisibility.Never;
+						// The menu opens only on right-click, but the item visibility above is set
+						// on any click.
+						if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
 					}
 					else
 					{
@@ -360,7 +360,6 @@ namespace Downtime_Logs_System
 						// these words enables the Noted item.
 						if (obj["status"].ToString().Contains("Acknowledged") == true || obj["status"].ToString().Contains("Revised") == true || obj["status"].ToString().Contains("Created") == true)
 						{
-							if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
 							barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
 							barButtonItemNoted.Visibility = BarItemVisibility.Always;
 							barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -369,6 +368,7 @@ namespace Downtime_Logs_System
 							barButtonItemView.Visibility = BarItemVisibility.Never;
 							barButtonItemLogs.Visibility = BarItemVisibility.Always;
 							barButtonItemRevise.Visibility = BarItemVisibility.Never;
+							if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
 						}
 					}
 					else
@@ -405,7 +405,6 @@ namespace Downtime_Logs_System
 					{
 						string json = await response.Content.ReadAsStringAsync();
 						JObject obj = JObject.Parse(json);
-						if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
 						barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
 						barButtonItemNoted.Visibility = BarItemVisibility.Never;
 						barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -415,6 +414,7 @@ namespace Downtime_Logs_System
 						barButtonItemView.Visibility = BarItemVisibility.Always;
 						barButtonItemLogs.Visibility = BarItemVisibility.Always;
 						barButtonItemRevise.Visibility = BarItemVisibility.Never;
+						if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
 					}
 					else
 					{

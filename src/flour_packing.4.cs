@@ -85,11 +85,6 @@ namespace Downtime_Logs_System
                         // untouched.
                         if (obj["status"].ToString().Contains("Created") || obj["status"].ToString().Contains("Acknowledged") || obj["status"].ToString().Contains("Revised"))
                         {
-                            // The menu opens before the item visibility below is set, and only on
-                            // a right click. A left click still updates the items.
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(Control.MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
@@ -98,6 +93,10 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            // The menu opens once the item visibility above is set, and only on
+                            // a right click. A left click still updates the items.
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(Control.MousePosition);
                         }
                     }
                     else
@@ -152,9 +151,6 @@ namespace Downtime_Logs_System
 
                         if (obj["status"].ToString().Contains("Noted"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(Control.MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -163,6 +159,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(Control.MousePosition);
                         }
                     }
                     else
@@ -215,9 +213,6 @@ namespace Downtime_Logs_System
 
                         if (obj["status"].ToString().Contains("Reviewed") || obj["status"].ToString().Contains("Approved 1"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(Control.MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -226,6 +221,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(Control.MousePosition);
                         }
                     }
                     else
@@ -277,9 +274,6 @@ namespace Downtime_Logs_System
 
                         if (obj["status"].ToString().Contains("Declined"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(Control.MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -288,6 +282,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(Control.MousePosition);
                         }
                     }
                     else

@@ -159,17 +159,17 @@ namespace Downtime_Logs_System
                         // The body is kept in GlobalVariable.json rather than a local, so it
                         // outlives this handler.
                         GlobalVariable.json = await response.Content.ReadAsStringAsync();
-                        if (e.Button == MouseButtons.Right)
-                            popupMenu1.ShowPopup(MousePosition);
-                        // Drafts offer only Modify. barButtonItemLogs is not set here, so it keeps
-                        // the visibility the last handler gave it.
+                        // Drafts offer only Modify.
                         barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                         barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemReview.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemApprove.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                        barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                        if (e.Button == MouseButtons.Right)
+                            popupMenu1.ShowPopup(MousePosition);
                     }
                     else
                     {
@@ -308,8 +308,6 @@ namespace Downtime_Logs_System
                         // is left as the previous click set it.
                         if (dataJobj["status"].ToString().Contains("Acknowledged") || dataJobj["status"].ToString().Contains("Revised") || dataJobj["status"].ToString().Contains("Created"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -318,6 +316,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else
@@ -358,11 +358,6 @@ namespace Downtime_Logs_System
                         var json = await response.Content.ReadAsStringAsync();
                         JObject dataJobj = JObject.Parse(json);
                         
-                        // The status parsed above is not checked, so View and Logs are offered for
-                        // every status. A malformed body still throws at the parse and no menu
-                        // appears.
-                        if (e.Button == MouseButtons.Right)
-                            popupMenu1.ShowPopup(MousePosition);
                         barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                         barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -371,6 +366,11 @@ namespace Downtime_Logs_System
                         barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                         barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                         barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                        // The status parsed above is not checked, so View and Logs are offered for
+                        // every status. A malformed body still throws at the parse and no menu
+                        // appears.
+                        if (e.Button == MouseButtons.Right)
+                            popupMenu1.ShowPopup(MousePosition);
                     }
                     else
                     {
@@ -536,8 +536,6 @@ namespace Downtime_Logs_System
                         JObject dataJobj = JObject.Parse(json);
                         if (dataJobj["status"].ToString().Contains("Created") || dataJobj["status"].ToString().Contains("Acknowledged") || dataJobj["status"].ToString().Contains("Revised"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
@@ -546,6 +544,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else

@@ -54,10 +54,6 @@ namespace Downtime_Logs_System
                         // visibility unchanged.
                         if (jsonObject["status"].ToString().Contains("Noted"))
                         {
-                            // The menu opens only on a right click. A left click still loads the
-                            // id and sets the item visibility.
-                            if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -66,6 +62,9 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            // The menu opens only on a right click. A left click still loads the
+                            // id and sets the item visibility.
+                            if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
 
                         }
                     }
@@ -119,8 +118,6 @@ namespace Downtime_Logs_System
                         // approver's menu apply.
                         if (jsonObject["status"].ToString().Contains("Reviewed") || jsonObject["status"].ToString().Contains("Approved 1"))
                         {
-                            if ( e.Button == MouseButtons.Right ) popupMenu1.ShowPopup(Control.MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -129,6 +126,7 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            if ( e.Button == MouseButtons.Right ) popupMenu1.ShowPopup(Control.MousePosition);
 
                         }
                     }
@@ -179,8 +177,6 @@ namespace Downtime_Logs_System
                         // and Logs.
                         if (jsonObject["status"].ToString().Contains("Declined"))
                         {
-                            if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -189,6 +185,7 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
 
                         }
                     }

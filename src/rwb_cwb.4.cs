@@ -193,18 +193,19 @@ namespace Downtime_Logs_System
                         // handler.
                         GlobalVariable.json = await response.Content.ReadAsStringAsync();
 
-                        // Without braces, only ShowPopup depends on the right button. The
-                        // visibility settings below run on every click, so the menu always
-                        // reflects the stage of the last clicked row.
-                        if (e.Button == System.Windows.Forms.MouseButtons.Right)
-                            popupMenu1.ShowPopup(Control.MousePosition);
                         barButtonItemModifyDrafts.Visibility = BarItemVisibility.Always;
                         barButtonItemNoted.Visibility = BarItemVisibility.Never;
                         barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
                         barButtonItemReview.Visibility = BarItemVisibility.Never;
                         barButtonItemApprove.Visibility = BarItemVisibility.Never;
                         barButtonItemView.Visibility = BarItemVisibility.Never;
+                        barButtonItemLogs.Visibility = BarItemVisibility.Never;
                         barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                        // Without braces, only ShowPopup depends on the right button. The
+                        // visibility settings above run on every click, so the menu always
+                        // reflects the stage of the last clicked row.
+                        if (e.Button == System.Windows.Forms.MouseButtons.Right)
+                            popupMenu1.ShowPopup(Control.MousePosition);
                     }
                     else
                     {
@@ -353,8 +354,6 @@ namespace Downtime_Logs_System
                         // no message. The warning below comes only from a non-success HTTP status.
                         if (status["status"].ToString().Contains("Acknowledged") || status["status"].ToString().Contains("Revised") || status["status"].ToString().Contains("Created"))
                         {
-                            if (e.Button == System.Windows.Forms.MouseButtons.Right)
-                                popupMenu1.ShowPopup(Control.MousePosition);
                             barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = BarItemVisibility.Always;
                             barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -363,6 +362,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                            if (e.Button == System.Windows.Forms.MouseButtons.Right)
+                                popupMenu1.ShowPopup(Control.MousePosition);
                         }
                     }
                     else
@@ -402,8 +403,6 @@ namespace Downtime_Logs_System
                     {
                         var json = await response.Content.ReadAsStringAsync();
                         JObject status = JObject.Parse(json);
-                        if (e.Button == System.Windows.Forms.MouseButtons.Right)
-                            popupMenu1.ShowPopup(Control.MousePosition);
                         // List rows offer only View and Logs, whatever the record's status.
                         barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                         barButtonItemNoted.Visibility = BarItemVisibility.Never;
@@ -413,6 +412,8 @@ namespace Downtime_Logs_System
                         barButtonItemView.Visibility = BarItemVisibility.Always;
                         barButtonItemLogs.Visibility = BarItemVisibility.Always;
                         barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                        if (e.Button == System.Windows.Forms.MouseButtons.Right)
+                            popupMenu1.ShowPopup(Control.MousePosition);
                     }
                     else
                     {
@@ -599,8 +600,6 @@ namespace Downtime_Logs_System
                         // Acknowledge and Logs items are made visible.
                         if (status["status"].ToString().Contains("Created") || status["status"].ToString().Contains("Acknowledged") || status["status"].ToString().Contains("Revised"))
                         {
-                            if (e.Button == System.Windows.Forms.MouseButtons.Right)
-                                popupMenu1.ShowPopup(Control.MousePosition);
                             barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = BarItemVisibility.Always;
@@ -609,6 +608,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                            if (e.Button == System.Windows.Forms.MouseButtons.Right)
+                                popupMenu1.ShowPopup(Control.MousePosition);
                         }
                     }
                     else

@@ -47,8 +47,6 @@ namespace Downtime_Logs_System
                         // qualifies.
                         if (obj["status"].ToString().Contains("Noted"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(Control.MousePosition);
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -57,6 +55,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(Control.MousePosition);
                         }
                     }
                     else
@@ -102,8 +102,6 @@ namespace Downtime_Logs_System
                         // list.
                         if (obj["status"].ToString().Contains("Reviewed") || obj["status"].ToString().Contains("Approved 1"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(Control.MousePosition);
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -112,6 +110,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(Control.MousePosition);
                         }
                     }
                     else
@@ -155,8 +155,6 @@ namespace Downtime_Logs_System
                         // This is a substring match on "Declined".
                         if (obj["status"].ToString().Contains("Declined"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(Control.MousePosition);
                             barButtonItemModifyDrafts.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
@@ -165,6 +163,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = DevExpress.XtraBars.BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = DevExpress.XtraBars.BarItemVisibility.Always;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(Control.MousePosition);
                         }
                     }
                     else

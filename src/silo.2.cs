@@ -360,11 +360,12 @@ namespace Downtime_Logs_System
                         {
                             string json = await response.Content.ReadAsStringAsync();
                             DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
-                            if (dt.Rows.Count > 0)
+                            // In Calamba the count covers the "DT Reviewed" rows, the ones the grid
+                            // shows.
+                            int reviewed = dt.AsEnumerable().Where(x => x["status"].ToString() == "DT Reviewed").ToList().Count;
+                            if (reviewed > 0)
                             {
-                                // In Calamba the count covers every row the service returned, with
-                                // no status filter.
-                                tabNavigationPageApprove.Caption = "For Approve(" + dt.Rows.Count.ToString() + ")";
+                                tabNavigationPageApprove.Caption = "For Approve(" + reviewed.ToString() + ")";
                             }
                             else
                             {
@@ -505,17 +506,18 @@ namespace Downtime_Logs_System
                         // The raw draft JSON is kept in GlobalVariable.json for later handlers,
                         // not parsed here.
                         GlobalVariable.json = await response.Content.ReadAsStringAsync();
-                        // The context menu opens only on a right click. The item visibilities
-                        // below are set on every click, so only Modify Drafts is offered for a
-                        // draft.
-                        if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
                         barButtonItemModifyDrafts.Visibility = BarItemVisibility.Always;
                         barButtonItemNoted.Visibility = BarItemVisibility.Never;
                         barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
                         barButtonItemReview.Visibility = BarItemVisibility.Never;
                         barButtonItemApprove.Visibility = BarItemVisibility.Never;
                         barButtonItemView.Visibility = BarItemVisibility.Never;
+                        barButtonItemLogs.Visibility = BarItemVisibility.Never;
                         barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                        // The context menu opens only on a right click. The item visibilities
+                        // above are set on every click, so only Modify Drafts is offered for a
+                        // draft.
+                        if (e.Button == MouseButtons.Right) popupMenu1.ShowPopup(Control.MousePosition);
                     }
                     else
                     {

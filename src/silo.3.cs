@@ -58,11 +58,6 @@ namespace Downtime_Logs_System
                         // block reports.
                         if (data["status"].ToString().Contains("Acknowledged") || data["status"].ToString().Contains("Revised") || data["status"].ToString().Contains("Created"))
                         {
-                            // Only a right click opens the menu. The visibility settings below run
-                            // for either mouse button.
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = BarItemVisibility.Always;
                             barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -71,6 +66,10 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                            // Only a right click opens the menu, once the items are set. The
+                            // visibility settings above run for either mouse button.
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else
@@ -116,9 +115,6 @@ namespace Downtime_Logs_System
                         string jsonResponse = await response.Content.ReadAsStringAsync();
                         var data = JObject.Parse(jsonResponse);
 
-                        if (e.Button == MouseButtons.Right)
-                            popupMenu1.ShowPopup(MousePosition);
-
                         barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                         barButtonItemNoted.Visibility = BarItemVisibility.Never;
                         barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -127,6 +123,8 @@ namespace Downtime_Logs_System
                         barButtonItemView.Visibility = BarItemVisibility.Always;
                         barButtonItemLogs.Visibility = BarItemVisibility.Always;
                         barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                        if (e.Button == MouseButtons.Right)
+                            popupMenu1.ShowPopup(MousePosition);
                     }
                     else
                     {
@@ -315,9 +313,6 @@ namespace Downtime_Logs_System
                         // different order. Only Acknowledge and Logs become visible.
                         if (data["status"].ToString().Contains("Created") || data["status"].ToString().Contains("Acknowledged") || data["status"].ToString().Contains("Revised"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = BarItemVisibility.Always;
@@ -326,6 +321,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else
@@ -372,9 +369,6 @@ namespace Downtime_Logs_System
                         // Any other status leaves the menu untouched and gives no message.
                         if (data["status"].ToString().Contains("Noted"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -383,6 +377,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else
@@ -430,9 +426,6 @@ namespace Downtime_Logs_System
                         // 1" qualifies, not only an exact match.
                         if (data["status"].ToString().Contains("Reviewed") || data["status"].ToString().Contains("Approved 1"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -441,6 +434,8 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Never;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else
@@ -489,9 +484,6 @@ namespace Downtime_Logs_System
                         // Only this status makes Revise visible.
                         if (data["status"].ToString().Contains("Declined"))
                         {
-                            if (e.Button == MouseButtons.Right)
-                                popupMenu1.ShowPopup(MousePosition);
-
                             barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                             barButtonItemNoted.Visibility = BarItemVisibility.Never;
                             barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;
@@ -500,11 +492,13 @@ namespace Downtime_Logs_System
                             barButtonItemView.Visibility = BarItemVisibility.Never;
                             barButtonItemLogs.Visibility = BarItemVisibility.Always;
                             barButtonItemRevise.Visibility = BarItemVisibility.Always;
+                            if (e.Button == MouseButtons.Right)
+                                popupMenu1.ShowPopup(MousePosition);
                         }
                     }
                     else
                     {
-                        XtraMessageBox.Show("Already Reviewed!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        XtraMessageBox.Show("Already Revised!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
 
                 }

@@ -99,8 +99,8 @@ namespace Downtime_Logs_System
                         // as is.
                         handle = ShowProgressPanel();
                         // A success status means a record for this shift, branch and Silo is still
-                        // pending. Only NotFound goes on to posting; any other status ends the
-                        // submit with no message.
+                        // pending. Only NotFound goes on to posting; any other status is shown as
+                        // an error.
                         response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location="+"Silo");
                         if (response.IsSuccessStatusCode)
                         {
@@ -135,7 +135,7 @@ namespace Downtime_Logs_System
                                 dt.Status = "DT Created";
                                 dt.TotalDt = i.textEditTD.Text;
                                 dt.Branch = GlobalVariable.branch;
-                                response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/silo", dt);
+                                response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/silo", dt)).EnsureSuccessStatusCode();
                                 if (response.IsSuccessStatusCode)
                                     {
                                         var json = await response.Content.ReadAsStringAsync();
@@ -183,22 +183,25 @@ namespace Downtime_Logs_System
                                             // becomes 14:30:00. Parsing uses the current culture.
                                             dl.TimeEnd = DateTime.Parse(i.bandedGridView.GetRowCellValue(rowhandle, i.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                                 dl.TimeStart = DateTime.Parse(i.bandedGridView.GetRowCellValue(rowhandle, i.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                                // The log response is not checked, so a failed row
-                                                // is not reported and the success message still
-                                                // shows.
-                                                await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", dl);
+                                                // A failed row ends in the catch, before the drafts
+                                                // are deleted.
+                                                (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", dl)).EnsureSuccessStatusCode();
                                             }
                                         }
                                     }
 
                             }
-                            // Drafts are deleted only after every downtime and log post has been
-                            // sent. The query matches on shift and branch only, with no location.
-                            await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch);
+                            // Drafts are deleted only after every downtime and log post has
+                            // succeeded. The query matches on shift and branch only, with no location.
+                            (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
                             clearall();
                             retrieve_list();
                             retrieve_drafts();
                             XtraMessageBox.Show("Submitted Successfully!", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                        else
+                        {
+                            response.EnsureSuccessStatusCode();
                         }
                     }
                 }
@@ -242,8 +245,9 @@ namespace Downtime_Logs_System
                         handle = ShowProgressPanel();
                         // Existing drafts for this shift and branch are deleted before the new
                         // draft is posted, so saving replaces the draft instead of adding to it.
-                        // If a later post fails, the earlier draft is already gone.
-                        await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch);
+                        // If a later post fails, the earlier draft is already gone; the failure
+                        // is shown and the entry stays in the form.
+                        (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
                         foreach (create_downtime i in cd)
                         {
                            
@@ -257,7 +261,7 @@ namespace Downtime_Logs_System
                             dt.Status = "DT Draft";
                             dt.TotalDt = i.textEditTD.Text;
                         dt.Branch = GlobalVariable.branch;
-                        response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", dt);
+                        response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", dt)).EnsureSuccessStatusCode();
 
                             if (response.IsSuccessStatusCode)
                             {
@@ -286,7 +290,7 @@ namespace Downtime_Logs_System
                                             // times, which keep the object's initial value.
                                             dl.TimeEnd = string.IsNullOrEmpty(i.bandedGridView.GetRowCellValue(rowhandle, i.bandedGridView.Columns["end"]).ToString()) ? dl.TimeEnd : DateTime.Parse(i.bandedGridView.GetRowCellValue(rowhandle, i.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                             dl.TimeStart = string.IsNullOrEmpty(i.bandedGridView.GetRowCellValue(rowhandle, i.bandedGridView.Columns["start"]).ToString()) ? dl.TimeStart : DateTime.Parse(i.bandedGridView.GetRowCellValue(rowhandle, i.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                            await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", dl);
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", dl)).EnsureSuccessStatusCode();
                                         }
                                     }
                                     else
@@ -296,7 +300,7 @@ namespace Downtime_Logs_System
                                         DowntimeLogsDraft dl = new DowntimeLogsDraft();
                                         dl.DtId = int.Parse(obj["id"].ToString());
 
-                                        await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", dl);
+                                        (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", dl)).EnsureSuccessStatusCode();
                                     }
 
                                 }

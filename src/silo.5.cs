@@ -101,7 +101,7 @@ namespace Downtime_Logs_System
                             // remarks path and the revise path, so the deletes always run first.
                             foreach (var id in c.id)
                             {
-                                response = await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id);
+                                response = (await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id)).EnsureSuccessStatusCode();
                             }
                             if (tabPaneSilo.SelectedPage == tabNavigationPageNoted || tabPaneSilo.SelectedPage == tabNavigationPageAck)
                             {
@@ -135,7 +135,7 @@ namespace Downtime_Logs_System
                                     // an empty string.
                                     m.Remarks = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString()) ? m.Remarks : c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString();
                                     m.IsDeclined = m.IsDeclined;
-                                    HttpResponseMessage response2 = await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m);
+                                    HttpResponseMessage response2 = (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m)).EnsureSuccessStatusCode();
                                 }
 
                                 // One history entry is written per create_downtime, after all of
@@ -146,7 +146,7 @@ namespace Downtime_Logs_System
                                 m3.Branch = GlobalVariable.branch;
                                 m3.Details = "Added Remarks";
                                 m3.Tby = GlobalVariable.userlogin;
-                                HttpResponseMessage response3 = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history", m3);
+                                HttpResponseMessage response3 = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history", m3)).EnsureSuccessStatusCode();
                             }
                             else
                             {
@@ -162,14 +162,15 @@ namespace Downtime_Logs_System
                                 m.Status = "DT Revised";
                                 m.Branch = GlobalVariable.branch;
                                 m.CreatedBy = GlobalVariable.userlogin;
-                                response = await GlobalVariable.httpclient().PutAsJsonAsync("downtime/revise", m);
+                                response = (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/revise", m)).EnsureSuccessStatusCode();
                                 if (response.IsSuccessStatusCode)
                                 {
                                     var json = await response.Content.ReadAsStringAsync();
                                     JObject obj = JObject.Parse(json);
                                     // Log rows are sent only when the revise call succeeds and its
-                                    // body parses as a JSON object with at least one property.
-                                    // Otherwise nothing after the revise is sent.
+                                    // body parses as a JSON object with at least one property. A
+                                    // refused revise or row is shown as an error, before the form is
+                                    // cleared.
                                     if (obj.Count > 0)
                                     {
                                         for (int i = 0; i < c.bandedGridView.DataRowCount; i++)
@@ -198,7 +199,7 @@ namespace Downtime_Logs_System
                                                 m2.LogRefNo = obj["logRefNo"].ToString();
                                                 m2.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                                 m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                                HttpResponseMessage response2 = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2);
+                                                HttpResponseMessage response2 = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
                                             }
                                             else
                                             {
@@ -218,7 +219,7 @@ namespace Downtime_Logs_System
                                                 m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
                                                 m2.Remarks = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString()) ? m2.Remarks : c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString();
                                                 m2.IsDeclined = m2.IsDeclined;
-                                                HttpResponseMessage response2 = await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m2);
+                                                HttpResponseMessage response2 = (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
                                             }
                                         }
                                     }

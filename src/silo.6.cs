@@ -169,29 +169,36 @@ namespace Downtime_Logs_System
         }
 
         /// <summary>
-        /// The two checks run in order, and the drafts query reads comboBoxEditShift.Text after the
-        /// first check may have cleared it. If that happens, the drafts request is sent with an
-        /// empty shift.
+        /// The two checks run in order; a shift refused by the first is cleared and the drafts
+        /// check is skipped. A failed request is shown in a message box.
         /// </summary>
         private async void comboBoxEditShift_SelectedValueChanged(object sender, EventArgs e)
         {
-            response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text+ "&branch=" + GlobalVariable.branch + "&location=" + "Silo");
-            // Any success status means a pending log exists for the shift. The button caption
-            // serves as the mode flag, so this check applies only while its text contains
-            // "Creation" or "Updating".
-            if (response.IsSuccessStatusCode && (simpleButtonCreate.Text.Contains("Creation") || simpleButtonCreate.Text.Contains("Updating")))
+            try
             {
-                XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                comboBoxEditShift.Text = "";
-            }
+                response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text+ "&branch=" + GlobalVariable.branch + "&location=" + "Silo");
+                // Any success status means a pending log exists for the shift. The button caption
+                // serves as the mode flag, so this check applies only while its text contains
+                // "Creation" or "Updating".
+                if (response.IsSuccessStatusCode && (simpleButtonCreate.Text.Contains("Creation") || simpleButtonCreate.Text.Contains("Updating")))
+                {
+                    XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    comboBoxEditShift.Text = "";
+                    return;
+                }
 
-            response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=" + "Silo");
-            // Unlike the pending-transaction check, the drafts check applies only in "Creation"
-            // mode.
-            if(response.IsSuccessStatusCode && simpleButtonCreate.Text.Contains("Creation"))
+                response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=" + "Silo");
+                // Unlike the pending-transaction check, the drafts check applies only in "Creation"
+                // mode.
+                if(response.IsSuccessStatusCode && simpleButtonCreate.Text.Contains("Creation"))
+                {
+                    XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    comboBoxEditShift.Text = "";
+                }
+            }
+            catch (Exception ex)
             {
-                XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                comboBoxEditShift.Text = "";
+                XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -126,15 +126,6 @@ namespace DevExpress.XtraBars
         public void ShowPopup(Point screenPoint)
         {
             HidePopup();
-            // Callers set the items' Visibility right after this call, so the menu is built once
-            // the caller's code has run, as DevExpress shows its popup later too.
-            var context = System.Threading.SynchronizationContext.Current;
-            if (context == null) Open(screenPoint);
-            else context.Post(_ => Open(screenPoint), null);
-        }
-
-        private void Open(Point screenPoint)
-        {
             var items = ItemLinks.Where(i => i != null && i.IsShown).ToList();
             if (items.Count == 0) return;
             strip = new ContextMenuStrip { Name = Name };

@@ -261,11 +261,104 @@ namespace Downtime_Logs_System.Tests
             });
         }
 
+        /// <summary>
+        /// The same jobs when the service fails them, refusing a request or not answering: the
+        /// failure is shown, nothing is reported as done and the entry stays. A service stand-in
+        /// of its own keeps what these leave behind from the other tests.
+        /// </summary>
+        public class WhenTheServiceFails : IClassFixture<Service>
+        {
+            [Theory, MemberData(nameof(All), MemberType = typeof(DashboardTests))]
+            public void A_service_that_cannot_be_reached_is_reported_on_opening_and_on_choosing_a_shift(string key)
+            {
+                Ui.Run(() =>
+                {
+                    var window = Session.Login("admin");
+                    Form dash;
+                    using (new Fault(HttpMethod.Get, "user/shiftmiller", null)) dash = Open(key, window);
+                    Ui.Until(() => Ui.Messages.Count == 1);
+                    Assert.Contains("HttpRequestException", Ui.Messages[0]);
+                    Click(dash, "simpleButtonCreate");
+                    using (new Fault(HttpMethod.Get, "downtime/filter2", null))
+                    {
+                        Combo(dash, "comboBoxEditShift").SelectedItem = "1st Shift";
+                        Ui.Until(() => Ui.Messages.Count == 2);
+                    }
+                    Assert.Contains("HttpRequestException", Ui.Messages[1]);
+                    Assert.True(dash.Visible);
+                });
+            }
+
+            [Theory, MemberData(nameof(All), MemberType = typeof(DashboardTests))]
+            public void A_submit_the_service_refuses_is_reported_and_keeps_the_entry_and_the_drafts(string key)
+            {
+                var area = areas[key];
+                Ui.Run(() =>
+                {
+                    var dash = Open(key, "admin");
+                    Click(dash, "simpleButtonCreate");
+                    var lines = CreatePages(dash);
+                    foreach (var line in lines) Row(line, "08:00", "08:40", area.Detail);
+                    if (area.Output) foreach (var line in lines) line.txttotaloutput.Text = "200";
+                    Choose(dash, "1st Shift", "Calamba Shift Miller");
+                    // A draft of the shift, which only a submit that went through deletes.
+                    Post("downtime/drafts", new { Category = lines[0].category, Location = area.Location, Shift = "1st Shift", Branch = "Calamba", Status = "DT Draft" });
+                    // First the record is refused, then its rows.
+                    foreach (var refused in new[] { "downtime/" + area.Route, "downtime/logs" })
+                    {
+                        Ui.Messages.Clear();
+                        Ui.Answer(DialogResult.Yes);
+                        using (new Fault(HttpMethod.Post, refused))
+                        {
+                            Click(dash, "simpleButtonSubmit");
+                            Ui.Until(() => Ui.Messages.Count == 2);
+                            Session.Idle(dash);
+                        }
+                        Assert.Equal("Are you sure you want to submit?", Ui.Messages[0]);
+                        Assert.Contains("500", Ui.Messages[1]);
+                        Assert.Single(Records(area, "Calamba", "Drafts"));
+                        Assert.All(lines, l => Assert.Equal(1, l.bandedGridView.DataRowCount));
+                        if (refused != "downtime/logs") Assert.Empty(Records(area, "Calamba", "List"));
+                    }
+                });
+            }
+
+            [Theory, MemberData(nameof(All), MemberType = typeof(DashboardTests))]
+            public void A_draft_the_service_refuses_is_reported_and_the_entry_stays(string key)
+            {
+                var area = areas[key];
+                Ui.Run(() =>
+                {
+                    var dash = Open(key, "admin");
+                    Click(dash, "simpleButtonCreate");
+                    var lines = CreatePages(dash);
+                    foreach (var line in lines) Row(line, "09:00", "09:20", area.Detail);
+                    Choose(dash, "2nd Shift", "Calamba Shift Miller");
+                    // First the draft is refused, then its rows.
+                    foreach (var refused in new[] { "downtime/drafts", "downtime/logs/drafts" })
+                    {
+                        Ui.Messages.Clear();
+                        Ui.Answer(DialogResult.Yes);
+                        using (new Fault(HttpMethod.Post, refused))
+                        {
+                            Click(dash, "simpleButtonSAD");
+                            Ui.Until(() => Ui.Messages.Count == 2);
+                            Session.Idle(dash);
+                        }
+                        Assert.Equal("Are you sure you want to save as draft?", Ui.Messages[0]);
+                        Assert.Contains("500", Ui.Messages[1]);
+                        Assert.All(lines, l => Assert.Equal(1, l.bandedGridView.DataRowCount));
+                    }
+                });
+            }
+        }
+
         // ---- helpers ----------------------------------------------------------------------------
 
-        static Form Open(string key, string user)
+        static Form Open(string key, string user) => Open(key, Session.Login(user));
+
+        static Form Open(string key, main window)
         {
-            var window = Session.Login(user);
             string element = areas[key].Element;
             switch (key)
             {

@@ -4,10 +4,12 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
 using System.Net.Http;
 using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using DevExpress.XtraEditors;
 using Xunit;
@@ -49,6 +51,42 @@ namespace Downtime_Logs_System.Tests
         {
             process.Kill();
             process.WaitForExit();
+        }
+    }
+
+    /// <summary>
+    /// While it lives, the program's requests of one method to one route fail, answered with an
+    /// error status or, with none given, unanswered as when the service can't be reached; every
+    /// other request reaches the service stand-in.
+    /// </summary>
+    public sealed class Fault : DelegatingHandler
+    {
+        static readonly FieldInfo client = typeof(GlobalVariable).GetField("client", BindingFlags.NonPublic | BindingFlags.Static);
+        readonly HttpMethod method;
+        readonly string route;
+        readonly HttpStatusCode? status;
+
+        public Fault(HttpMethod method, string route, HttpStatusCode? status = HttpStatusCode.InternalServerError)
+            : base(new HttpClientHandler())
+        {
+            this.method = method;
+            this.route = route;
+            this.status = status;
+            client.SetValue(null, new HttpClient(this) { BaseAddress = Service.Client.BaseAddress });
+        }
+
+        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
+        {
+            if (request.Method != method || request.RequestUri.AbsolutePath.Trim('/') != route) return base.SendAsync(request, token);
+            if (status == null) return Task.FromException<HttpResponseMessage>(new HttpRequestException("No connection could be made to the service"));
+            return Task.FromResult(new HttpResponseMessage(status.Value) { RequestMessage = request });
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            // The program makes itself a plain client again at its next request.
+            if (disposing) client.SetValue(null, null);
+            base.Dispose(disposing);
         }
     }
 

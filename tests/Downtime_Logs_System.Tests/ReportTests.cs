@@ -379,6 +379,95 @@ namespace Downtime_Logs_System.Tests
             });
         }
 
+        // The menu a right-click opens offers the clicked record's actions, whatever record was
+        // clicked before.
+        [Theory, MemberData(nameof(Dashboards))]
+        public void A_right_click_offers_the_clicked_records_actions_only(string board)
+        {
+            int declined = Seed(board, "Calamba", new[] { "PROD" }, new[] { "DT Declined" });
+            int noted = Seed(board, "Calamba", new[] { "PROD" }, new[] { "DT Noted" });
+            Ui.Run(() =>
+            {
+                var dashboard = Open("admin", board);
+                var revise = Stage(dashboard, board, "tabNavigationPageRevise", "gridViewForRevision", declined);
+                Assert.Equal(new[] { "barButtonItemLogs", "barButtonItemRevise" }, Offered(dashboard, revise, declined));
+                var review = Stage(dashboard, board, "tabNavigationPageReview", "gridViewForReview", noted);
+                Assert.Equal(new[] { "barButtonItemLogs", "barButtonItemReview" }, Offered(dashboard, review, noted));
+            });
+        }
+
+        /// <summary>Right-clicks the record's row and names the items of the menu that opens.</summary>
+        static IEnumerable<string> Offered(Form dashboard, GridView grid, int id)
+        {
+            grid.PerformRowCellClick(Row(grid, id), MouseButtons.Right);
+            Session.Idle(dashboard);
+            var strip = Ui.Field<ContextMenuStrip>(Ui.Field<PopupMenu>(dashboard, "popupMenu1"), "strip");
+            return strip.Items.Cast<ToolStripItem>().Select(i => ((BarItem)i.Tag).Name).OrderBy(n => n).ToList();
+        }
+
+        // A revision the service refuses, first the record, then a new row: the failure shows,
+        // not "Revised Successfully!", and the editor keeps the rows.
+        [Theory, MemberData(nameof(Dashboards))]
+        public void A_revision_the_service_refuses_is_reported(string board)
+        {
+            int id = Seed(board, "Calamba", new[] { "PROD" }, new[] { "DT Declined" });
+            Ui.Run(() =>
+            {
+                var dashboard = Open("miller", board);
+                Pick(dashboard, Stage(dashboard, board, "tabNavigationPageRevise", "gridViewForRevision", id), id, "barButtonItemRevise");
+                Session.Idle(dashboard);
+                var editor = Ui.Field<create_downtime>(dashboard, boards[board].Editor);
+                var rows = editor.bandedGridView;
+                Ui.Until(() => rows.DataRowCount == 1);
+                editor.gridControl.EmbeddedNavigator.Buttons.DoClick(editor.gridControl.EmbeddedNavigator.Buttons.Append);
+                int added = rows.FocusedRowHandle;
+                foreach (var (field, value) in new[] { ("start", "10:00"), ("end", "10:45"), ("log_details", "Power dip"), ("involved_dept", "Electrical"), ("stat", "Stopped") })
+                    rows.SetRowCellValue(added, field, value);
+                foreach (var (method, refused) in new[] { (HttpMethod.Put, "downtime/revise"), (HttpMethod.Post, "downtime/logs") })
+                {
+                    Ui.Messages.Clear();
+                    Ui.Answer(DialogResult.Yes);
+                    using (new Fault(method, refused))
+                    {
+                        Ui.Field<SimpleButton>(dashboard, "simpleButtonConfirmRevise").PerformClick();
+                        Ui.Until(() => Ui.Messages.Count == 2);
+                        Session.Idle(dashboard);
+                    }
+                    Assert.Contains("500", Ui.Messages[1]);
+                    Assert.Equal(2, rows.DataRowCount);
+                    if (refused == "downtime/revise") Assert.Equal("DT Declined", Status(id));
+                }
+                Assert.Single(Logs(id));
+            });
+        }
+
+        [Theory, MemberData(nameof(Dashboards))]
+        public void Remarks_the_service_refuses_are_reported(string board)
+        {
+            int id = Seed(board, "PROD");
+            Ui.Run(() =>
+            {
+                var dashboard = Open("prod", board);
+                var report = Report(dashboard, board, "Noted", id);
+                Ui.Field<SimpleButton>(report, "simpleButtonAddRemarks").PerformClick();
+                Ui.Until(() => !report.Visible);
+                Session.Idle(dashboard);
+                var editor = Ui.Field<create_downtime>(dashboard, boards[board].Editor);
+                editor.bandedGridView.SetRowCellValue(0, "remarks", "belt slipped");
+                Ui.Answer(DialogResult.Yes);
+                using (new Fault(HttpMethod.Put, "downtime/logs"))
+                {
+                    Ui.Field<SimpleButton>(dashboard, "simpleButtonConfirmRevise").PerformClick();
+                    Ui.Until(() => Ui.Messages.Count == 2);
+                    Session.Idle(dashboard);
+                }
+                Assert.Contains("500", Ui.Messages[1]);
+                Assert.Null((string)Logs(id)[0]["remarks"]);
+                Assert.DoesNotContain("Added Remarks", History(id));
+                Assert.Empty(Application.OpenForms.OfType<downtime_report>().Where(f => f.Visible));
+            });
+        }
+
         // ---- rules ----
 
         public static TheoryData<string> CalacaDashboards => new TheoryData<string> { "fp", "bp", "mill", "rwb" };
