@@ -55,14 +55,15 @@ namespace Downtime_Logs_System
                             // CopyToDataTable throws on an empty sequence, so the count above must
                             // be checked before copying.
                             gridControlForNoted.DataSource = row.CopyToDataTable();
+                            if (tabPaneBran.SelectedPage == tabNavigationPageNoted) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForNoted);
                         }
                         else
                         {
                             gridControlForNoted.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageNoted)
                             {
                                 // Removing the page's controls lets the centred no-data image show
-                                // through. This method never puts the grid back on the page.
+                                // through. Rows found later put the grid back on the page.
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
                                 tabPaneDataLine.SelectedPage.BackgroundImageLayout = ImageLayout.Center;
@@ -72,7 +73,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForNoted.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageNoted)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -119,11 +120,12 @@ namespace Downtime_Logs_System
                             // CopyToDataTable throws on an empty sequence, so the count above must
                             // be checked before copying.
                             gridControlForAck.DataSource = row.CopyToDataTable();
+                            if (tabPaneBran.SelectedPage == tabNavigationPageAck) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForAck);
                         }
                         else
                         {
                             gridControlForAck.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageAck)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -134,7 +136,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForAck.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageAck)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -177,11 +179,12 @@ namespace Downtime_Logs_System
                             // CopyToDataTable throws on an empty sequence, so the count above must
                             // be checked before copying.
                             gridControlForReview.DataSource = row.CopyToDataTable();
+                            if (tabPaneBran.SelectedPage == tabNavigationPageReview) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForReview);
                         }
                         else
                         {
                             gridControlForReview.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageReview)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -192,7 +195,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForReview.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageReview)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -244,11 +247,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneBran.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -262,11 +266,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneBran.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -281,11 +286,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneBran.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -303,11 +309,12 @@ namespace Downtime_Logs_System
                             if (row.ToList().Count > 0)
                             {
                                 gridControlForApprove.DataSource = row.CopyToDataTable();
+                                if (tabPaneBran.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                             }
                             else
                             {
                                 gridControlForApprove.DataSource = null;
-                                if (tabPaneDataLine.SelectedPage != null)
+                                if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageApprove)
                                 {
                                     tabPaneDataLine.SelectedPage.Controls.Clear();
                                     tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -321,7 +328,7 @@ namespace Downtime_Logs_System
                         // Reached when the server returned no rows or no page is selected,
                         // whatever the branch or role.
                         gridControlForApprove.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageApprove)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;

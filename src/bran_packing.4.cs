@@ -45,15 +45,15 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForRevision.DataSource = row.CopyToDataTable();
+                            if (tabPaneBran.SelectedPage == tabNavigationPageRevise) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForRevision);
                         }
                         else
                         {
                             gridControlForRevision.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageRevise)
                             {
                                 // Clearing the page's controls lets the centered no-data image
-                                // show; anything that was hosted on the page must be added back
-                                // before data can appear there again.
+                                // show; rows found later put the grid back.
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = global::Downtime_Logs_System.Properties.Resources.nodata;
                                 tabPaneDataLine.SelectedPage.BackgroundImageLayout = ImageLayout.Center;
@@ -65,7 +65,7 @@ namespace Downtime_Logs_System
                         // Reached when the response has no rows or no line page is selected; with
                         // no selection only the grid source is cleared.
                         gridControlForRevision.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageRevise)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = global::Downtime_Logs_System.Properties.Resources.nodata;

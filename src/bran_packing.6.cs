@@ -137,8 +137,8 @@ namespace Downtime_Logs_System
                             iOverlaySplashScreenHandle = ShowProgressPanel();
                             // The shift check treats any success status as an existing pending
                             // transaction for this shift, branch and Bran Packing location. Only
-                            // NotFound lets the submit go ahead. Any other status ends the method
-                            // without a message.
+                            // NotFound lets the submit go ahead. Any other status is shown as an
+                            // error.
                             response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Bran Packing");
                             if (response.IsSuccessStatusCode)
                             {
@@ -168,7 +168,7 @@ namespace Downtime_Logs_System
                                     m.TotalDt = c.textEditTD.Text;
                                     m.TotalOutput = c.txttotaloutput.Text;
                                     m.Branch = GlobalVariable.branch;
-                                    response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/branpacking", m);
+                                    response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/branpacking", m)).EnsureSuccessStatusCode();
                                     if (response.IsSuccessStatusCode)
                                     {
                                         string json = await response.Content.ReadAsStringAsync();
@@ -208,19 +208,17 @@ namespace Downtime_Logs_System
                                                 // 14:30:00.
                                                 m2.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                                 m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                                // Each row is posted separately and the response is
-                                                // not read, so the loop moves on to the next row
-                                                // either way.
-                                                var respons = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2);
+                                                // Each row is posted separately; a refused row ends
+                                                // in the catch, before the drafts are deleted.
+                                                var respons = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
                                             }
                                         }
                                     }
                                 }
 
-                                // Drafts for the shift and branch are deleted once all lines have
-                                // been processed. This happens even when a record post did not
-                                // succeed.
-                                await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch);
+                                // Drafts for the shift and branch are deleted once every record and
+                                // log post has succeeded.
+                                (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
 
                                 // The form is cleared before the list and drafts are reloaded, so
                                 // the reloaded data reflects the new submission.
@@ -229,6 +227,10 @@ namespace Downtime_Logs_System
                                 retrieve_drafts();
                                 XtraMessageBox.Show("Submitted Successfully!", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                                 return;
+                            }
+                            else
+                            {
+                                response.EnsureSuccessStatusCode();
                             }
                         }
                     }

@@ -74,7 +74,7 @@ namespace Downtime_Logs_System
                         handle = ShowProgressPanel();
                         // Old drafts for this shift and branch are removed first, so saving again
                         // replaces them instead of adding duplicates.
-                        var resp = await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch);
+                        var resp = (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
 
 
                         foreach (var c in cd)
@@ -90,8 +90,9 @@ namespace Downtime_Logs_System
                             m.TotalOutput = c.txttotaloutput.Text;
                             m.Branch = GlobalVariable.branch;
                             // One header draft is posted per line. Its log rows are posted only
-                            // when the header call succeeds and returns a non-empty JSON object.
-                            response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", m);
+                            // when the header call succeeds and returns a non-empty JSON object; a
+                            // refused header ends in the catch.
+                            response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", m)).EnsureSuccessStatusCode();
                             if (response.IsSuccessStatusCode)
                             {
 
@@ -138,9 +139,8 @@ namespace Downtime_Logs_System
                                             m2.TimeEnd = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()) ? m2.TimeEnd : DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                             m2.TimeStart = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()) ? m2.TimeStart : DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
 
-                                           // The result of each log post is not read, so a failed
-                                           // row does not stop the loop.
-                                           await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2);
+                                           // A refused row ends in the catch.
+                                           (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2)).EnsureSuccessStatusCode();
 
                                         }
                                     }
@@ -150,7 +150,7 @@ namespace Downtime_Logs_System
                                         // carries only the header id.
                                         DowntimeLogsDraft m2 = new DowntimeLogsDraft();
                                         m2.DtId = int.Parse(obj["id"].ToString());
-                                        await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2);
+                                        (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2)).EnsureSuccessStatusCode();
                                     }
 
                                 }
@@ -167,7 +167,8 @@ namespace Downtime_Logs_System
             }
             catch (Exception ex )
             {
-                // Deletes and posts made before the failure are not undone.
+                // Deletes and posts made before the failure are not undone; the entry stays in the
+                // form, to be saved again.
                 XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally

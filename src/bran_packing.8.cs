@@ -208,12 +208,11 @@ namespace Downtime_Logs_System
                     foreach (var x in cd)
                         {
                             // Every id held in x.id is deleted through downtimelogs before any row
-                            // is rewritten, in both remarks and revise mode. The delete results
-                            // are not read, so a failed delete does not stop the rows below from
-                            // being sent.
+                            // is rewritten, in both remarks and revise mode. A failed delete ends
+                            // in the catch, before the rows below are sent.
                             foreach(var id in x.id)
                         {
-                            response = await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id);
+                            response = (await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id)).EnsureSuccessStatusCode();
                         }
                         if (tabPaneBran.SelectedPage == tabNavigationPageNoted || tabPaneBran.SelectedPage == tabNavigationPageAck)
                         {
@@ -245,7 +244,7 @@ namespace Downtime_Logs_System
                                 dlog.TimeStart = DateTime.Parse(x.bandedGridView.GetRowCellValue(rowhandle, x.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
                                 dlog.Remarks = ((!string.IsNullOrEmpty(x.bandedGridView.GetRowCellValue(rowhandle, x.bandedGridView.Columns["remarks"]).ToString())) ? x.bandedGridView.GetRowCellValue(rowhandle, x.bandedGridView.Columns["remarks"]).ToString() : dlog.Remarks);
                                 dlog.IsDeclined = dlog.IsDeclined;
-                                await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", dlog);
+                                (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", dlog)).EnsureSuccessStatusCode();
                             }
                             // Each line gets one history entry, written after all its rows and
                             // tied to GlobalVariable.dt_id rather than to any row.
@@ -254,12 +253,13 @@ namespace Downtime_Logs_System
                             dth.Branch = GlobalVariable.branch;
                             dth.Details = "Added Remarks";
                             dth.Tby = GlobalVariable.userlogin;
-                            await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history",dth);
+                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history",dth)).EnsureSuccessStatusCode();
                         }
                         else
                         {
                             // Revise mode first puts the header with status "DT Revised". Its rows
-                            // are written only if that call succeeds.
+                            // are written only if that call succeeds; a refused call or row ends in
+                            // the catch.
                             Downtime dt = new Downtime();
                             dt.Id = GlobalVariable.dt_id;
                             dt.Category = x.category;
@@ -271,7 +271,7 @@ namespace Downtime_Logs_System
                             dt.Status = "DT Revised";
                             dt.Branch = GlobalVariable.branch;
                             dt.CreatedBy = GlobalVariable.userlogin;
-                            response = await GlobalVariable.httpclient().PutAsJsonAsync("downtime/revise", dt);
+                            response = (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/revise", dt)).EnsureSuccessStatusCode();
                             if (response.IsSuccessStatusCode)
                             {
                                 string json = await response.Content.ReadAsStringAsync();
@@ -306,7 +306,7 @@ namespace Downtime_Logs_System
                                             dlog.LogRefNo = (obj["logRefNo"]).ToString();
                                             dlog.TimeEnd = DateTime.Parse(x.bandedGridView.GetRowCellValue(rowhandle, x.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                             dlog.TimeStart = DateTime.Parse(x.bandedGridView.GetRowCellValue(rowhandle, x.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                            await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", dlog);
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", dlog)).EnsureSuccessStatusCode();
                                         }
                                         else
                                         {
@@ -326,7 +326,7 @@ namespace Downtime_Logs_System
                                             dlog.TimeStart = DateTime.Parse(x.bandedGridView.GetRowCellValue(rowhandle, x.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
                                             dlog.Remarks = ((!string.IsNullOrEmpty(x.bandedGridView.GetRowCellValue(rowhandle, x.bandedGridView.Columns["remarks"]).ToString())) ? x.bandedGridView.GetRowCellValue(rowhandle, x.bandedGridView.Columns["remarks"]).ToString() : dlog.Remarks);
                                             dlog.IsDeclined = dlog.IsDeclined;
-                                            await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", dlog);
+                                            (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", dlog)).EnsureSuccessStatusCode();
                                         }
                                     }
                                 }

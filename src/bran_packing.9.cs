@@ -443,25 +443,34 @@ namespace Downtime_Logs_System
         /// <summary>
         /// Stops a second log for the same shift at the same branch's Bran Packing location. Any
         /// success status from these endpoints counts as an existing record; the body is never
-        /// read.
+        /// read. A failed request is shown in a message box.
         /// </summary>
         private async void comboBoxEditShift_SelectedValueChanged(object sender, EventArgs e)
         {
-            this.response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + this.comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Bran Packing");
-            // This pending-transaction check applies only while the button text contains
-            // "Creation" or "Updating". If it fires, it clears the shift.
-            if (this.response.IsSuccessStatusCode && (this.simpleButtonCreate.Text.Contains("Creation") || this.simpleButtonCreate.Text.Contains("Updating")))
+            try
             {
-                XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                this.comboBoxEditShift.Text = "";
+                this.response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + this.comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Bran Packing");
+                // This pending-transaction check applies only while the button text contains
+                // "Creation" or "Updating". If it fires, it clears the shift and skips the drafts
+                // check.
+                if (this.response.IsSuccessStatusCode && (this.simpleButtonCreate.Text.Contains("Creation") || this.simpleButtonCreate.Text.Contains("Updating")))
+                {
+                    XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    this.comboBoxEditShift.Text = "";
+                    return;
+                }
+                // The drafts check applies only while the button text contains "Creation", so existing
+                // drafts do not block an update.
+                this.response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + this.comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Bran Packing");
+                if (this.response.IsSuccessStatusCode && this.simpleButtonCreate.Text.Contains("Creation"))
+                {
+                    XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                    this.comboBoxEditShift.Text = "";
+                }
             }
-            // The drafts check applies only while the button text contains "Creation", so existing
-            // drafts do not block an update.
-            this.response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + this.comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Bran Packing");
-            if (this.response.IsSuccessStatusCode && this.simpleButtonCreate.Text.Contains("Creation"))
+            catch (Exception ex)
             {
-                XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                this.comboBoxEditShift.Text = "";
+                XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -962,20 +962,27 @@ namespace Downtime_Logs_System
         }
 
         public async void retrieve_shiftmiller() {
-            // The branch is put into the URL without encoding. A failed status code leaves the
-            // combo box unchanged and shows nothing.
-            response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                String json = await response.Content.ReadAsStringAsync();
-                DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
-                foreach (DataRow dr in dt.Rows)
+                // The branch is put into the URL without encoding. A failed status code leaves the
+                // combo box unchanged and shows nothing; a failed connection is shown.
+                response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
+                if (response.IsSuccessStatusCode)
                 {
-                    // Names are appended and the list is never cleared here, so calling this again
-                    // adds every shift supervisor a second time.
-                    comboBoxEditShiftMiller.Properties.Items.Add(dr["name"].ToString());
+                    String json = await response.Content.ReadAsStringAsync();
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    foreach (DataRow dr in dt.Rows)
+                    {
+                        // Names are appended and the list is never cleared here, so calling this again
+                        // adds every shift supervisor a second time.
+                        comboBoxEditShiftMiller.Properties.Items.Add(dr["name"].ToString());
+                    }
+                    comboBoxEditShiftMiller.Properties.Sorted = true;
                 }
-                comboBoxEditShiftMiller.Properties.Sorted = true;
+            }
+            catch (Exception ex)
+            {
+                XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
@@ -1253,15 +1260,16 @@ namespace Downtime_Logs_System
                         // no rows, so the count check above must stay in front of it. The filter
                         // is evaluated twice, once by ToList and once here.
                         gridControlList.DataSource = row.CopyToDataTable<DataRow>();
+                        if (tabPaneBran.SelectedPage == tabNavigationPageList) tabPaneDataLine.SelectedPage.Controls.Add(gridControlList);
                         }
                         else
                         {
                             gridControlList.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageList)
                             {
                                 // The no-data path removes every control hosted on the selected
-                                // line page and shows the nodata image in their place. Nothing
-                                // here puts those controls back.
+                                // line page and shows the nodata image in their place. Rows found
+                                // later put the grid back.
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
                                 tabPaneDataLine.SelectedPage.BackgroundImageLayout = ImageLayout.Center;
@@ -1271,7 +1279,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlList.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageList)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -1314,11 +1322,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForDrafts.DataSource = row.CopyToDataTable<DataRow>();
+                            if (tabPaneBran.SelectedPage == tabNavigationPageDrafts) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForDrafts);
                         }
                         else
                         {
                             gridControlForDrafts.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageDrafts)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -1329,7 +1338,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForDrafts.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneBran.SelectedPage == tabNavigationPageDrafts)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;

@@ -51,11 +51,12 @@ namespace Downtime_Logs_System
 						{
 
 							gridControlForRevision.DataSource = row.CopyToDataTable();
+							if (tabPaneFlour.SelectedPage == tabNavigationPageRevise) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForRevision);
 						}
 						else
 						{
 							gridControlForRevision.DataSource = null;
-							if (tabPaneDataLine.SelectedPage != null)
+							if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageRevise)
 							{
 								// Clearing the page removes every control it hosts, including any
 								// grid placed there, so the no-data image is all that shows.
@@ -71,7 +72,7 @@ namespace Downtime_Logs_System
 						// This branch also runs when rows exist but no line page is selected; then
 						// only the grid is cleared.
 						gridControlForRevision.DataSource = null;
-						if (tabPaneDataLine.SelectedPage != null)
+						if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageRevise)
 						{
 							tabPaneDataLine.SelectedPage.Controls.Clear();
 							tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;

@@ -61,14 +61,16 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlList.DataSource = row.CopyToDataTable();
+                            if (tabPaneFlour.SelectedPage == tabNavigationPageList) tabPaneDataLine.SelectedPage.Controls.Add(gridControlList);
                         }
                         else
                         {
                             gridControlList.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageList)
                             {
                                 // Removes every child control of the page so the no-data image is
-                                // visible. Nothing here adds them back.
+                                // visible, while this stage is selected. Rows found later put the
+                                // grid back.
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
                                 tabPaneDataLine.SelectedPage.BackgroundImageLayout = ImageLayout.Center;
@@ -78,7 +80,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlList.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageList)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -117,11 +119,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForDrafts.DataSource = row.CopyToDataTable();
+                            if (tabPaneFlour.SelectedPage == tabNavigationPageDrafts) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForDrafts);
                         }
                         else
                         {
                             gridControlForDrafts.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageDrafts)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -132,7 +135,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForDrafts.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageDrafts)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -170,11 +173,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForNoted.DataSource = row.CopyToDataTable();
+                            if (tabPaneFlour.SelectedPage == tabNavigationPageNoted) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForNoted);
                         }
                         else
                         {
                             gridControlForNoted.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageNoted)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -185,7 +189,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForNoted.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageNoted)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -222,11 +226,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForAck.DataSource = row.CopyToDataTable();
+                            if (tabPaneFlour.SelectedPage == tabNavigationPageAck) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForAck);
                         }
                         else
                         {
                             gridControlForAck.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageAck)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -237,7 +242,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForAck.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageAck)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -275,11 +280,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForReview.DataSource = row.CopyToDataTable();
+                            if (tabPaneFlour.SelectedPage == tabNavigationPageReview) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForReview);
                         }
                         else
                         {
                             gridControlForReview.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageReview)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -290,7 +296,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForReview.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageReview)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -337,11 +343,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneFlour.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -356,11 +363,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneFlour.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -375,11 +383,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneFlour.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -396,11 +405,12 @@ namespace Downtime_Logs_System
                             if (row.ToList().Count > 0)
                             {
                                 gridControlForApprove.DataSource = row.CopyToDataTable();
+                                if (tabPaneFlour.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                             }
                             else
                             {
                                 gridControlForApprove.DataSource = null;
-                                if (tabPaneDataLine.SelectedPage != null)
+                                if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageApprove)
                                 {
                                     tabPaneDataLine.SelectedPage.Controls.Clear();
                                     tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;
@@ -412,7 +422,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForApprove.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneFlour.SelectedPage == tabNavigationPageApprove)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Resources.nodata;

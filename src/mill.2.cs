@@ -57,16 +57,16 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForNoted.DataSource = row.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageNoted) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForNoted);
                         }
                         else
                         {
                             gridControlForNoted.DataSource = null;
-                            if(tabPaneDataLine.SelectedPage != null)
+                            if(tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageNoted)
                             {
                                 // Removes every child control of the selected page so the centered
-                                // no-data picture is visible. These methods never add those
-                                // controls back, so a later fetch that finds rows only rebinds the
-                                // grid.
+                                // no-data picture is visible. A later fetch that finds rows puts
+                                // the grid back.
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
                                 tabPaneDataLine.SelectedPage.BackgroundImageLayout = ImageLayout.Center;
@@ -76,7 +76,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForNoted.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageNoted)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -118,11 +118,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForAck.DataSource = row.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageAck) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForAck);
                         }
                         else
                         {
                             gridControlForAck.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageAck)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -133,7 +134,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForAck.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageAck)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -173,11 +174,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForReview.DataSource = row.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageReview) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForReview);
                         }
                         else
                         {
                             gridControlForReview.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageReview)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -188,7 +190,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForReview.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageReview)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -240,11 +242,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneMill.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -258,11 +261,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneMill.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -276,11 +280,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneMill.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -296,11 +301,12 @@ namespace Downtime_Logs_System
                             if (row.ToList().Count > 0)
                             {
                                 gridControlForApprove.DataSource = row.CopyToDataTable();
+                                if (tabPaneMill.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                             }
                             else
                             {
                                 gridControlForApprove.DataSource = null;
-                                if (tabPaneDataLine.SelectedPage != null)
+                                if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                                 {
                                     tabPaneDataLine.SelectedPage.Controls.Clear();
                                     tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -312,7 +318,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForApprove.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;

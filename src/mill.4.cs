@@ -46,11 +46,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForRevision.DataSource = row.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageRevise) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForRevision);
                         }
                         else
                         {
                             gridControlForRevision.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageRevise)
                             {
                                 // Removes every child control from the selected line page, not
                                 // just the grid, before showing the no-data image.
@@ -63,7 +64,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForRevision.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageRevise)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;

@@ -1254,11 +1254,12 @@ namespace Downtime_Logs_System
                         if (filtered.ToList().Count > 0)
                         {
                             gridControlList.DataSource = filtered.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageList) tabPaneDataLine.SelectedPage.Controls.Add(gridControlList);
                         }
                         else
                         {
                             gridControlList.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageList)
                             {
                                 // This removes every child control of the line page, not just the
                                 // grid, leaving only the no-data image on that page.
@@ -1273,7 +1274,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlList.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageList)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -1319,11 +1320,12 @@ namespace Downtime_Logs_System
                         if (filtered.ToList().Count > 0)
                         {
                             gridControlForDrafts.DataSource = filtered.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageDrafts) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForDrafts);
                         }
                         else
                         {
                             gridControlForDrafts.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageDrafts)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -1336,7 +1338,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForDrafts.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageDrafts)
                         {
                             // All controls on the selected line page are removed before the
                             // no-data image is shown.

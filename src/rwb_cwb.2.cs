@@ -57,11 +57,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForNoted.DataSource = row.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageNoted) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForNoted);
                         }
                         else
                         {
                             gridControlForNoted.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageNoted)
                             {
                                 // Removes every control hosted on the page so the centered image
                                 // is visible.
@@ -76,7 +77,7 @@ namespace Downtime_Logs_System
                         // Reached when the service returned no rows at all or no tab page is
                         // selected.
                         gridControlForNoted.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageNoted)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -122,11 +123,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForAck.DataSource = row.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageAck) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForAck);
                         }
                         else
                         {
                             gridControlForAck.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageAck)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -137,7 +139,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForAck.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageAck)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -181,11 +183,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForReview.DataSource = row.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageReview) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForReview);
                         }
                         else
                         {
                             gridControlForReview.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageReview)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -196,7 +199,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForReview.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageReview)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -252,11 +255,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneMill.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -272,11 +276,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneMill.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -291,11 +296,12 @@ namespace Downtime_Logs_System
                                 if (row.ToList().Count > 0)
                                 {
                                     gridControlForApprove.DataSource = row.CopyToDataTable();
+                                    if (tabPaneMill.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                                 }
                                 else
                                 {
                                     gridControlForApprove.DataSource = null;
-                                    if (tabPaneDataLine.SelectedPage != null)
+                                    if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                                     {
                                         tabPaneDataLine.SelectedPage.Controls.Clear();
                                         tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -311,11 +317,12 @@ namespace Downtime_Logs_System
                             if (row.ToList().Count > 0)
                             {
                                 gridControlForApprove.DataSource = row.CopyToDataTable();
+                                if (tabPaneMill.SelectedPage == tabNavigationPageApprove) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForApprove);
                             }
                             else
                             {
                                 gridControlForApprove.DataSource = null;
-                                if (tabPaneDataLine.SelectedPage != null)
+                                if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                                 {
                                     tabPaneDataLine.SelectedPage.Controls.Clear();
                                     tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -327,7 +334,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForApprove.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageApprove)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;

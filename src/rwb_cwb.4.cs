@@ -59,15 +59,15 @@ namespace Downtime_Logs_System
                             {
 
                                 gridControlForRevision.DataSource = row.CopyToDataTable();
+                                if (tabPaneMill.SelectedPage == tabNavigationPageRevise) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForRevision);
                             }
                             else
                             {
                                 this.gridControlForRevision.DataSource = null;
-                                if (tabPaneDataLine.SelectedPage != null)
+                                if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageRevise)
                                 {
                                     // Clear removes every child control of the line page, not only
-                                    // the grid's data. Anything that was on the page stays gone
-                                    // until other code adds it back.
+                                    // the grid's data. Rows found later put the grid back.
                                     tabPaneDataLine.SelectedPage.Controls.Clear();
                                     tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
                                     tabPaneDataLine.SelectedPage.BackgroundImageLayout = ImageLayout.Center;
@@ -77,7 +77,7 @@ namespace Downtime_Logs_System
                         else
                         {
                             this.gridControlForRevision.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageRevise)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;
@@ -89,7 +89,7 @@ namespace Downtime_Logs_System
                     {
                         
                         this.gridControlForRevision.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageRevise)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Downtime_Logs_System.Properties.Resources.nodata;

@@ -1239,15 +1239,16 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlList.DataSource = row.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageList) tabPaneDataLine.SelectedPage.Controls.Add(gridControlList);
                         }
                         else
                         {
                             gridControlList.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageList)
                             {
                                 // Every child control of the selected line page is removed rather
                                 // than hidden, and the no-data image is drawn in their place.
-                                // Nothing in this method adds them back.
+                                // Rows found later put the grid back.
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
                                 tabPaneDataLine.SelectedPage.BackgroundImageLayout = ImageLayout.Center;
@@ -1257,7 +1258,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlList.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageList)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -1299,11 +1300,12 @@ namespace Downtime_Logs_System
                         if (row.ToList().Count > 0)
                         {
                             gridControlForDrafts.DataSource = row.CopyToDataTable();
+                            if (tabPaneMill.SelectedPage == tabNavigationPageDrafts) tabPaneDataLine.SelectedPage.Controls.Add(gridControlForDrafts);
                         }
                         else
                         {
                             gridControlForDrafts.DataSource = null;
-                            if (tabPaneDataLine.SelectedPage != null)
+                            if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageDrafts)
                             {
                                 tabPaneDataLine.SelectedPage.Controls.Clear();
                                 tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;
@@ -1314,7 +1316,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         gridControlForDrafts.DataSource = null;
-                        if (tabPaneDataLine.SelectedPage != null)
+                        if (tabPaneDataLine.SelectedPage != null && tabPaneMill.SelectedPage == tabNavigationPageDrafts)
                         {
                             tabPaneDataLine.SelectedPage.Controls.Clear();
                             tabPaneDataLine.SelectedPage.BackgroundImage = Properties.Resources.nodata;

@@ -360,12 +360,11 @@ namespace Downtime_Logs_System
                         {
                             string json = await response.Content.ReadAsStringAsync();
                             DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
-                            // In Calamba the count covers the "DT Reviewed" rows, the ones the grid
-                            // shows.
-                            int reviewed = dt.AsEnumerable().Where(x => x["status"].ToString() == "DT Reviewed").ToList().Count;
-                            if (reviewed > 0)
+                            if (dt.Rows.Count > 0)
                             {
-                                tabNavigationPageApprove.Caption = "For Approve(" + reviewed.ToString() + ")";
+                                // In Calamba the count covers every row the service returned, with
+                                // no status filter.
+                                tabNavigationPageApprove.Caption = "For Approve(" + dt.Rows.Count.ToString() + ")";
                             }
                             else
                             {

@@ -261,6 +261,39 @@ namespace Downtime_Logs_System.Tests
             });
         }
 
+        public static TheoryData<string> WithLines => new TheoryData<string> { "FP", "BP", "Mill", "RWB/CWB" };
+
+        /// <summary>A service stand-in of its own, holding no record yet.</summary>
+        public class StartingEmpty : IClassFixture<Service>
+        {
+            // A line's list that showed no rows, its grid taken off for the no-data picture, shows
+            // the record submitted then; the empty Drafts refresh that follows leaves it.
+            [Theory, MemberData(nameof(WithLines), MemberType = typeof(DashboardTests))]
+            public void A_line_that_listed_nothing_lists_the_record_submitted_then(string key)
+            {
+                var area = areas[key];
+                Ui.Run(() =>
+                {
+                    var dash = Open(key, "admin");
+                    var list = ShowStage(dash, "tabNavigationPageList", area.Calamba[0], "gridViewList");
+                    var page = Ui.Field<TabPane>(dash, "tabPaneDataLine").SelectedPage;
+                    var grid = Ui.Field<Control>(dash, "gridControlList");
+                    Assert.Null(grid.Parent);
+                    Click(dash, "simpleButtonCreate");
+                    foreach (var line in CreatePages(dash)) Row(line, "07:00", "07:30", area.Detail);
+                    if (area.Output) foreach (var line in CreatePages(dash)) line.txttotaloutput.Text = "100";
+                    Choose(dash, "1st Shift", "Calamba Shift Miller");
+                    Ui.Answer(DialogResult.Yes);
+                    Click(dash, "simpleButtonSubmit");
+                    Ui.Until(() => Ui.Messages.Contains("Submitted Successfully!"));
+                    Session.Idle(dash);
+                    Assert.Same(page, Ui.Field<TabPane>(dash, "tabPaneDataLine").SelectedPage);
+                    Assert.Same(page, grid.Parent);
+                    Assert.Equal(1, list.DataRowCount);
+                });
+            }
+        }
+
         /// <summary>
         /// The same jobs when the service fails them, refusing a request or not answering: the
         /// failure is shown, nothing is reported as done and the entry stays. A service stand-in
