@@ -223,7 +223,7 @@ namespace Downtime_Logs_System
 
                         // A success status means an open record already exists for this shift,
                         // branch and location, so nothing is posted. Only a 404 leads to posting.
-                        // Any other status ends the attempt without posting or a message.
+                        // Any other status is shown as an error, with nothing posted.
                         response = await GlobalVariable.httpclient().GetAsync($"downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Flour Packing");
 
                         if (response.IsSuccessStatusCode)
@@ -264,7 +264,7 @@ namespace Downtime_Logs_System
                                 // Each line gets its own downtime record, created with status "DT
                                 // Created". The log rows below depend on the id and reference
                                 // number returned for it.
-                                response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/flourpacking", m);
+                                response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/flourpacking", m)).EnsureSuccessStatusCode();
 
                                 if (response.IsSuccessStatusCode)
                                 {
@@ -272,9 +272,8 @@ namespace Downtime_Logs_System
                                     var obj = JObject.Parse(json);
 
                                     // Log rows are posted only when the response object has
-                                    // properties. If the record post fails, that line's logs are
-                                    // skipped and the loop moves to the next line. The drafts are
-                                    // still deleted afterwards.
+                                    // properties. A refused record post ends in the catch, and the
+                                    // drafts are kept.
                                     if (obj.Count > 0)
                                     {
                                         for (var i = 0; i < c.bandedGridView.DataRowCount; i++)
@@ -308,18 +307,17 @@ namespace Downtime_Logs_System
                                             m2.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                             m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
 
-                                            // The response of each log post is not inspected, so a
-                                            // rejected row does not stop the remaining rows or
-                                            // lines.
-                                            await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2);
+                                            // A rejected row ends in the catch, before the drafts
+                                            // are deleted.
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
                                         }
                                     }
                                 }
                             }
 
-                            // Drafts are removed by shift and branch only, after all lines are
-                            // processed, whatever the outcome of the individual posts.
-                            await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch);
+                            // Drafts are removed by shift and branch only, once every line's posts
+                            // have succeeded.
+                            (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
 
                             // The form is cleared and then reloaded, so the list and drafts shown
                             // reflect the server after submission.
@@ -327,6 +325,10 @@ namespace Downtime_Logs_System
                             retrieve_list();
                             retrieve_drafts();
                             DevExpress.XtraEditors.XtraMessageBox.Show("Submitted Successfully!", "", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        }
+                        else
+                        {
+                            response.EnsureSuccessStatusCode();
                         }
 
                     }

@@ -71,7 +71,7 @@ namespace Downtime_Logs_System
                         handle = ShowProgressPanel();
 
                         //delete
-                        await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + this.comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch);
+                        (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + this.comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
 
                         foreach (var lines in cd)
                         {
@@ -85,7 +85,7 @@ namespace Downtime_Logs_System
                             insertDTDraft.TotalDt = lines.textEditTD.Text;
                             insertDTDraft.TotalOutput = lines.txttotaloutput.Text;
                             insertDTDraft.Branch = GlobalVariable.branch;
-                            response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", insertDTDraft);
+                            response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", insertDTDraft)).EnsureSuccessStatusCode();
                             if (response.IsSuccessStatusCode)
                             {
                                 string responses = await response.Content.ReadAsStringAsync();
@@ -125,7 +125,7 @@ namespace Downtime_Logs_System
                                             // A cell reading "14:30" gives 14:30:00.
                                             savelogsDTLogsDrafts.TimeEnd = string.IsNullOrEmpty(lines.bandedGridView.GetRowCellValue(rowhandle, lines.bandedGridView.Columns["end"]).ToString()) ? savelogsDTLogsDrafts.TimeEnd : (DateTime.Parse(lines.bandedGridView.GetRowCellValue(rowhandle, lines.bandedGridView.Columns["end"]).ToString()).TimeOfDay);
                                             savelogsDTLogsDrafts.TimeStart = string.IsNullOrEmpty(lines.bandedGridView.GetRowCellValue(rowhandle, lines.bandedGridView.Columns["start"]).ToString()) ? savelogsDTLogsDrafts.TimeStart : (DateTime.Parse(lines.bandedGridView.GetRowCellValue(rowhandle, lines.bandedGridView.Columns["start"]).ToString()).TimeOfDay);
-                                            await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", savelogsDTLogsDrafts);
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", savelogsDTLogsDrafts)).EnsureSuccessStatusCode();
                                         }
                                     }
                                     else
@@ -135,7 +135,7 @@ namespace Downtime_Logs_System
                                         // one log record.
                                         dlsapi.Models.DowntimeLogsDraft savelogsDTLogsDrafts = new dlsapi.Models.DowntimeLogsDraft();
                                         savelogsDTLogsDrafts.DtId = int.Parse(jobject["id"].ToString());
-                                        await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", savelogsDTLogsDrafts);
+                                        (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", savelogsDTLogsDrafts)).EnsureSuccessStatusCode();
                                     }
                                 }
                             }
@@ -150,8 +150,8 @@ namespace Downtime_Logs_System
             }
             catch (Exception ex)
             {
-                // Any exception, including a failed int.Parse or DateTime.Parse on a cell, is
-                // shown with its full text.
+                // Any exception, including a failed int.Parse or DateTime.Parse on a cell or a
+                // refused request, is shown with its full text; the entry stays in the form.
                 XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally

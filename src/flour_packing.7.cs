@@ -385,11 +385,11 @@ namespace Downtime_Logs_System
                         foreach (var c in cd)
                         {
                             // Every id in c.id is deleted through the service before any row is
-                            // written, in both the remarks path and the revise path. Only the last
-                            // delete response is kept in response.
+                            // written, in both the remarks path and the revise path. A refused
+                            // delete ends in the catch.
                             foreach (var id in c.id)
                             {
-                                response = await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id);
+                                response = (await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id)).EnsureSuccessStatusCode();
                             }
 
 
@@ -428,7 +428,7 @@ namespace Downtime_Logs_System
                                     m.Remarks = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString()) ? c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString() : m.Remarks;
                                     m.IsDeclined = m.IsDeclined;
 
-                                    await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m);
+                                    (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m)).EnsureSuccessStatusCode();
                                 }
 
                                 // One history entry per submitted line, posted after all its rows
@@ -440,7 +440,7 @@ namespace Downtime_Logs_System
                                 dth.Details = "Added Remarks";
                                 dth.Tby = GlobalVariable.userlogin;
 
-                                await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history", dth);
+                                (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history", dth)).EnsureSuccessStatusCode();
 
                             }
                             else
@@ -462,9 +462,10 @@ namespace Downtime_Logs_System
                                 m.Branch = GlobalVariable.branch;
                                 m.CreatedBy = GlobalVariable.userlogin;
 
-                                response = await GlobalVariable.httpclient().PutAsJsonAsync("downtime/revise", m);
+                                response = (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/revise", m)).EnsureSuccessStatusCode();
                                 // When the revise call does not return a success status, the log
-                                // rows of this line are neither posted nor updated.
+                                // rows of this line are neither posted nor updated, and the
+                                // failure is shown by the catch.
                                 if (response.IsSuccessStatusCode)
                                 {
                                     string json = await response.Content.ReadAsStringAsync();
@@ -505,7 +506,7 @@ namespace Downtime_Logs_System
                                                 m2.LogRefNo = obj["logRefNo"].ToString();
                                                 m2.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                                 m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                                await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2);
+                                                (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
                                             }
                                             else
                                             {
@@ -526,7 +527,7 @@ namespace Downtime_Logs_System
                                                 m2.Remarks = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString()) ? c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString() : m2.Remarks;
                                                 m2.IsDeclined = m2.IsDeclined;
 
-                                                await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m2);
+                                                (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
                                             }
 
                                         }

@@ -330,32 +330,39 @@ namespace Downtime_Logs_System
 
         /// <summary>
         /// Warns and clears the shift when the chosen shift cannot take a new entry. As an async
-        /// void event handler, any exception from the requests is not returned to a caller. In
+        /// void event handler, any exception from the requests is shown in a message box here. In
         /// WinForms, each await resumes on the UI thread, so touching controls after it is allowed.
         /// </summary>
         private async void comboBoxEditShift_SelectedValueChanged(object sender, EventArgs e)
         {
-            // Any success status from this lookup counts as "the shift already has an entry". The
-            // response body is not read.
-            response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Flour Packing");
-            // The block only applies while the create button's text contains "Creation" or
-            // "Updating". In any other state the result is ignored.
-            if (response.IsSuccessStatusCode && (simpleButtonCreate.Text.Contains("Creation") || simpleButtonCreate.Text.Contains("Updating")))
+            try
             {
-                XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                // Clearing the text rejects the choice. The drafts lookup below still runs.
-                comboBoxEditShift.Text = "";
-            }
+                // Any success status from this lookup counts as "the shift already has an entry". The
+                // response body is not read.
+                response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Flour Packing");
+                // The block only applies while the create button's text contains "Creation" or
+                // "Updating". In any other state the result is ignored.
+                if (response.IsSuccessStatusCode && (simpleButtonCreate.Text.Contains("Creation") || simpleButtonCreate.Text.Contains("Updating")))
+                {
+                    XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    // Clearing the text rejects the choice, and the drafts lookup below is skipped.
+                    comboBoxEditShift.Text = "";
+                    return;
+                }
 
-            // The shared response field is overwritten here. Text is read again, so if the check
-            // above cleared it, this query goes out with an empty shift.
-            response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Flour Packing");
-            // Drafts only block a new entry when the button text contains "Creation". Updating an
-            // existing entry is not stopped by pending drafts.
-            if (response.IsSuccessStatusCode && simpleButtonCreate.Text.Contains("Creation"))
+                // The shared response field is overwritten here.
+                response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Flour Packing");
+                // Drafts only block a new entry when the button text contains "Creation". Updating an
+                // existing entry is not stopped by pending drafts.
+                if (response.IsSuccessStatusCode && simpleButtonCreate.Text.Contains("Creation"))
+                {
+                    XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    comboBoxEditShift.Text = "";
+                }
+            }
+            catch (Exception ex)
             {
-                XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                comboBoxEditShift.Text = "";
+                XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

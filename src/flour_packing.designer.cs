@@ -1012,21 +1012,28 @@ namespace Downtime_Logs_System
 
         public async void retrieve_shiftmiller()
         {
-            response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                var json = await response.Content.ReadAsStringAsync();
-
-
-                foreach (DataRow row in ((DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)))).Rows)
+                response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
+                if (response.IsSuccessStatusCode)
                 {
-                    comboBoxEditShiftMiller.Properties.Items.Add(row["name"].ToString());
+                    var json = await response.Content.ReadAsStringAsync();
+
+
+                    foreach (DataRow row in ((DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)))).Rows)
+                    {
+                        comboBoxEditShiftMiller.Properties.Items.Add(row["name"].ToString());
+
+                    }
+                    comboBoxEditShiftMiller.Properties.Sorted = true;
 
                 }
-                comboBoxEditShiftMiller.Properties.Sorted = true;
 
             }
-
+            catch (Exception ex)
+            {
+                DevExpress.XtraEditors.XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
         public void clearall()
         {

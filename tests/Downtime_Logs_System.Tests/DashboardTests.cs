@@ -349,7 +349,7 @@ namespace Downtime_Logs_System.Tests
                         }
                         Assert.Equal("Are you sure you want to submit?", Ui.Messages[0]);
                         Assert.Contains("500", Ui.Messages[1]);
-                        Assert.Single(Records(area, "Calamba", "Drafts"));
+                        Assert.Single(Records(area, "Calamba", "Drafts").Where(r => (string)r["shift"] == "1st Shift"));
                         Assert.All(lines, l => Assert.Equal(1, l.bandedGridView.DataRowCount));
                         if (refused != "downtime/logs") Assert.Empty(Records(area, "Calamba", "List"));
                     }
