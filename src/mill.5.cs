@@ -333,7 +333,7 @@ namespace Downtime_Logs_System
                         handle = ShowProgressPanel();
                         // A success status here means the shift already has a pending record, so
                         // nothing is sent. Only a 404 lets the submission go ahead. Any other
-                        // status skips both branches, and no message is shown.
+                        // status is shown as an error.
                         response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Mill");
 
                         if (response.IsSuccessStatusCode)
@@ -374,15 +374,15 @@ namespace Downtime_Logs_System
                                 };
                                 // The shared response field is overwritten here, so it no longer
                                 // holds the pending-check result.
-                                response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/mill", m);
+                                response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/mill", m)).EnsureSuccessStatusCode();
 
                                 if (response.IsSuccessStatusCode)
                                 {
                                     string json = await response.Content.ReadAsStringAsync();
                                     JObject jsonObject = JObject.Parse(json);
                                     // Log lines are posted only when the header response body has
-                                    // at least one property. If the header post fails, that mill's
-                                    // logs are skipped and the loop moves on to the next mill.
+                                    // at least one property. A failed header post ends in the catch,
+                                    // and the drafts are kept.
                                     if (jsonObject.Count > 0)
                                     #region For save Downtime Logs
                                     {
@@ -419,10 +419,9 @@ namespace Downtime_Logs_System
                                             // 14:30 gives 14:30:00.
                                             dl.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowHandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                             dl.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowHandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                            // The result of each log post is not checked, so a
-                                            // rejected line does not stop the loop or the draft
-                                            // deletion.
-                                            await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", dl);
+                                            // A rejected line ends in the catch, before the
+                                            // drafts are deleted.
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", dl)).EnsureSuccessStatusCode();
                                         }
                                     }
                                     #endregion
@@ -431,9 +430,9 @@ namespace Downtime_Logs_System
                             }
                             #endregion
 
-                            // The drafts for this shift and branch are deleted once every mill has
-                            // been processed, whether or not each header and log post succeeded.
-                            await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch);
+                            // The drafts for this shift and branch are deleted once every mill's
+                            // header and log posts have succeeded.
+                            (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
 
 
                             // The form is cleared and both the list and the drafts are reloaded,
@@ -442,6 +441,10 @@ namespace Downtime_Logs_System
                             retrieve_list();
                             retrieve_drafts();
                             DevExpress.XtraEditors.XtraMessageBox.Show("Submitted Successfully!", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                        else
+                        {
+                            response.EnsureSuccessStatusCode();
                         }
 
 

@@ -69,8 +69,8 @@ namespace Downtime_Logs_System
                         Handle = ShowProgressPanel();
                         // Earlier drafts for this shift and branch are deleted before any new
                         // header is posted, so a save replaces them rather than adding to them.
-                        // The delete's response is not inspected.
-                        await GlobalVariable.httpclient().DeleteAsync($"downtime/drafts?shift={comboBoxEditShift.Text}&branch=" + GlobalVariable.branch);
+                        // A refused delete ends in the catch.
+                        (await GlobalVariable.httpclient().DeleteAsync($"downtime/drafts?shift={comboBoxEditShift.Text}&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
                         foreach (var x in cd)
                         {
                             DowntimeDraft downtimeDraft = new DowntimeDraft
@@ -84,9 +84,9 @@ namespace Downtime_Logs_System
                                 TotalDt = x.textEditTD.Text,
                                 Branch = GlobalVariable.branch
                             };
-                            response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", downtimeDraft);
-                            // If a header post fails, that mill's log rows are skipped and the
-                            // loop moves on to the next mill.
+                            response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", downtimeDraft)).EnsureSuccessStatusCode();
+                            // A failed header post ends in the catch, with the entry still in the
+                            // form.
                             if (response.IsSuccessStatusCode)
                             {
                                 string json = await response.Content.ReadAsStringAsync();
@@ -116,7 +116,7 @@ namespace Downtime_Logs_System
                                                 TimeStart = String.IsNullOrEmpty(x.bandedGridView.GetRowCellValue(datarow, x.bandedGridView.Columns["start"]).ToString())?(TimeSpan?)null:(DateTime.Parse(x.bandedGridView.GetRowCellValue(datarow, x.bandedGridView.Columns["start"]).ToString())).TimeOfDay,
                                             };
 
-                                            await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", dl);
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", dl)).EnsureSuccessStatusCode();
                                         }
                                     }
                                     else
@@ -128,7 +128,7 @@ namespace Downtime_Logs_System
                                         {
                                             DtId = int.Parse(results["id"].ToString())
                                         };
-                                        await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", downtimeLogsDraft);
+                                        (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", downtimeLogsDraft)).EnsureSuccessStatusCode();
                                     }
                                 }
                             }

@@ -165,7 +165,7 @@ namespace Downtime_Logs_System
                                 // of this mill is written back.
                                 foreach (var id in c.id)
                                 {
-                                    response = await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id);
+                                    response = (await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id)).EnsureSuccessStatusCode();
                                 }
 
                                 // In this path every row is sent with PUT, so each row needs a
@@ -196,9 +196,9 @@ namespace Downtime_Logs_System
                                     m.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
                                     m.Remarks = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString()) ? c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString() : m.Remarks;
                                     m.IsDeclined = m.IsDeclined;
-                                    // Each row is sent on its own request. The loop continues
-                                    // whatever status the service returns.
-                                    await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m);
+                                    // Each row is sent on its own request; a refused row ends in
+                                    // the catch.
+                                    (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m)).EnsureSuccessStatusCode();
 
                                 }
 
@@ -210,7 +210,7 @@ namespace Downtime_Logs_System
                                 dh.Branch = GlobalVariable.branch;
                                 dh.Details = "Added Remarks";
                                 dh.Tby = GlobalVariable.userlogin;
-                                await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history",dh);
+                                (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history",dh)).EnsureSuccessStatusCode();
 
                             }
                             // The form is cleared before the list for the current page is
@@ -242,7 +242,7 @@ namespace Downtime_Logs_System
                             {
                                 foreach (var id in c.id)
                                 {
-                                    response = await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id);
+                                    response = (await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id)).EnsureSuccessStatusCode();
                                 }
                                 // The revised header reuses the loaded downtime id. It fixes
                                 // Location to "Mill" and Status to "DT Revised", and it takes the
@@ -257,10 +257,10 @@ namespace Downtime_Logs_System
                                 m.Status = "DT Revised";
                                 m.Branch = GlobalVariable.branch;
                                 m.CreatedBy = GlobalVariable.userlogin;
-                                response = await GlobalVariable.httpclient().PutAsJsonAsync("downtime/revise", m);
+                                response = (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/revise", m)).EnsureSuccessStatusCode();
                                 // Rows are written only when the revise call succeeds and returns
-                                // a non-empty JSON object. The refresh and the message below run
-                                // in either case.
+                                // a non-empty JSON object. A refused call or row ends in the catch,
+                                // before the refresh and the message below.
                                 if (response.IsSuccessStatusCode)
                                 {
                                     string json = await response.Content.ReadAsStringAsync();
@@ -295,7 +295,7 @@ namespace Downtime_Logs_System
                                                 m2.LogRefNo = obj["logRefNo"].ToString();
                                                 m2.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                                 m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                                await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2);
+                                                (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
                                             }
                                             else
                                             {
@@ -318,7 +318,7 @@ namespace Downtime_Logs_System
                                                 m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
                                                 m2.Remarks = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString()) ? c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString() : m2.Remarks;
                                                 m2.IsDeclined = m2.IsDeclined;
-                                                await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m2);
+                                                (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
                                             }
 
                                         }

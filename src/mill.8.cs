@@ -222,6 +222,7 @@ namespace Downtime_Logs_System
                             tabNavigationPageCreateMillC.Enabled = false;
 
                             millb.textEditTD.Text = obj["totaldt"].ToString();
+                            millb.txttotaloutput.Visible = false;
 
                             response = await GlobalVariable.httpclient().GetAsync("downtimelogs/filter1?id=" + obj["id"].ToString());
 
@@ -241,6 +242,7 @@ namespace Downtime_Logs_System
                             tabNavigationPageCreateMillB.Enabled = false;
 
                             millc.textEditTD.Text = obj["totaldt"].ToString();
+                            millc.txttotaloutput.Visible = false;
 
                             response = await GlobalVariable.httpclient().GetAsync("downtimelogs/filter1?id=" + obj["id"].ToString());
 
@@ -423,35 +425,43 @@ namespace Downtime_Logs_System
 
         private async void comboBoxEditShift_SelectedValueChanged(object sender, EventArgs e)
         {
-            // A success status is taken to mean a log already exists for this shift at the Mill
-            // location of the current branch.
-            response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Mill");
-
-            if (response.IsSuccessStatusCode)
+            try
             {
-                // The warning applies only in create or update mode. In remarks or revision the
-                // button reads "Cancel Adding" or "Cancel Revision", which contain neither word,
-                // so opening a log doesn't clear its shift.
-                if (simpleButtonCreate.Text.Contains("Creation") || simpleButtonCreate.Text.Contains("Updating"))
+                // A success status is taken to mean a log already exists for this shift at the Mill
+                // location of the current branch.
+                response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Mill");
+
+                if (response.IsSuccessStatusCode)
                 {
-                    XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    // Clearing the text rejects the chosen shift. The drafts check below then
-                    // queries with the cleared value.
-                    comboBoxEditShift.Text = "";
+                    // The warning applies only in create or update mode. In remarks or revision the
+                    // button reads "Cancel Adding" or "Cancel Revision", which contain neither word,
+                    // so opening a log doesn't clear its shift.
+                    if (simpleButtonCreate.Text.Contains("Creation") || simpleButtonCreate.Text.Contains("Updating"))
+                    {
+                        XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        // Clearing the text rejects the chosen shift, and the drafts check below
+                        // is skipped.
+                        comboBoxEditShift.Text = "";
+                        return;
+                    }
+                }
+
+                // Drafts block only a new creation. An update may go ahead even when drafts exist for
+                // the shift.
+                response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Mill");
+
+                if (response.IsSuccessStatusCode)
+                {
+                    if (simpleButtonCreate.Text.Contains("Creation"))
+                    {
+                        XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        comboBoxEditShift.Text = "";
+                    }
                 }
             }
-
-            // Drafts block only a new creation. An update may go ahead even when drafts exist for
-            // the shift.
-            response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=Mill");
-
-            if (response.IsSuccessStatusCode)
+            catch (Exception ex)
             {
-                if (simpleButtonCreate.Text.Contains("Creation"))
-                {
-                    XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    comboBoxEditShift.Text = "";
-                }
+                XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -972,31 +972,38 @@ namespace Downtime_Logs_System
                 SplashScreenManager.CloseOverlayForm(handle);
         }
         /// <summary>
-        /// This is async void, so callers cannot await it and any exception escapes to the UI
-        /// context. On a non-success status the combo items are left untouched.
+        /// This is async void, so callers cannot await it; any exception is shown in a message box.
+        /// On a non-success status the combo items are left untouched.
         /// </summary>
         public async void retrieve_shiftmiller()
         {
-            response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
-
-            if (response.IsSuccessStatusCode)
+            try
             {
-                string strRslt = await response.Content.ReadAsStringAsync();
+                response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
 
-                // The body must be a JSON array of objects with a "name" field, or the row lookup
-                // below throws.
-                DataTable dtprem = (DataTable)JsonConvert.DeserializeObject(strRslt, (typeof(DataTable)));
-                foreach (DataRow drow in dtprem.Rows)
+                if (response.IsSuccessStatusCode)
                 {
-                    // Names are appended to whatever the combo already holds.
-                    comboBoxEditShiftMiller.Properties.Items.Add(drow["name"].ToString());   
-                    
-                }
-                // This is set after filling, so the combo lists the names alphabetically whatever
-                // order the service returned them in.
-                comboBoxEditShiftMiller.Properties.Sorted = true;
-            }
+                    string strRslt = await response.Content.ReadAsStringAsync();
 
+                    // The body must be a JSON array of objects with a "name" field, or the row lookup
+                    // below throws.
+                    DataTable dtprem = (DataTable)JsonConvert.DeserializeObject(strRslt, (typeof(DataTable)));
+                    foreach (DataRow drow in dtprem.Rows)
+                    {
+                        // Names are appended to whatever the combo already holds.
+                        comboBoxEditShiftMiller.Properties.Items.Add(drow["name"].ToString());   
+                    
+                    }
+                    // This is set after filling, so the combo lists the names alphabetically whatever
+                    // order the service returned them in.
+                    comboBoxEditShiftMiller.Properties.Sorted = true;
+                }
+
+            }
+            catch (Exception ex)
+            {
+                XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
         /// <summary>
         /// Puts the screen back into list mode and empties every creation form. Cancel Creation

@@ -182,6 +182,7 @@ namespace Downtime_Logs_System
                             tabNavigationPageCreateMillA.Enabled = false;
                             tabNavigationPageCreateMillC.Enabled = false;
                             millb.textEditTD.Text = jsonObj["totaldt"].ToString();
+                            millb.txttotaloutput.Visible = false;
                             response = await GlobalVariable.httpclient().GetAsync("downtimelogs/filter1?id=" + jsonObj["id"].ToString());
                             if (response.IsSuccessStatusCode)
                             {
@@ -198,6 +199,7 @@ namespace Downtime_Logs_System
                             tabNavigationPageCreateMillA.Enabled = false;
                             tabNavigationPageCreateMillB.Enabled = false;
                             millc.textEditTD.Text = jsonObj["totaldt"].ToString();
+                            millc.txttotaloutput.Visible = false;
                             response = await GlobalVariable.httpclient().GetAsync("downtimelogs/filter1?id=" + jsonObj["id"].ToString());
                             if (response.IsSuccessStatusCode)
                             {
