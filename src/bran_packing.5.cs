@@ -162,7 +162,7 @@ namespace Downtime_Logs_System
                     }
                     else
                     {
-                        XtraMessageBox.Show("Already Reviewed!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+                        XtraMessageBox.Show("Already Revised!", "", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
                     }
                 }
             }

@@ -289,7 +289,7 @@ namespace Downtime_Logs_System
                     else
                     {
                         // This warning text is the same as in the review grid handler.
-                        XtraMessageBox.Show("Already Reviewed!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        XtraMessageBox.Show("Already Revised!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
             }

@@ -193,7 +193,7 @@ namespace Downtime_Logs_System
                     {
                         // This message is shown for any non-success status returned for a declined
                         // record.
-                        DevExpress.XtraEditors.XtraMessageBox.Show("Already Reviewed!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        DevExpress.XtraEditors.XtraMessageBox.Show("Already Revised!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
 

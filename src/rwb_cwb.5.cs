@@ -169,7 +169,7 @@ namespace Downtime_Logs_System
                     }
                     else
                     {
-                        XtraMessageBox.Show("Already Reviewed!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        XtraMessageBox.Show("Already Revised!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }
             }
@@ -299,7 +299,7 @@ namespace Downtime_Logs_System
                         else if (response.StatusCode == HttpStatusCode.NotFound)
                         {
                             // Only a 404 from the pending check lets submission go ahead. Any
-                            // other status leaves the method without posting anything.
+                            // other status is shown as an error, with nothing posted.
                             List<create_downtime> cd = new List<create_downtime>();
                             if (GlobalVariable.branch == "Calamba")
                             {
@@ -327,7 +327,7 @@ namespace Downtime_Logs_System
                                 // Every header carries the logged-in user, the fixed location
                                 // "RWB/CWB", the shift, the shift miller and the mill's total
                                 // downtime text.
-                                response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/rwb_cwb", dt);
+                                response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/rwb_cwb", dt)).EnsureSuccessStatusCode();
                                 if (response.IsSuccessStatusCode)
                                 {
                                     string json = await response.Content.ReadAsStringAsync();
@@ -363,19 +363,24 @@ namespace Downtime_Logs_System
                                             // 07:30 on any date gives 07:30:00.
                                             dlog.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                             dlog.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                            await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", dlog);
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", dlog)).EnsureSuccessStatusCode();
                                         }
                                     }
 
                                 }
                             }
-                            // Drafts for this shift and branch are deleted only after every mill
-                            // has been processed, then the lists are reloaded.
-                            await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch);
+                            // Drafts for this shift and branch are deleted only after every mill's
+                            // posts have succeeded (a refused one ends in the catch), then the
+                            // lists are reloaded.
+                            (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
                             clearall();
                             retrieve_list();
                             retrieve_drafts();
                             XtraMessageBox.Show("Submitted Successfully!", "", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                        }
+                        else
+                        {
+                            response.EnsureSuccessStatusCode();
                         }
                     }
 

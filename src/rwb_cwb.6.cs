@@ -54,9 +54,9 @@ namespace Downtime_Logs_System
                     if (del == DialogResult.Yes)
                     {
                         handle = ShowProgressPanel();
-                        // The old draft is removed before any post. Its result is not read, so the
-                        // posts below run either way.
-                        await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch);
+                        // The old draft is removed before any post. A refused delete ends in the
+                        // catch, before the posts below.
+                        (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
 
                         foreach (var c in cd)
                         {
@@ -69,10 +69,10 @@ namespace Downtime_Logs_System
                             m.Status = "DT Draft";
                             m.TotalDt = c.textEditTD.Text;
                             m.Branch = GlobalVariable.branch;
-                            response = await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", m);
+                            response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", m)).EnsureSuccessStatusCode();
 
-                            // On a non-success reply this line's rows are not sent, and the loop
-                            // moves on to the next line.
+                            // On a non-success reply this line's rows are not sent, and the
+                            // failure is shown by the catch.
                             if (response.IsSuccessStatusCode)
                             {
                                 var json = await response.Content.ReadAsStringAsync();
@@ -113,7 +113,7 @@ namespace Downtime_Logs_System
                                             // A blank start falls back to TimeEnd, which is why
                                             // TimeEnd is set first.
                                             m2.TimeStart = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()) ? (DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay) : m2.TimeEnd;
-                                            await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2);
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2)).EnsureSuccessStatusCode();
                                         }
                                     }
                                     else
@@ -122,7 +122,7 @@ namespace Downtime_Logs_System
                                         // DtId.
                                         var m2 = new DowntimeLogsDraft();
                                         m2.DtId = int.Parse(obj["id"].ToString());
-                                        await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2);
+                                        (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2)).EnsureSuccessStatusCode();
                                     }
                                 }
                             }

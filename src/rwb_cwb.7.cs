@@ -185,11 +185,11 @@ namespace Downtime_Logs_System
                         foreach (var c in cd)
                         {
                             // Ids in c.id are deleted on the server before the grid rows are sent.
-                            // The delete responses are not checked, and response is overwritten on
+                            // A refused delete ends in the catch, and response is overwritten on
                             // each pass.
                             foreach (var id in c.id)
                             {
-                                response = await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id.ToString());
+                                response = (await GlobalVariable.httpclient().DeleteAsync("downtimelogs?id=" + id.ToString())).EnsureSuccessStatusCode();
                             }
                             if (tabPaneMill.SelectedPage == tabNavigationPageNoted || tabPaneMill.SelectedPage == tabNavigationPageAck)
                             {
@@ -222,7 +222,7 @@ namespace Downtime_Logs_System
                                     dl.IsDeclined = dl.IsDeclined;
 
 
-                                    var resdl = await GlobalVariable.httpclient().PutAsJsonAsync<DowntimeLog>("downtime/logs", dl);
+                                    var resdl = (await GlobalVariable.httpclient().PutAsJsonAsync<DowntimeLog>("downtime/logs", dl)).EnsureSuccessStatusCode();
                                 }
                                 // One history entry is written per mill, after all of its rows
                                 // have been sent.
@@ -231,7 +231,7 @@ namespace Downtime_Logs_System
                                 dh.Branch = GlobalVariable.branch;
                                 dh.Details = "Added Remarks";
                                 dh.Tby = GlobalVariable.userlogin;
-                                var resdh = await GlobalVariable.httpclient().PostAsJsonAsync<DowntimeHistory>("downtime/history", dh);
+                                var resdh = (await GlobalVariable.httpclient().PostAsJsonAsync<DowntimeHistory>("downtime/history", dh)).EnsureSuccessStatusCode();
                             }
                             else
                             {
@@ -248,11 +248,10 @@ namespace Downtime_Logs_System
                                 d.Status = "DT Revised";
                                 d.Branch = GlobalVariable.branch;
                                 d.CreatedBy = GlobalVariable.userlogin;
-                                response = await GlobalVariable.httpclient().PutAsJsonAsync<Downtime>("downtime/revise", d);
+                                response = (await GlobalVariable.httpclient().PutAsJsonAsync<Downtime>("downtime/revise", d)).EnsureSuccessStatusCode();
 
                                 // Log rows are sent only when the revise call succeeds and returns
-                                // a non-empty JSON object. Otherwise this mill's log rows are not
-                                // sent.
+                                // a non-empty JSON object. A refused call or row ends in the catch.
                                 if (response.IsSuccessStatusCode)
                                 {
                                     string json = await response.Content.ReadAsStringAsync();
@@ -287,7 +286,7 @@ namespace Downtime_Logs_System
                                                 dl.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                                 dl.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
 
-                                                var res = await GlobalVariable.httpclient().PostAsJsonAsync<DowntimeLog>("downtime/logs", dl);
+                                                var res = (await GlobalVariable.httpclient().PostAsJsonAsync<DowntimeLog>("downtime/logs", dl)).EnsureSuccessStatusCode();
 
                                             }
                                             else
@@ -309,7 +308,7 @@ namespace Downtime_Logs_System
                                                 dl.Remarks = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString()) ? c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString() : dl.Remarks;
                                                 dl.IsDeclined = dl.IsDeclined;
 
-                                                await GlobalVariable.httpclient().PutAsJsonAsync<DowntimeLog>("downtime/logs", dl);
+                                                (await GlobalVariable.httpclient().PutAsJsonAsync<DowntimeLog>("downtime/logs", dl)).EnsureSuccessStatusCode();
 
                                             }
                                         }

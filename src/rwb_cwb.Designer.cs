@@ -379,28 +379,36 @@ namespace Downtime_Logs_System
 
         private async void comboBoxEditShift_SelectedValueChanged(object sender, EventArgs e)
         {
-            //check existing transaction for the selected shift
-            response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=RWB/CWB");
-
-            if (response.IsSuccessStatusCode)
+            try
             {
-                if (simpleButtonCreate.Text.Contains("Creation") || simpleButtonCreate.Text.Contains("Updating"))
+                //check existing transaction for the selected shift
+                response = await GlobalVariable.httpclient().GetAsync("downtime/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=RWB/CWB");
+
+                if (response.IsSuccessStatusCode)
                 {
-                    DevExpress.XtraEditors.XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    comboBoxEditShift.Text = "";
+                    if (simpleButtonCreate.Text.Contains("Creation") || simpleButtonCreate.Text.Contains("Updating"))
+                    {
+                        DevExpress.XtraEditors.XtraMessageBox.Show("There's a pending transaction in this shift that needs to be completed first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        comboBoxEditShift.Text = "";
+                        return;
+                    }
+                }
+
+                //check drafts for the selected shift
+                response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=RWB/CWB");
+
+                if (response.IsSuccessStatusCode)
+                {
+                    if (simpleButtonCreate.Text.Contains("Creation"))
+                    {
+                        DevExpress.XtraEditors.XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        comboBoxEditShift.Text = "";
+                    }
                 }
             }
-
-            //check drafts for the selected shift
-            response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch + "&location=RWB/CWB");
-
-            if (response.IsSuccessStatusCode)
+            catch (Exception ex)
             {
-                if (simpleButtonCreate.Text.Contains("Creation"))
-                {
-                    DevExpress.XtraEditors.XtraMessageBox.Show("There's already pending drafts in this shift that needs to be submitted first!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                    comboBoxEditShift.Text = "";
-                }
+                DevExpress.XtraEditors.XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 

@@ -957,29 +957,35 @@ namespace Downtime_Logs_System
                 DevExpress.XtraSplashScreen.SplashScreenManager.CloseOverlayForm(handle);
         }
         /// <summary>
-        /// This async void method has no try/catch. A failed request, a body that deserializes to
-        /// null, or a row without a "name" column raises its exception on the UI synchronization
-        /// context instead of showing a message box.
+        /// A failed request, a body that deserializes to null, or a row without a "name" column is
+        /// shown in a message box.
         /// </summary>
         public async void retrieve_shiftmiller()
         {
-
-            response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
-            if (response.IsSuccessStatusCode)
+            try
             {
-                var json = await response.Content.ReadAsStringAsync();
 
-
-                    foreach (DataRow r in (JsonConvert.DeserializeObject(json,
-               typeof(DataTable)) as DataTable).Rows)  
+                response = await GlobalVariable.httpclient().GetAsync("user/shiftmiller?branch=" + GlobalVariable.branch);
+                if (response.IsSuccessStatusCode)
                 {
-                    // Names are appended without clearing the list first, so each call adds them
-                    // again.
-                    comboBoxEditShiftMiller.Properties.Items.Add(r["name"].ToString());
-                }
-                comboBoxEditShiftMiller.Properties.Sorted = true;
-             }
+                    var json = await response.Content.ReadAsStringAsync();
+
+
+                        foreach (DataRow r in (JsonConvert.DeserializeObject(json,
+                   typeof(DataTable)) as DataTable).Rows)  
+                    {
+                        // Names are appended without clearing the list first, so each call adds them
+                        // again.
+                        comboBoxEditShiftMiller.Properties.Items.Add(r["name"].ToString());
+                    }
+                    comboBoxEditShiftMiller.Properties.Sorted = true;
+                 }
             
+            }
+            catch (Exception ex)
+            {
+                XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
         }
         /// <summary>
         /// Returns the screen to list mode. The create area is hidden, each embedded mill form is
