@@ -84,9 +84,9 @@ namespace Downtime_Logs_System.Tests
 
         protected override void Dispose(bool disposing)
         {
-            // The program makes itself a plain client again at its next request.
+            // The program makes itself a plain client again at its next request; requests still
+            // on their way finish through this one.
             if (disposing) client.SetValue(null, null);
-            base.Dispose(disposing);
         }
     }
 
