@@ -85,7 +85,13 @@ namespace Downtime_Logs_System.Tests
                 fp = Session.Open<flour_packing>(window, "accordionControlElementFP");
                 Assert.True(PageVisible(fp, "tabNavigationPageCLineA"));
                 Assert.False(PageVisible(fp, "tabNavigationPageALine1"));
-                Assert.Equal(new[] { "Are you sure you want to Change Branch to Calaca?", "Are you sure you want to Change Branch to Calaca?" }, Ui.Messages);
+
+                // The other branch button: No keeps Calaca.
+                Ui.Answer(DialogResult.No);
+                Item(window, "barButtonItemCalamba").PerformClick();
+                Assert.Equal("Downtime Logs System [Calaca]", window.Text);
+                Assert.Equal("Calaca", GlobalVariable.branch);
+                Assert.Equal(new[] { "Are you sure you want to Change Branch to Calaca?", "Are you sure you want to Change Branch to Calaca?", "Are you sure you want to Change Branch to Calamba?" }, Ui.Messages);
             });
         }
 
