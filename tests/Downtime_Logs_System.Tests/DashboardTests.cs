@@ -339,14 +339,7 @@ namespace Downtime_Logs_System.Tests
                     // First the record is refused, then its rows.
                     foreach (var refused in new[] { "downtime/" + area.Route, "downtime/logs" })
                     {
-                        Ui.Messages.Clear();
-                        Ui.Answer(DialogResult.Yes);
-                        using (new Fault(HttpMethod.Post, refused))
-                        {
-                            Click(dash, "simpleButtonSubmit");
-                            Ui.Until(() => Ui.Messages.Count == 2);
-                            Session.Idle(dash);
-                        }
+                        Fault.Press(dash, "simpleButtonSubmit", HttpMethod.Post, refused);
                         Assert.Equal("Are you sure you want to submit?", Ui.Messages[0]);
                         Assert.Contains("500", Ui.Messages[1]);
                         Assert.Single(Records(area, "Calamba", "Drafts").Where(r => (string)r["shift"] == "1st Shift"));
@@ -370,14 +363,7 @@ namespace Downtime_Logs_System.Tests
                     // First the draft is refused, then its rows.
                     foreach (var refused in new[] { "downtime/drafts", "downtime/logs/drafts" })
                     {
-                        Ui.Messages.Clear();
-                        Ui.Answer(DialogResult.Yes);
-                        using (new Fault(HttpMethod.Post, refused))
-                        {
-                            Click(dash, "simpleButtonSAD");
-                            Ui.Until(() => Ui.Messages.Count == 2);
-                            Session.Idle(dash);
-                        }
+                        Fault.Press(dash, "simpleButtonSAD", HttpMethod.Post, refused);
                         Assert.Equal("Are you sure you want to save as draft?", Ui.Messages[0]);
                         Assert.Contains("500", Ui.Messages[1]);
                         Assert.All(lines, l => Assert.Equal(1, l.bandedGridView.DataRowCount));

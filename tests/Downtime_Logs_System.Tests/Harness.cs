@@ -75,6 +75,22 @@ namespace Downtime_Logs_System.Tests
             client.SetValue(null, new HttpClient(this) { BaseAddress = Service.Client.BaseAddress });
         }
 
+        /// <summary>
+        /// Presses a form's button, answering its question Yes, while the service refuses the
+        /// route; returns once the answer to the refusal (the second message) has shown.
+        /// </summary>
+        public static void Press(Form form, string button, HttpMethod method, string route)
+        {
+            Ui.Messages.Clear();
+            Ui.Answer(DialogResult.Yes);
+            using (new Fault(method, route))
+            {
+                Ui.Field<SimpleButton>(form, button).PerformClick();
+                Ui.Until(() => Ui.Messages.Count == 2);
+                Session.Idle(form);
+            }
+        }
+
         protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
         {
             if (request.Method != method || request.RequestUri.AbsolutePath.Trim('/') != route) return base.SendAsync(request, token);

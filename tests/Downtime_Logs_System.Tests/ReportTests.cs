@@ -161,6 +161,15 @@ namespace Downtime_Logs_System.Tests
             Assert.True(dashboard.Enabled);
         }
 
+        /// <summary>Presses Add Remarks and returns the dashboard's editor, once the report has closed.</summary>
+        static create_downtime AddRemarks(Form dashboard, downtime_report report, string editor)
+        {
+            Ui.Field<SimpleButton>(report, "simpleButtonAddRemarks").PerformClick();
+            Ui.Until(() => !report.Visible);
+            Session.Idle(dashboard);
+            return Ui.Field<create_downtime>(dashboard, editor);
+        }
+
         static string Caption(Form dashboard, string page) => Ui.Field<TabNavigationPage>(dashboard, page).Caption;
 
         static string Counted(string name, int count) => count > 0 ? name + "(" + count + ")" : name;
@@ -255,12 +264,9 @@ namespace Downtime_Logs_System.Tests
             {
                 var dashboard = Open("prod", board);
                 var report = Report(dashboard, board, stage, id);
-                Ui.Field<SimpleButton>(report, "simpleButtonAddRemarks").PerformClick();
-                Ui.Until(() => !report.Visible);
-                Session.Idle(dashboard);
+                var editor = AddRemarks(dashboard, report, boards[board].Editor);
                 Assert.True(dashboard.Enabled);
                 // The editor holds PROD's rows only, with their remarks.
-                var editor = Ui.Field<create_downtime>(dashboard, boards[board].Editor);
                 Assert.Equal(1, editor.bandedGridView.DataRowCount);
                 Assert.True(editor.gridBandRemarks.Visible);
                 editor.bandedGridView.SetRowCellValue(0, "remarks", "belt slipped");
@@ -425,14 +431,7 @@ namespace Downtime_Logs_System.Tests
                     rows.SetRowCellValue(added, field, value);
                 foreach (var (method, refused) in new[] { (HttpMethod.Put, "downtime/revise"), (HttpMethod.Post, "downtime/logs") })
                 {
-                    Ui.Messages.Clear();
-                    Ui.Answer(DialogResult.Yes);
-                    using (new Fault(method, refused))
-                    {
-                        Ui.Field<SimpleButton>(dashboard, "simpleButtonConfirmRevise").PerformClick();
-                        Ui.Until(() => Ui.Messages.Count == 2);
-                        Session.Idle(dashboard);
-                    }
+                    Fault.Press(dashboard, "simpleButtonConfirmRevise", method, refused);
                     Assert.Contains("500", Ui.Messages[1]);
                     Assert.Equal(2, rows.DataRowCount);
                     if (refused == "downtime/revise") Assert.Equal("DT Declined", Status(id));
@@ -449,18 +448,9 @@ namespace Downtime_Logs_System.Tests
             {
                 var dashboard = Open("prod", board);
                 var report = Report(dashboard, board, "Noted", id);
-                Ui.Field<SimpleButton>(report, "simpleButtonAddRemarks").PerformClick();
-                Ui.Until(() => !report.Visible);
-                Session.Idle(dashboard);
-                var editor = Ui.Field<create_downtime>(dashboard, boards[board].Editor);
+                var editor = AddRemarks(dashboard, report, boards[board].Editor);
                 editor.bandedGridView.SetRowCellValue(0, "remarks", "belt slipped");
-                Ui.Answer(DialogResult.Yes);
-                using (new Fault(HttpMethod.Put, "downtime/logs"))
-                {
-                    Ui.Field<SimpleButton>(dashboard, "simpleButtonConfirmRevise").PerformClick();
-                    Ui.Until(() => Ui.Messages.Count == 2);
-                    Session.Idle(dashboard);
-                }
+                Fault.Press(dashboard, "simpleButtonConfirmRevise", HttpMethod.Put, "downtime/logs");
                 Assert.Contains("500", Ui.Messages[1]);
                 Assert.Null((string)Logs(id)[0]["remarks"]);
                 Assert.DoesNotContain("Added Remarks", History(id));
@@ -557,10 +547,7 @@ namespace Downtime_Logs_System.Tests
             {
                 var dashboard = Open("admin", "fp");
                 var report = Report(dashboard, "fp", "Acknowledge", id, "Maintenance");
-                Ui.Field<SimpleButton>(report, "simpleButtonAddRemarks").PerformClick();
-                Ui.Until(() => !report.Visible);
-                Session.Idle(dashboard);
-                var editor = Ui.Field<create_downtime>(dashboard, "aline1");
+                var editor = AddRemarks(dashboard, report, "aline1");
                 Assert.Equal(1, editor.bandedGridView.DataRowCount);
                 editor.bandedGridView.SetRowCellValue(0, "remarks", "sensor replaced");
                 Ui.Answer(DialogResult.Yes, DialogResult.OK);
