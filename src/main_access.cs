@@ -83,13 +83,12 @@ namespace Downtime_Logs_System
 
         private void gridViewList_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            GridView View = gridViewList;
-            if (View.FocusedRowHandle >= 0)
+            if (gridViewList.FocusedRowHandle >= 0)
             {
                 clearall();
-                id = int.Parse(View.GetRowCellValue(View.FocusedRowHandle, "id").ToString());
-                textEditName.Text = View.GetRowCellValue(View.FocusedRowHandle, "name").ToString();
-                string[] modules = View.GetRowCellValue(View.FocusedRowHandle, "modules").ToString().Split(',').Select(x => x.Trim()).ToArray();
+                id = int.Parse(gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "id").ToString());
+                textEditName.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "name").ToString();
+                string[] modules = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "modules").ToString().Split(',').Select(x => x.Trim()).ToArray();
                 for (int i = 0; i < checkedListBoxModules.Items.Count; i++) checkedListBoxModules.SetItemChecked(i, modules.Contains(checkedListBoxModules.Items[i].ToString()));
             }
         }
@@ -114,13 +113,13 @@ namespace Downtime_Logs_System
                 else if (XtraMessageBox.Show("Are you sure you want to save?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     handle = ShowProgressPanel();
-                    AccessRight d = new AccessRight();
-                    d.Id = id;
-                    d.Name = textEditName.Text.Trim();
+                    AccessRight accessRight = new AccessRight();
+                    accessRight.Id = id;
+                    accessRight.Name = textEditName.Text.Trim();
                     // The screens test the joined string with Contains.
-                    d.Modules = string.Join(",", checkedListBoxModules.CheckedItems.Cast<object>());
+                    accessRight.Modules = string.Join(",", checkedListBoxModules.CheckedItems.Cast<object>());
                     // A new row (id 0) is posted, the selected one is put by its Id.
-                    response = id == 0 ? await GlobalVariable.httpclient().PostAsJsonAsync("accessright", d) : await GlobalVariable.httpclient().PutAsJsonAsync("accessright", d);
+                    response = id == 0 ? await GlobalVariable.httpclient().PostAsJsonAsync("accessright", accessRight) : await GlobalVariable.httpclient().PutAsJsonAsync("accessright", accessRight);
                     if (response.IsSuccessStatusCode)
                     {
                         clearall();

@@ -75,12 +75,11 @@ namespace Downtime_Logs_System
 
         private void gridViewList_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            GridView View = gridViewList;
-            if (View.FocusedRowHandle >= 0)
+            if (gridViewList.FocusedRowHandle >= 0)
             {
                 clearall();
-                id = int.Parse(View.GetRowCellValue(View.FocusedRowHandle, "id").ToString());
-                textEditName.Text = View.GetRowCellValue(View.FocusedRowHandle, "name").ToString();
+                id = int.Parse(gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "id").ToString());
+                textEditName.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "name").ToString();
             }
         }
 
@@ -102,11 +101,11 @@ namespace Downtime_Logs_System
                 else if (XtraMessageBox.Show("Are you sure you want to save?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     handle = ShowProgressPanel();
-                    Department d = new Department();
-                    d.Id = id;
-                    d.Name = textEditName.Text.Trim();
+                    Department department = new Department();
+                    department.Id = id;
+                    department.Name = textEditName.Text.Trim();
                     // A new row (id 0) is posted, the selected one is put by its Id.
-                    response = id == 0 ? await GlobalVariable.httpclient().PostAsJsonAsync("department", d) : await GlobalVariable.httpclient().PutAsJsonAsync("department", d);
+                    response = id == 0 ? await GlobalVariable.httpclient().PostAsJsonAsync("department", department) : await GlobalVariable.httpclient().PutAsJsonAsync("department", department);
                     if (response.IsSuccessStatusCode)
                     {
                         clearall();

@@ -79,15 +79,14 @@ namespace Downtime_Logs_System
 
         private void gridViewList_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            GridView View = gridViewList;
-            if (View.FocusedRowHandle >= 0)
+            if (gridViewList.FocusedRowHandle >= 0)
             {
                 clearall();
-                id = int.Parse(View.GetRowCellValue(View.FocusedRowHandle, "id").ToString());
-                comboBoxEditLocation.Text = View.GetRowCellValue(View.FocusedRowHandle, "location").ToString();
-                textEditDetails.Text = View.GetRowCellValue(View.FocusedRowHandle, "details").ToString();
-                textEditStdRefHrs.Text = View.GetRowCellValue(View.FocusedRowHandle, "std_ref_hrs").ToString();
-                textEditStdRefMins.Text = View.GetRowCellValue(View.FocusedRowHandle, "std_ref_mins").ToString();
+                id = int.Parse(gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "id").ToString());
+                comboBoxEditLocation.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "location").ToString();
+                textEditDetails.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "details").ToString();
+                textEditStdRefHrs.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "std_ref_hrs").ToString();
+                textEditStdRefMins.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "std_ref_mins").ToString();
             }
         }
 
@@ -115,14 +114,14 @@ namespace Downtime_Logs_System
                 else if (XtraMessageBox.Show("Are you sure you want to save?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     handle = ShowProgressPanel();
-                    LogDetails d = new LogDetails();
-                    d.Id = id;
-                    d.Location = comboBoxEditLocation.Text;
-                    d.Details = textEditDetails.Text.Trim();
-                    d.StdRefHrs = hrs;
-                    d.StdRefMins = mins;
+                    LogDetails logDetails = new LogDetails();
+                    logDetails.Id = id;
+                    logDetails.Location = comboBoxEditLocation.Text;
+                    logDetails.Details = textEditDetails.Text.Trim();
+                    logDetails.StdRefHrs = hrs;
+                    logDetails.StdRefMins = mins;
                     // A new row (id 0) is posted, the selected one is put by its Id.
-                    response = id == 0 ? await GlobalVariable.httpclient().PostAsJsonAsync("logdetails", d) : await GlobalVariable.httpclient().PutAsJsonAsync("logdetails", d);
+                    response = id == 0 ? await GlobalVariable.httpclient().PostAsJsonAsync("logdetails", logDetails) : await GlobalVariable.httpclient().PutAsJsonAsync("logdetails", logDetails);
                     if (response.IsSuccessStatusCode)
                     {
                         clearall();

@@ -118,17 +118,16 @@ namespace Downtime_Logs_System
 
         private void gridViewList_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            GridView View = gridViewList;
-            if (View.FocusedRowHandle >= 0)
+            if (gridViewList.FocusedRowHandle >= 0)
             {
                 clearall();
-                id = int.Parse(View.GetRowCellValue(View.FocusedRowHandle, "id").ToString());
-                textEditName.Text = View.GetRowCellValue(View.FocusedRowHandle, "name").ToString();
-                textEditUsername.Text = View.GetRowCellValue(View.FocusedRowHandle, "username").ToString();
-                password = View.GetRowCellValue(View.FocusedRowHandle, "password").ToString();
-                comboBoxEditBranch.Text = View.GetRowCellValue(View.FocusedRowHandle, "branch").ToString();
-                comboBoxEditAccessRight.Text = View.GetRowCellValue(View.FocusedRowHandle, "accessright").ToString();
-                string[] dept = View.GetRowCellValue(View.FocusedRowHandle, "access_dept").ToString().Split(',').Select(x => x.Trim()).ToArray();
+                id = int.Parse(gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "id").ToString());
+                textEditName.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "name").ToString();
+                textEditUsername.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "username").ToString();
+                password = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "password").ToString();
+                comboBoxEditBranch.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "branch").ToString();
+                comboBoxEditAccessRight.Text = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "accessright").ToString();
+                string[] dept = gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, "access_dept").ToString().Split(',').Select(x => x.Trim()).ToArray();
                 for (int i = 0; i < checkedListBoxDept.Items.Count; i++) checkedListBoxDept.SetItemChecked(i, dept.Contains(checkedListBoxDept.Items[i].ToString()));
             }
         }
@@ -159,17 +158,17 @@ namespace Downtime_Logs_System
                 else if (XtraMessageBox.Show("Are you sure you want to save?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
                     handle = ShowProgressPanel();
-                    User d = new User();
-                    d.Id = id;
-                    d.Name = textEditName.Text.Trim();
-                    d.Username = textEditUsername.Text.Trim();
-                    d.Password = string.IsNullOrEmpty(textEditPassword.Text) ? password : Encryption_Descryption.Encrypt(Encryption_Descryption.GetHashKey(textEditPassword.Text), textEditPassword.Text);
-                    d.Branch = comboBoxEditBranch.Text;
-                    d.AccessRight = comboBoxEditAccessRight.Text;
+                    User user = new User();
+                    user.Id = id;
+                    user.Name = textEditName.Text.Trim();
+                    user.Username = textEditUsername.Text.Trim();
+                    user.Password = string.IsNullOrEmpty(textEditPassword.Text) ? password : Encryption_Descryption.Encrypt(Encryption_Descryption.GetHashKey(textEditPassword.Text), textEditPassword.Text);
+                    user.Branch = comboBoxEditBranch.Text;
+                    user.AccessRight = comboBoxEditAccessRight.Text;
                     // Comma-joined with no spaces, the way the dashboards split it.
-                    d.AccessDept = string.Join(",", checkedListBoxDept.CheckedItems.Cast<object>());
+                    user.AccessDept = string.Join(",", checkedListBoxDept.CheckedItems.Cast<object>());
                     // A new row (id 0) is posted, the selected one is put by its Id.
-                    response = id == 0 ? await GlobalVariable.httpclient().PostAsJsonAsync("user", d) : await GlobalVariable.httpclient().PutAsJsonAsync("user", d);
+                    response = id == 0 ? await GlobalVariable.httpclient().PostAsJsonAsync("user", user) : await GlobalVariable.httpclient().PutAsJsonAsync("user", user);
                     if (response.IsSuccessStatusCode)
                     {
                         clearall();
