@@ -204,15 +204,15 @@ namespace Downtime_Logs_System
             IOverlaySplashScreenHandle handle = null;
             try
             {
-                DialogResult del = XtraMessageBox.Show("Are you sure you want to " + verb + "?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                if (del == DialogResult.Yes)
+                DialogResult dialog = XtraMessageBox.Show("Are you sure you want to " + verb + "?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (dialog == DialogResult.Yes)
                 {
                     handle = ShowProgressPanel();
-                    DowntimeStatus m = new DowntimeStatus();
-                    m.Id = GlobalVariable.dt_id;
-                    m.Status = newstatus;
-                    m.Remarks = remarks;
-                    response = await GlobalVariable.httpclient().PutAsJsonAsync("downtime/status" + (stage == "Acknowledged" ? "?dept=" + Uri.EscapeDataString(dept) : ""), m);
+                    DowntimeStatus downtimeStatus = new DowntimeStatus();
+                    downtimeStatus.Id = GlobalVariable.dt_id;
+                    downtimeStatus.Status = newstatus;
+                    downtimeStatus.Remarks = remarks;
+                    response = await GlobalVariable.httpclient().PutAsJsonAsync("downtime/status" + (stage == "Acknowledged" ? "?dept=" + Uri.EscapeDataString(dept) : ""), downtimeStatus);
                     if (response.IsSuccessStatusCode)
                     {
                         DowntimeHistory dth = new DowntimeHistory();

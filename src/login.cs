@@ -45,10 +45,10 @@ namespace Downtime_Logs_System
                 {
                     handle = ShowProgressPanel();
                     // The password travels and is stored encrypted with a key derived from itself.
-                    Login l = new Login();
-                    l.Username = textEditUsername.Text;
-                    l.Password = Encryption_Descryption.Encrypt(Encryption_Descryption.GetHashKey(textEditPassword.Text), textEditPassword.Text);
-                    response = await GlobalVariable.httpclient().PostAsJsonAsync("login", l);
+                    Login credentials = new Login();
+                    credentials.Username = textEditUsername.Text;
+                    credentials.Password = Encryption_Descryption.Encrypt(Encryption_Descryption.GetHashKey(textEditPassword.Text), textEditPassword.Text);
+                    response = await GlobalVariable.httpclient().PostAsJsonAsync("login", credentials);
                     if (response.StatusCode == HttpStatusCode.NotFound)
                     {
                         XtraMessageBox.Show("Invalid username or password!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -71,10 +71,10 @@ namespace Downtime_Logs_System
                         response.EnsureSuccessStatusCode();
                         GlobalVariable.login_id = int.Parse(JObject.Parse(await response.Content.ReadAsStringAsync())["id"].ToString());
 
-                        main m = new main();
-                        m.barStaticItemName.Caption = GlobalVariable.userlogin;
-                        m.Text = "Downtime Logs System [" + GlobalVariable.branch + "]";
-                        m.Show();
+                        main form = new main();
+                        form.barStaticItemName.Caption = GlobalVariable.userlogin;
+                        form.Text = "Downtime Logs System [" + GlobalVariable.branch + "]";
+                        form.Show();
                         // Hidden, not closed: closing a login window ends the program.
                         textEditPassword.Text = "";
                         Hide();

@@ -27,51 +27,51 @@ namespace Downtime_Logs_System
             if(e.Element == accordionControlElementFP)
             {
                 panel1.Controls.Clear();
-                flour_packing f = new flour_packing();
+                flour_packing dashboard = new flour_packing();
                 // A form must be set to non-top-level before it can be added to another control's
                 // Controls collection.
-                f.TopLevel = false;
-                f.Dock = DockStyle.Fill;
+                dashboard.TopLevel = false;
+                dashboard.Dock = DockStyle.Fill;
                 // Show is still needed for a hosted form, otherwise it stays hidden inside the
                 // panel.
-                f.Show();
-                panel1.Controls.Add(f);
+                dashboard.Show();
+                panel1.Controls.Add(dashboard);
             }
             else if(e.Element == accordionControlElementBP)
             {
                 panel1.Controls.Clear();
-                bran_packing bp = new bran_packing();
-                bp.TopLevel = false;
-                bp.Dock = DockStyle.Fill;
-                bp.Show();
-                panel1.Controls.Add(bp);
+                bran_packing dashboard = new bran_packing();
+                dashboard.TopLevel = false;
+                dashboard.Dock = DockStyle.Fill;
+                dashboard.Show();
+                panel1.Controls.Add(dashboard);
             }
             else if (e.Element == accordionControlElementMill)
             {
                 panel1.Controls.Clear();
-                mill bp = new mill();
-                bp.TopLevel = false;
-                bp.Dock = DockStyle.Fill;
-                bp.Show();
-                panel1.Controls.Add(bp);
+                mill dashboard = new mill();
+                dashboard.TopLevel = false;
+                dashboard.Dock = DockStyle.Fill;
+                dashboard.Show();
+                panel1.Controls.Add(dashboard);
             }
             else if (e.Element == accordionControlElementRWBCWB)
             {
                 panel1.Controls.Clear();
-                rwb_cwb bp = new rwb_cwb();
-                bp.TopLevel = false;
-                bp.Dock = DockStyle.Fill;
-                bp.Show();
-                panel1.Controls.Add(bp);
+                rwb_cwb dashboard = new rwb_cwb();
+                dashboard.TopLevel = false;
+                dashboard.Dock = DockStyle.Fill;
+                dashboard.Show();
+                panel1.Controls.Add(dashboard);
             }
             else if (e.Element == accordionControlElementSilo)
             {
                 panel1.Controls.Clear();
-                silo bp = new silo();
-                bp.TopLevel = false;
-                bp.Dock = DockStyle.Fill;
-                bp.Show();
-                panel1.Controls.Add(bp);
+                silo dashboard = new silo();
+                dashboard.TopLevel = false;
+                dashboard.Dock = DockStyle.Fill;
+                dashboard.Show();
+                panel1.Controls.Add(dashboard);
             }
             else
             {
@@ -176,8 +176,8 @@ namespace Downtime_Logs_System
             Enabled = false;
             // Stored so other screens can reach this window.
             GlobalVariable.main = this;
-            main_logdetails m = new main_logdetails();
-            m.Show();
+            main_logdetails form = new main_logdetails();
+            form.Show();
             ribbonControlMain.Minimized = true;
         }
 
@@ -195,8 +195,8 @@ namespace Downtime_Logs_System
             try
             {
                 // Answering No keeps the window open.
-                DialogResult delete = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to Logout?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                if (delete == DialogResult.Yes)
+                DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to Logout?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                if (dialog == DialogResult.Yes)
                 {
                     handle = ShowProgressPanel();
                     // Only the Id is filled in, taken from GlobalVariable.login_id, to identify
@@ -211,8 +211,8 @@ namespace Downtime_Logs_System
                         CloseProgressPanel(handle);
                         handle = null;
                         loggedout = true;
-                        login m = new login();
-                        m.Show();
+                        login form = new login();
+                        form.Show();
                         Close();
                     }
                 }
@@ -235,8 +235,8 @@ namespace Downtime_Logs_System
         {
             Enabled = false;
             GlobalVariable.main = this;
-            main_user m = new main_user();
-            m.Show();
+            main_user form = new main_user();
+            form.Show();
             ribbonControlMain.Minimized = true;
         }
 
@@ -244,8 +244,8 @@ namespace Downtime_Logs_System
         {
             Enabled = false;
             GlobalVariable.main = this;
-            main_department m = new main_department();
-            m.Show();
+            main_department form = new main_department();
+            form.Show();
             ribbonControlMain.Minimized = true;
         }
 
@@ -253,8 +253,8 @@ namespace Downtime_Logs_System
         {
             Enabled = false;
             GlobalVariable.main = this;
-            main_access m = new main_access();
-            m.Show();
+            main_access form = new main_access();
+            form.Show();
             ribbonControlMain.Minimized = true;
         }
     }
