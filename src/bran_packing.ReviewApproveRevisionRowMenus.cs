@@ -15,7 +15,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForReview_RowCellClick(object sender, DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle ctx = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
             try
             {
                 // SelectedRowsCount is nonzero when any row is selected. With zero, nothing runs
@@ -71,7 +71,7 @@ namespace Downtime_Logs_System
             {
                 // Runs on every path, including the zero-selection skip and exceptions, so the
                 // overlay never stays open.
-                CloseProgressPanel(ctx);
+                CloseProgressPanel(handle);
             }
         }
         /// <summary>
@@ -80,7 +80,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForApprove_RowCellClick(object sender, DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle ctx = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
             try
             {
                 if (Convert.ToBoolean(gridViewForApprove.SelectedRowsCount))
@@ -121,7 +121,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ctx);
+                CloseProgressPanel(handle);
             }
         }
         /// <summary>
@@ -130,7 +130,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForRevision_RowCellClick(object sender, DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle ctx = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
             try
             {
                 if (Convert.ToBoolean(gridViewForRevision.SelectedRowsCount))
@@ -172,7 +172,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ctx);
+                CloseProgressPanel(handle);
             }
         }
     }

@@ -33,7 +33,7 @@ namespace Downtime_Logs_System
         {
             // The handle stays null until the panel is shown. The finally block closes it on every
             // exit, including the early returns and a declined confirmation.
-            IOverlaySplashScreenHandle iOverlaySplashScreenHandle = null;
+            IOverlaySplashScreenHandle handle = null;
             try
             {
                 bool validate1 = false;
@@ -134,7 +134,7 @@ namespace Downtime_Logs_System
                     if (del == DialogResult.Yes)
                     {
                         {
-                            iOverlaySplashScreenHandle = ShowProgressPanel();
+                            handle = ShowProgressPanel();
                             // The shift check treats any success status as an existing pending
                             // transaction for this shift, branch and Bran Packing location. Only
                             // NotFound lets the submit go ahead. Any other status is shown as an
@@ -272,7 +272,7 @@ namespace Downtime_Logs_System
                 }
             }
             catch (Exception ex) {  XtraMessageBox.Show(ex.ToString(), "", MessageBoxButtons.OK, MessageBoxIcon.Error); }
-            finally { CloseProgressPanel(iOverlaySplashScreenHandle); }
+            finally { CloseProgressPanel(handle); }
         }
     }
 }
