@@ -68,8 +68,8 @@ namespace Downtime_Logs_System
                 else
                 {
                     // The user must confirm before anything is deleted on the service.
-                    DialogResult del = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if (del == DialogResult.Yes)
+                    DialogResult dialog = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    if (dialog == DialogResult.Yes)
                     {
                         handle = ShowProgressPanel();
                         // Old drafts for this shift and branch are removed first, so saving again

@@ -58,14 +58,14 @@ namespace Downtime_Logs_System
                     {
                         for (int i = 0; i < line1.bandedGridView.DataRowCount; ++i)
                         {
-                            var DT = line1.bandedGridView.GetRowHandle(i);
+                            var rowhandle = line1.bandedGridView.GetRowHandle(i);
                             // A row fails if start, end, log_details, involved_dept or stat is
                             // empty. One failing row marks the whole line incomplete.
-                            if ((string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(DT, line1.bandedGridView.Columns["start"]).ToString())
-                                || string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(DT, line1.bandedGridView.Columns["end"]).ToString())
-                                || string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(DT, line1.bandedGridView.Columns["log_details"]).ToString())
-                                || string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(DT, line1.bandedGridView.Columns["involved_dept"]).ToString())
-                                || string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(DT, line1.bandedGridView.Columns["stat"]).ToString()))
+                            if ((string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(rowhandle, line1.bandedGridView.Columns["start"]).ToString())
+                                || string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(rowhandle, line1.bandedGridView.Columns["end"]).ToString())
+                                || string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(rowhandle, line1.bandedGridView.Columns["log_details"]).ToString())
+                                || string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(rowhandle, line1.bandedGridView.Columns["involved_dept"]).ToString())
+                                || string.IsNullOrEmpty(line1.bandedGridView.GetRowCellValue(rowhandle, line1.bandedGridView.Columns["stat"]).ToString()))
                                 || line1.bandedGridView.DataRowCount == 0)
                             {
                                 validate1 = true;
@@ -90,12 +90,12 @@ namespace Downtime_Logs_System
                     {
                         for (int i = 0; i < cline1.bandedGridView.DataRowCount; ++i)
                         {
-                            var DT = cline1.bandedGridView.GetRowHandle(i);
-                            if ((string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(DT, cline1.bandedGridView.Columns["start"]).ToString())
-                                || string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(DT, cline1.bandedGridView.Columns["end"]).ToString())
-                                || string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(DT, cline1.bandedGridView.Columns["log_details"]).ToString())
-                                || string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(DT, cline1.bandedGridView.Columns["involved_dept"]).ToString())
-                                || string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(DT, cline1.bandedGridView.Columns["stat"]).ToString()))
+                            var rowhandle = cline1.bandedGridView.GetRowHandle(i);
+                            if ((string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(rowhandle, cline1.bandedGridView.Columns["start"]).ToString())
+                                || string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(rowhandle, cline1.bandedGridView.Columns["end"]).ToString())
+                                || string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(rowhandle, cline1.bandedGridView.Columns["log_details"]).ToString())
+                                || string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(rowhandle, cline1.bandedGridView.Columns["involved_dept"]).ToString())
+                                || string.IsNullOrEmpty(cline1.bandedGridView.GetRowCellValue(rowhandle, cline1.bandedGridView.Columns["stat"]).ToString()))
                                 || cline1.bandedGridView.DataRowCount == 0)
                             {
                                 validateC1 = true;
@@ -108,12 +108,12 @@ namespace Downtime_Logs_System
                     {
                         for (int i = 0; i < cline2.bandedGridView.DataRowCount; ++i)
                         {
-                            var DT = cline2.bandedGridView.GetRowHandle(i);
-                            if ((string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(DT, cline2.bandedGridView.Columns["start"]).ToString())
-                                || string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(DT, cline2.bandedGridView.Columns["end"]).ToString())
-                                || string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(DT, cline2.bandedGridView.Columns["log_details"]).ToString())
-                                || string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(DT, cline2.bandedGridView.Columns["involved_dept"]).ToString())
-                                || string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(DT, cline2.bandedGridView.Columns["stat"]).ToString()))
+                            var rowhandle = cline2.bandedGridView.GetRowHandle(i);
+                            if ((string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(rowhandle, cline2.bandedGridView.Columns["start"]).ToString())
+                                || string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(rowhandle, cline2.bandedGridView.Columns["end"]).ToString())
+                                || string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(rowhandle, cline2.bandedGridView.Columns["log_details"]).ToString())
+                                || string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(rowhandle, cline2.bandedGridView.Columns["involved_dept"]).ToString())
+                                || string.IsNullOrEmpty(cline2.bandedGridView.GetRowCellValue(rowhandle, cline2.bandedGridView.Columns["stat"]).ToString()))
                                 || cline2.bandedGridView.DataRowCount == 0)
                             {
                                 validateC2 = true;
@@ -130,8 +130,8 @@ namespace Downtime_Logs_System
                 // and shift miller chosen.
                 if (!(validate1TO || validateC1TO || validateC2TO || validate1 || validateC1 || validateC2 || string.IsNullOrEmpty(comboBoxEditShift.Text) || string.IsNullOrEmpty(comboBoxEditShiftMiller.Text)))
                 {
-                    DialogResult del = XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if (del == DialogResult.Yes)
+                    DialogResult dialog = XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    if (dialog == DialogResult.Yes)
                     {
                         {
                             handle = ShowProgressPanel();
@@ -180,34 +180,34 @@ namespace Downtime_Logs_System
                                         {
                                             for (int i = 0; i < c.bandedGridView.DataRowCount; ++i)
                                             {
-                                                var DT = c.bandedGridView.GetRowHandle(i);
+                                                var rowhandle = c.bandedGridView.GetRowHandle(i);
 
                                                 dlsapi.Models.DowntimeLog m2 = new dlsapi.Models.DowntimeLog();
-                                                m2.InvolvedDept = c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["involved_dept"]).ToString();
-                                                m2.LogDetails = c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["log_details"]).ToString();
+                                                m2.InvolvedDept = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["involved_dept"]).ToString();
+                                                m2.LogDetails = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["log_details"]).ToString();
                                                 // Every log row of this line is linked to the record
                                                 // created for it just above.
                                                 m2.DtId = Int32.Parse(obj["id"].ToString());
                                                 // An empty hrs cell leaves the model's default. A
                                                 // non-numeric value throws and is reported by the
                                                 // catch below.
-                                                m2.DurationHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["hrs"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["hrs"]).ToString()) : m2.DurationHrs;
-                                                m2.DurationMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["mins"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["mins"]).ToString()) : m2.DurationMins;
-                                                m2.Stat = c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["stat"]).ToString();
-                                                m2.StdRefHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : m2.StdRefHrs;
-                                                m2.StdRefMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : m2.StdRefMins; ;
+                                                m2.DurationHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) : m2.DurationHrs;
+                                                m2.DurationMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) : m2.DurationMins;
+                                                m2.Stat = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["stat"]).ToString();
+                                                m2.StdRefHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : m2.StdRefHrs;
+                                                m2.StdRefMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : m2.StdRefMins; ;
                                                 // An excess cell that is empty or holds 0 leaves the
                                                 // model's default. For example, "0" and "" give the
                                                 // same ExcessHrs, and "2" gives 2.
-                                                m2.ExcessHrs = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["excess_hrs"]).ToString()) ? m2.ExcessHrs : Int32.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["excess_hrs"]).ToString())==0? m2.ExcessHrs : Int32.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["excess_hrs"]).ToString());
-                                                m2.ExcessMins = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["excess_mins"]).ToString()) ? m2.ExcessMins : Int32.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["excess_mins"]).ToString()) == 0 ? m2.ExcessMins : Int32.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["excess_mins"]).ToString());
+                                                m2.ExcessHrs = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) ? m2.ExcessHrs : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString())==0? m2.ExcessHrs : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString());
+                                                m2.ExcessMins = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) ? m2.ExcessMins : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) == 0 ? m2.ExcessMins : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString());
                                                 m2.LogRefNo = obj["logRefNo"].ToString();
                                                 // Only the time of day is kept from the end and
                                                 // start cells, and the date part is dropped. For
                                                 // example, a value on a given day at 14:30 gives
                                                 // 14:30:00.
-                                                m2.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
-                                                m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(DT, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
+                                                m2.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
+                                                m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
                                                 // Each row is posted separately; a refused row ends
                                                 // in the catch, before the drafts are deleted.
                                                 var respons = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
