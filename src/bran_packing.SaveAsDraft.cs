@@ -79,20 +79,20 @@ namespace Downtime_Logs_System
 
                         foreach (var c in cd)
                         {
-                            DowntimeDraft m = new DowntimeDraft();
-                            m.Category = c.category;
-                            m.CreatedBy = GlobalVariable.userlogin;
-                            m.Location = "Bran Packing";
-                            m.Shift = comboBoxEditShift.Text;
-                            m.ShiftMiller = comboBoxEditShiftMiller.Text;
-                            m.Status = "DT Draft";
-                            m.TotalDt = c.textEditTD.Text;
-                            m.TotalOutput = c.txttotaloutput.Text;
-                            m.Branch = GlobalVariable.branch;
+                            DowntimeDraft downtimeDraft = new DowntimeDraft();
+                            downtimeDraft.Category = c.category;
+                            downtimeDraft.CreatedBy = GlobalVariable.userlogin;
+                            downtimeDraft.Location = "Bran Packing";
+                            downtimeDraft.Shift = comboBoxEditShift.Text;
+                            downtimeDraft.ShiftMiller = comboBoxEditShiftMiller.Text;
+                            downtimeDraft.Status = "DT Draft";
+                            downtimeDraft.TotalDt = c.textEditTD.Text;
+                            downtimeDraft.TotalOutput = c.txttotaloutput.Text;
+                            downtimeDraft.Branch = GlobalVariable.branch;
                             // One header draft is posted per line. Its log rows are posted only
                             // when the header call succeeds and returns a non-empty JSON object; a
                             // refused header ends in the catch.
-                            response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", m)).EnsureSuccessStatusCode();
+                            response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", downtimeDraft)).EnsureSuccessStatusCode();
                             if (response.IsSuccessStatusCode)
                             {
 
@@ -109,38 +109,38 @@ namespace Downtime_Logs_System
                                         {
 
                                             int rowhandle = c.bandedGridView.GetRowHandle(i);
-                                            DowntimeLogsDraft m2 = new DowntimeLogsDraft();
+                                            DowntimeLogsDraft downtimeLogsDraft = new DowntimeLogsDraft();
 
 
                                             // Each cell read must return a non-null value, since
                                             // ToString is called on it directly.
-                                            m2.InvolvedDept = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["involved_dept"]).ToString();
-                                            m2.LogDetails = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["log_details"]).ToString();
+                                            downtimeLogsDraft.InvolvedDept = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["involved_dept"]).ToString();
+                                            downtimeLogsDraft.LogDetails = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["log_details"]).ToString();
                                             // The header's returned id links every log row to its
                                             // header draft.
-                                            m2.DtId = int.Parse(obj["id"].ToString());
+                                            downtimeLogsDraft.DtId = int.Parse(obj["id"].ToString());
                                             // An empty cell leaves the value null. Non-numeric
                                             // text makes int.Parse throw, which aborts the
                                             // remaining posts.
-                                            m2.DurationHrs = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) ? (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) : m2.DurationHrs;
-                                            m2.DurationMins = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) ? (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) : m2.DurationMins;
+                                            downtimeLogsDraft.DurationHrs = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) ? (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) : downtimeLogsDraft.DurationHrs;
+                                            downtimeLogsDraft.DurationMins = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) ? (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) : downtimeLogsDraft.DurationMins;
 
-                                            m2.Stat = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["stat"]).ToString();
-                                            m2.StdRefHrs = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : m2.StdRefHrs;
-                                            m2.StdRefMins = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : m2.StdRefMins;
+                                            downtimeLogsDraft.Stat = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["stat"]).ToString();
+                                            downtimeLogsDraft.StdRefHrs = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : downtimeLogsDraft.StdRefHrs;
+                                            downtimeLogsDraft.StdRefMins = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : downtimeLogsDraft.StdRefMins;
                                             // A zero excess is stored as null, like an empty cell.
                                             // For example, "0" becomes null and "2" becomes 2.
-                                            m2.ExcessHrs = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) ? m2.ExcessHrs :
-                                                (int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) == 0 ? m2.ExcessHrs : (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()));
-                                            m2.ExcessMins = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) ? m2.ExcessMins :
-                                                (int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) == 0 ? m2.ExcessMins : (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()));
+                                            downtimeLogsDraft.ExcessHrs = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) ? downtimeLogsDraft.ExcessHrs :
+                                                (int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) == 0 ? downtimeLogsDraft.ExcessHrs : (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()));
+                                            downtimeLogsDraft.ExcessMins = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) ? downtimeLogsDraft.ExcessMins :
+                                                (int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) == 0 ? downtimeLogsDraft.ExcessMins : (int?)int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()));
                                             // Only the time of day is kept. A cell reading 8:30 PM
                                             // becomes 20:30:00.
-                                            m2.TimeEnd = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()) ? m2.TimeEnd : DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
-                                            m2.TimeStart = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()) ? m2.TimeStart : DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
+                                            downtimeLogsDraft.TimeEnd = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()) ? downtimeLogsDraft.TimeEnd : DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
+                                            downtimeLogsDraft.TimeStart = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()) ? downtimeLogsDraft.TimeStart : DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
 
                                            // A refused row ends in the catch.
-                                           (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2)).EnsureSuccessStatusCode();
+                                           (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", downtimeLogsDraft)).EnsureSuccessStatusCode();
 
                                         }
                                     }
@@ -148,9 +148,9 @@ namespace Downtime_Logs_System
                                     {
                                         // A line with no grid rows still gets one log draft that
                                         // carries only the header id.
-                                        DowntimeLogsDraft m2 = new DowntimeLogsDraft();
-                                        m2.DtId = int.Parse(obj["id"].ToString());
-                                        (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2)).EnsureSuccessStatusCode();
+                                        DowntimeLogsDraft downtimeLogsDraft = new DowntimeLogsDraft();
+                                        downtimeLogsDraft.DtId = int.Parse(obj["id"].ToString());
+                                        (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", downtimeLogsDraft)).EnsureSuccessStatusCode();
                                     }
 
                                 }

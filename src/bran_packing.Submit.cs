@@ -158,17 +158,17 @@ namespace Downtime_Logs_System
                                 }
                                 foreach (create_downtime c in cd)
                                 {
-                                    dlsapi.Models.Downtime m = new dlsapi.Models.Downtime();
-                                    m.Category = c.category;
-                                    m.CreatedBy = GlobalVariable.userlogin;
-                                    m.Location = "Bran Packing";
-                                    m.Shift = comboBoxEditShift.Text;
-                                    m.ShiftMiller = comboBoxEditShiftMiller.Text;
-                                    m.Status = "DT Created";
-                                    m.TotalDt = c.textEditTD.Text;
-                                    m.TotalOutput = c.txttotaloutput.Text;
-                                    m.Branch = GlobalVariable.branch;
-                                    response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/branpacking", m)).EnsureSuccessStatusCode();
+                                    dlsapi.Models.Downtime downtime = new dlsapi.Models.Downtime();
+                                    downtime.Category = c.category;
+                                    downtime.CreatedBy = GlobalVariable.userlogin;
+                                    downtime.Location = "Bran Packing";
+                                    downtime.Shift = comboBoxEditShift.Text;
+                                    downtime.ShiftMiller = comboBoxEditShiftMiller.Text;
+                                    downtime.Status = "DT Created";
+                                    downtime.TotalDt = c.textEditTD.Text;
+                                    downtime.TotalOutput = c.txttotaloutput.Text;
+                                    downtime.Branch = GlobalVariable.branch;
+                                    response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/branpacking", downtime)).EnsureSuccessStatusCode();
                                     if (response.IsSuccessStatusCode)
                                     {
                                         string json = await response.Content.ReadAsStringAsync();
@@ -182,35 +182,35 @@ namespace Downtime_Logs_System
                                             {
                                                 var rowhandle = c.bandedGridView.GetRowHandle(i);
 
-                                                dlsapi.Models.DowntimeLog m2 = new dlsapi.Models.DowntimeLog();
-                                                m2.InvolvedDept = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["involved_dept"]).ToString();
-                                                m2.LogDetails = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["log_details"]).ToString();
+                                                dlsapi.Models.DowntimeLog downtimeLog = new dlsapi.Models.DowntimeLog();
+                                                downtimeLog.InvolvedDept = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["involved_dept"]).ToString();
+                                                downtimeLog.LogDetails = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["log_details"]).ToString();
                                                 // Every log row of this line is linked to the record
                                                 // created for it just above.
-                                                m2.DtId = Int32.Parse(obj["id"].ToString());
+                                                downtimeLog.DtId = Int32.Parse(obj["id"].ToString());
                                                 // An empty hrs cell leaves the model's default. A
                                                 // non-numeric value throws and is reported by the
                                                 // catch below.
-                                                m2.DurationHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) : m2.DurationHrs;
-                                                m2.DurationMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) : m2.DurationMins;
-                                                m2.Stat = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["stat"]).ToString();
-                                                m2.StdRefHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : m2.StdRefHrs;
-                                                m2.StdRefMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : m2.StdRefMins; ;
+                                                downtimeLog.DurationHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) : downtimeLog.DurationHrs;
+                                                downtimeLog.DurationMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) : downtimeLog.DurationMins;
+                                                downtimeLog.Stat = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["stat"]).ToString();
+                                                downtimeLog.StdRefHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : downtimeLog.StdRefHrs;
+                                                downtimeLog.StdRefMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : downtimeLog.StdRefMins; ;
                                                 // An excess cell that is empty or holds 0 leaves the
                                                 // model's default. For example, "0" and "" give the
                                                 // same ExcessHrs, and "2" gives 2.
-                                                m2.ExcessHrs = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) ? m2.ExcessHrs : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString())==0? m2.ExcessHrs : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString());
-                                                m2.ExcessMins = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) ? m2.ExcessMins : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) == 0 ? m2.ExcessMins : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString());
-                                                m2.LogRefNo = obj["logRefNo"].ToString();
+                                                downtimeLog.ExcessHrs = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) ? downtimeLog.ExcessHrs : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString())==0? downtimeLog.ExcessHrs : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString());
+                                                downtimeLog.ExcessMins = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) ? downtimeLog.ExcessMins : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) == 0 ? downtimeLog.ExcessMins : Int32.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString());
+                                                downtimeLog.LogRefNo = obj["logRefNo"].ToString();
                                                 // Only the time of day is kept from the end and
                                                 // start cells, and the date part is dropped. For
                                                 // example, a value on a given day at 14:30 gives
                                                 // 14:30:00.
-                                                m2.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
-                                                m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
+                                                downtimeLog.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
+                                                downtimeLog.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
                                                 // Each row is posted separately; a refused row ends
                                                 // in the catch, before the drafts are deleted.
-                                                var respons = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
+                                                var respons = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", downtimeLog)).EnsureSuccessStatusCode();
                                             }
                                         }
                                     }
