@@ -20,9 +20,9 @@ namespace Downtime_Logs_System {
                 // Otherwise a count from an earlier call stays on the tab, and calling with "List"
                 // clears it.
                 if (stat == "List") {
-                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                    tabNavigationPageLine1.Caption = "Line-1";
+                    tabNavigationPageCLine1.Caption = "C-Line-1";
+                    tabNavigationPageCLine2.Caption = "C-Line-2";
                 }
                 if (stat == "Drafts") {
                     // The site and the extra query string go into the URL as they are. The server
@@ -40,7 +40,7 @@ namespace Downtime_Logs_System {
                         // An empty result resets the stage caption and all three line captions to
                         // their bare names.
                         if (dt.Rows.Count > 0) {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageDrafts).Caption = "Drafts("+dt.Rows.Count.ToString()+")";
+                            tabNavigationPageDrafts.Caption = "Drafts("+dt.Rows.Count.ToString()+")";
                             // With no page selected, only the stage caption gets a count.
                             if (tabPaneBran.SelectedPage != null) {
                                 // Matching is exact and case-sensitive, and a DBNull category
@@ -55,21 +55,21 @@ namespace Downtime_Logs_System {
                                 // is selected. Calls for other stages still update their own stage
                                 // caption but leave the line tabs alone.
                                 if (line1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageDrafts) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1("+line1.ToString()+")";
+                                    tabNavigationPageLine1.Caption = "Line-1("+line1.ToString()+")";
                                 }
                                 if (cline1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageDrafts) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1("+cline1.ToString()+")";
+                                    tabNavigationPageCLine1.Caption = "C-Line-1("+cline1.ToString()+")";
                                 }
                                 if (cline2 > 0 && tabPaneBran.SelectedPage == tabNavigationPageDrafts) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2("+cline2.ToString()+")";
+                                    tabNavigationPageCLine2.Caption = "C-Line-2("+cline2.ToString()+")";
                                 }
                             }
                         }
                         else {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageDrafts).Caption = "Drafts";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                            tabNavigationPageDrafts.Caption = "Drafts";
+                            tabNavigationPageLine1.Caption = "Line-1";
+                            tabNavigationPageCLine1.Caption = "C-Line-1";
+                            tabNavigationPageCLine2.Caption = "C-Line-2";
                         }
                     }
                 }
@@ -80,27 +80,27 @@ namespace Downtime_Logs_System {
                         string json = await response.Content.ReadAsStringAsync();
                         System.Data.DataTable dt = (System.Data.DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0) {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageRevise).Caption = "For Revision("+dt.Rows.Count.ToString()+")";
+                            tabNavigationPageRevise.Caption = "For Revision("+dt.Rows.Count.ToString()+")";
                             if (tabPaneBran.SelectedPage != null) {
                                 int line1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "Line-1").ToList().Count;
                                 int cline1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-1").ToList().Count;
                                 int cline2 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-2").ToList().Count;
                                 if (line1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageRevise) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1("+line1.ToString()+")";
+                                    tabNavigationPageLine1.Caption = "Line-1("+line1.ToString()+")";
                                 }
                                 if (cline1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageRevise) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1("+cline1.ToString()+")";
+                                    tabNavigationPageCLine1.Caption = "C-Line-1("+cline1.ToString()+")";
                                 }
                                 if (cline2 > 0 && tabPaneBran.SelectedPage == tabNavigationPageRevise) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2("+cline2.ToString()+")";
+                                    tabNavigationPageCLine2.Caption = "C-Line-2("+cline2.ToString()+")";
                                 }
                             }
                         }
                         else {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageRevise).Caption = "For Revision";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                            tabNavigationPageRevise.Caption = "For Revision";
+                            tabNavigationPageLine1.Caption = "Line-1";
+                            tabNavigationPageCLine1.Caption = "C-Line-1";
+                            tabNavigationPageCLine2.Caption = "C-Line-2";
                         }
                     }
                 }
@@ -111,27 +111,27 @@ namespace Downtime_Logs_System {
                         string json = await response.Content.ReadAsStringAsync();
                         System.Data.DataTable dt = (System.Data.DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0) {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageNoted).Caption = "For Noted("+dt.Rows.Count.ToString()+")";
+                            tabNavigationPageNoted.Caption = "For Noted("+dt.Rows.Count.ToString()+")";
                             if (tabPaneBran.SelectedPage != null) {
                                 int line1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "Line-1").ToList().Count;
                                 int cline1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-1").ToList().Count;
                                 int cline2 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-2").ToList().Count;
                                 if (line1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageNoted) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1("+line1.ToString()+")";
+                                    tabNavigationPageLine1.Caption = "Line-1("+line1.ToString()+")";
                                 }
                                 if (cline1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageNoted) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1("+cline1.ToString()+")";
+                                    tabNavigationPageCLine1.Caption = "C-Line-1("+cline1.ToString()+")";
                                 }
                                 if (cline2 > 0 && tabPaneBran.SelectedPage == tabNavigationPageNoted) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2("+cline2.ToString()+")";
+                                    tabNavigationPageCLine2.Caption = "C-Line-2("+cline2.ToString()+")";
                                 }
                             }
                         }
                         else {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageNoted).Caption = "For Noted";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                            tabNavigationPageNoted.Caption = "For Noted";
+                            tabNavigationPageLine1.Caption = "Line-1";
+                            tabNavigationPageCLine1.Caption = "C-Line-1";
+                            tabNavigationPageCLine2.Caption = "C-Line-2";
                         }
                     }
                 }
@@ -142,27 +142,27 @@ namespace Downtime_Logs_System {
                         string json = await response.Content.ReadAsStringAsync();
                         System.Data.DataTable dt = (System.Data.DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0) {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageAck).Caption = "For Acknowledge("+dt.Rows.Count.ToString()+")";
+                            tabNavigationPageAck.Caption = "For Acknowledge("+dt.Rows.Count.ToString()+")";
                             if (tabPaneBran.SelectedPage != null) {
                                 int line1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "Line-1").ToList().Count;
                                 int cline1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-1").ToList().Count;
                                 int cline2 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-2").ToList().Count;
                                 if (line1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageAck) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1("+line1.ToString()+")";
+                                    tabNavigationPageLine1.Caption = "Line-1("+line1.ToString()+")";
                                 }
                                 if (cline1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageAck) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1("+cline1.ToString()+")";
+                                    tabNavigationPageCLine1.Caption = "C-Line-1("+cline1.ToString()+")";
                                 }
                                 if (cline2 > 0 && tabPaneBran.SelectedPage == tabNavigationPageAck) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2("+cline2.ToString()+")";
+                                    tabNavigationPageCLine2.Caption = "C-Line-2("+cline2.ToString()+")";
                                 }
                             }
                         }
                         else {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageAck).Caption = "For Acknowledge";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                            tabNavigationPageAck.Caption = "For Acknowledge";
+                            tabNavigationPageLine1.Caption = "Line-1";
+                            tabNavigationPageCLine1.Caption = "C-Line-1";
+                            tabNavigationPageCLine2.Caption = "C-Line-2";
                         }
                     }
                 }
@@ -173,27 +173,27 @@ namespace Downtime_Logs_System {
                         string json = await response.Content.ReadAsStringAsync();
                         System.Data.DataTable dt = (System.Data.DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0) {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageReview).Caption = "For Review("+dt.Rows.Count.ToString()+")";
+                            tabNavigationPageReview.Caption = "For Review("+dt.Rows.Count.ToString()+")";
                             if (tabPaneBran.SelectedPage != null) {
                                 int line1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "Line-1").ToList().Count;
                                 int cline1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-1").ToList().Count;
                                 int cline2 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-2").ToList().Count;
                                 if (line1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageReview) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1("+line1.ToString()+")";
+                                    tabNavigationPageLine1.Caption = "Line-1("+line1.ToString()+")";
                                 }
                                 if (cline1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageReview) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1("+cline1.ToString()+")";
+                                    tabNavigationPageCLine1.Caption = "C-Line-1("+cline1.ToString()+")";
                                 }
                                 if (cline2 > 0 && tabPaneBran.SelectedPage == tabNavigationPageReview) {
-                                    ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2("+cline2.ToString()+")";
+                                    tabNavigationPageCLine2.Caption = "C-Line-2("+cline2.ToString()+")";
                                 }
                             }
                         }
                         else {
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageReview).Caption = "For Review";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                            ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                            tabNavigationPageReview.Caption = "For Review";
+                            tabNavigationPageLine1.Caption = "Line-1";
+                            tabNavigationPageCLine1.Caption = "C-Line-1";
+                            tabNavigationPageCLine2.Caption = "C-Line-2";
                         }
                     }
                 }
@@ -223,7 +223,7 @@ namespace Downtime_Logs_System {
                                     // status name must be changed in both places and in the three
                                     // line counts below.
                                     if (dt.AsEnumerable().Where(x=>x["status"].ToString()=="DT Approved 1").ToList().Count > 0) {
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageApprove).Caption = "For Approve("+dt.AsEnumerable().Where(x=>x["status"].ToString()=="DT Approved 1").ToList().Count.ToString()+")";
+                                        tabNavigationPageApprove.Caption = "For Approve("+dt.AsEnumerable().Where(x=>x["status"].ToString()=="DT Approved 1").ToList().Count.ToString()+")";
                                         if (tabPaneBran.SelectedPage != null) {
                                             // Line counts use both category and status. The line
                                             // tabs then add up to no more than the stage count
@@ -232,21 +232,21 @@ namespace Downtime_Logs_System {
                                             int cline1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-1" && x["status"].ToString()=="DT Approved 1").ToList().Count;
                                             int cline2 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-2" && x["status"].ToString()=="DT Approved 1").ToList().Count;
                                             if (line1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1("+line1.ToString()+")";
+                                                tabNavigationPageLine1.Caption = "Line-1("+line1.ToString()+")";
                                             }
                                             if (cline1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1("+cline1.ToString()+")";
+                                                tabNavigationPageCLine1.Caption = "C-Line-1("+cline1.ToString()+")";
                                             }
                                             if (cline2 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2("+cline2.ToString()+")";
+                                                tabNavigationPageCLine2.Caption = "C-Line-2("+cline2.ToString()+")";
                                             }
                                         }
                                     }
                                     else {
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageApprove).Caption = "For Approve";
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                                        tabNavigationPageApprove.Caption = "For Approve";
+                                        tabNavigationPageLine1.Caption = "Line-1";
+                                        tabNavigationPageCLine1.Caption = "C-Line-1";
+                                        tabNavigationPageCLine2.Caption = "C-Line-2";
                                     }
                                 }
                                 else if (GlobalVariable.accessright == "Assistant Plant Manager") {
@@ -254,27 +254,27 @@ namespace Downtime_Logs_System {
                                     // resets the captions. The tab then shows no count even though
                                     // the server returned rows.
                                     if (dt.AsEnumerable().Where(x => x["status"].ToString() == "DT Reviewed").ToList().Count > 0) {
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageApprove).Caption = "For Approve("+dt.AsEnumerable().Where(x=>x["status"].ToString()=="DT Reviewed").ToList().Count.ToString()+")";
+                                        tabNavigationPageApprove.Caption = "For Approve("+dt.AsEnumerable().Where(x=>x["status"].ToString()=="DT Reviewed").ToList().Count.ToString()+")";
                                         if (tabPaneBran.SelectedPage != null) {
                                             int line1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "Line-1" && x["status"].ToString()=="DT Reviewed").ToList().Count;
                                             int cline1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-1" && x["status"].ToString()=="DT Reviewed").ToList().Count;
                                             int cline2 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-2" && x["status"].ToString()=="DT Reviewed").ToList().Count;
                                             if (line1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1("+line1.ToString()+")";
+                                                tabNavigationPageLine1.Caption = "Line-1("+line1.ToString()+")";
                                             }
                                             if (cline1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1("+cline1.ToString()+")";
+                                                tabNavigationPageCLine1.Caption = "C-Line-1("+cline1.ToString()+")";
                                             }
                                             if (cline2 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2("+cline2.ToString()+")";
+                                                tabNavigationPageCLine2.Caption = "C-Line-2("+cline2.ToString()+")";
                                             }
                                         }
                                     }
                                     else {
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageApprove).Caption = "For Approve";
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                                        tabNavigationPageApprove.Caption = "For Approve";
+                                        tabNavigationPageLine1.Caption = "Line-1";
+                                        tabNavigationPageCLine1.Caption = "C-Line-1";
+                                        tabNavigationPageCLine2.Caption = "C-Line-2";
                                     }
                                 }
                                 else if (GlobalVariable.accessright == "Admin") {
@@ -282,35 +282,35 @@ namespace Downtime_Logs_System {
                                     // outer Rows.Count check and the else branch below is never
                                     // reached here.
                                     if (dt.AsEnumerable().ToList().Count > 0) {
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageApprove).Caption = "For Approve("+dt.AsEnumerable().ToList().Count.ToString()+")";
+                                        tabNavigationPageApprove.Caption = "For Approve("+dt.AsEnumerable().ToList().Count.ToString()+")";
                                         if (tabPaneBran.SelectedPage != null) {
                                             int line1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "Line-1").ToList().Count;
                                             int cline1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-1").ToList().Count;
                                             int cline2 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-2").ToList().Count;
                                             if (line1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1("+line1.ToString()+")";
+                                                tabNavigationPageLine1.Caption = "Line-1("+line1.ToString()+")";
                                             }
                                             if (cline1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1("+cline1.ToString()+")";
+                                                tabNavigationPageCLine1.Caption = "C-Line-1("+cline1.ToString()+")";
                                             }
                                             if (cline2 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2("+cline2.ToString()+")";
+                                                tabNavigationPageCLine2.Caption = "C-Line-2("+cline2.ToString()+")";
                                             }
                                         }
                                     }
                                     else {
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageApprove).Caption = "For Approve";
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                                        tabNavigationPageApprove.Caption = "For Approve";
+                                        tabNavigationPageLine1.Caption = "Line-1";
+                                        tabNavigationPageCLine1.Caption = "C-Line-1";
+                                        tabNavigationPageCLine2.Caption = "C-Line-2";
                                     }
                                 }
                             }
                             else {
-                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageApprove).Caption = "For Approve";
-                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                                tabNavigationPageApprove.Caption = "For Approve";
+                                tabNavigationPageLine1.Caption = "Line-1";
+                                tabNavigationPageCLine1.Caption = "C-Line-1";
+                                tabNavigationPageCLine2.Caption = "C-Line-2";
                             }
                         }
                     }
@@ -324,27 +324,27 @@ namespace Downtime_Logs_System {
                             // Same pattern as the other stages. The server's reply alone decides
                             // the count.
                             if (dt.Rows.Count > 0) {
-                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageApprove).Caption = "For Approve("+dt.Rows.Count.ToString()+")";
+                                tabNavigationPageApprove.Caption = "For Approve("+dt.Rows.Count.ToString()+")";
                                 if (tabPaneBran.SelectedPage != null) {
                                     int line1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "Line-1").ToList().Count;
                                     int cline1 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-1").ToList().Count;
                                     int cline2 = dt.AsEnumerable().Where(x => x["category"].ToString() == "C-Line-2").ToList().Count;
                                     if (line1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1("+line1.ToString()+")";
+                                        tabNavigationPageLine1.Caption = "Line-1("+line1.ToString()+")";
                                     }
                                     if (cline1 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1("+cline1.ToString()+")";
+                                        tabNavigationPageCLine1.Caption = "C-Line-1("+cline1.ToString()+")";
                                     }
                                     if (cline2 > 0 && tabPaneBran.SelectedPage == tabNavigationPageApprove) {
-                                        ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2("+cline2.ToString()+")";
+                                        tabNavigationPageCLine2.Caption = "C-Line-2("+cline2.ToString()+")";
                                     }
                                 }
                             }
                             else {
-                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageApprove).Caption = "For Approve";
-                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageLine1).Caption = "Line-1";
-                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine1).Caption = "C-Line-1";
-                                ((DevExpress.XtraBars.Navigation.NavigationPageBase)tabNavigationPageCLine2).Caption = "C-Line-2";
+                                tabNavigationPageApprove.Caption = "For Approve";
+                                tabNavigationPageLine1.Caption = "Line-1";
+                                tabNavigationPageCLine1.Caption = "C-Line-1";
+                                tabNavigationPageCLine2.Caption = "C-Line-2";
                             }
                         }
                     }

@@ -61,7 +61,7 @@ namespace Downtime_Logs_System
                     string JSONresult;
                     JSONresult = await response.Content.ReadAsStringAsync();
                     // Publishes this form through GlobalVariable.bp while a log is open here.
-                    GlobalVariable.bp = this as bran_packing;
+                    GlobalVariable.bp = this;
                     JObject jsonresult;
                     jsonresult = JObject.Parse(JSONresult);
                     // An empty JSON object loads nothing. The split panel has already been
@@ -101,7 +101,7 @@ namespace Downtime_Logs_System
                                 JSONresult = await response.Content.ReadAsStringAsync();
                                 // The response is read as a JSON array of rows and bound as a
                                 // DataTable.
-                                line1.gridControl.DataSource = JsonConvert.DeserializeObject(JSONresult, (typeof(DataTable)));
+                                line1.gridControl.DataSource = JsonConvert.DeserializeObject(JSONresult, typeof(DataTable));
                                 line1.gridBandRemarks.Visible = true;
                                 // Append and Remove are hidden so remarks can be added to existing
                                 // rows but rows cannot be added or deleted.
@@ -125,7 +125,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 JSONresult = await response.Content.ReadAsStringAsync();
-                                cline1.gridControl.DataSource = JsonConvert.DeserializeObject(JSONresult, (typeof(DataTable)));
+                                cline1.gridControl.DataSource = JsonConvert.DeserializeObject(JSONresult, typeof(DataTable));
                                 cline1.gridBandRemarks.Visible = true;
                                 cline1.gridControl.EmbeddedNavigator.Buttons.Append.Visible = false;
                                 cline1.gridControl.EmbeddedNavigator.Buttons.Remove.Visible = false;
@@ -146,7 +146,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 JSONresult = await response.Content.ReadAsStringAsync();
-                                cline2.gridControl.DataSource = JsonConvert.DeserializeObject(JSONresult, (typeof(DataTable)));
+                                cline2.gridControl.DataSource = JsonConvert.DeserializeObject(JSONresult, typeof(DataTable));
                                 cline2.gridBandRemarks.Visible = true;
                                 cline2.gridControl.EmbeddedNavigator.Buttons.Append.Visible = false;
                                 cline2.gridControl.EmbeddedNavigator.Buttons.Remove.Visible = false;
@@ -187,7 +187,7 @@ namespace Downtime_Logs_System
                     simpleButtonCreate.Text = "Cancel Revision";
                     string JSONresult;
                     JSONresult = await response.Content.ReadAsStringAsync();
-                    GlobalVariable.bp = this as bran_packing;
+                    GlobalVariable.bp = this;
                     JObject jsonresult;
                     jsonresult = JObject.Parse(JSONresult);
                     if (jsonresult.Count != 0)

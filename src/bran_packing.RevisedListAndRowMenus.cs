@@ -34,7 +34,7 @@ namespace Downtime_Logs_System
                 {
                     var json = await response.Content.ReadAsStringAsync();
                     // The body must be a JSON array of objects; each property becomes a column.
-                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
                         // The request names no line, so rows are narrowed here. Where is deferred,
@@ -254,7 +254,7 @@ namespace Downtime_Logs_System
                                 if (response.IsSuccessStatusCode)
                                 {
                                     json = await response.Content.ReadAsStringAsync();
-                                    line1.gridControl.DataSource = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                    line1.gridControl.DataSource = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                                 }
                             }
                             if (item["category"].ToString() == "C-Line-1")
@@ -265,7 +265,7 @@ namespace Downtime_Logs_System
                                 if (response.IsSuccessStatusCode)
                                 {
                                     json = await response.Content.ReadAsStringAsync();
-                                    cline1.gridControl.DataSource = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                    cline1.gridControl.DataSource = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                                 }
                             }
                             if (item["category"].ToString() == "C-Line-2")
@@ -276,7 +276,7 @@ namespace Downtime_Logs_System
                                 if (response.IsSuccessStatusCode)
                                 {
                                     json = await response.Content.ReadAsStringAsync();
-                                    cline2.gridControl.DataSource = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                    cline2.gridControl.DataSource = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                                 }
                             }
                         }

@@ -41,7 +41,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                     // With no selected page the else branch runs. The grid is emptied, but no
                     // image is set because there is no page to draw on.
@@ -110,7 +110,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
@@ -169,7 +169,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
@@ -229,7 +229,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {

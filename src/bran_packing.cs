@@ -970,7 +970,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     String json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     foreach (DataRow dr in dt.Rows)
                     {
                         // Names are appended and the list is never cleared here, so calling this again
@@ -1246,7 +1246,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     String json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     // The no-data path is also taken when no line page is selected, but then only
                     // the grid is cleared.
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
@@ -1314,7 +1314,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     String json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
                         var row = dt.AsEnumerable().Where(x => x["category"].ToString() == tabPaneDataLine.SelectedPage.ControlName);
