@@ -74,7 +74,7 @@ namespace Downtime_Logs_System
                         handle = ShowProgressPanel();
                         // Old drafts for this shift and branch are removed first, so saving again
                         // replaces them instead of adding duplicates.
-                        var resp = (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
+                        (await GlobalVariable.httpclient().DeleteAsync("downtime/drafts?shift=" + comboBoxEditShift.Text + "&branch=" + GlobalVariable.branch)).EnsureSuccessStatusCode();
 
 
                         foreach (var c in cd)
