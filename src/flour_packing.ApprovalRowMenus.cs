@@ -16,8 +16,8 @@ namespace Downtime_Logs_System
         /// </summary>
         private void barButtonItemView_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            IOverlaySplashScreenHandle ovrlHndl = null;
-            ovrlHndl = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = null;
+            handle = ShowProgressPanel();
 
             try
             {
@@ -32,7 +32,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovrlHndl);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -45,7 +45,7 @@ namespace Downtime_Logs_System
         {
             // The panel is opened before the try so the finally always has a handle to close, even
             // when the first statement throws.
-            IOverlaySplashScreenHandle ovrlHndl = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -114,7 +114,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovrlHndl);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -124,7 +124,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForReview_RowCellClick(object sender, DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle ovrlHndl = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -176,7 +176,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovrlHndl);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -186,7 +186,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForApprove_RowCellClick(object sender, DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle ovrlHndl = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -238,7 +238,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovrlHndl);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -247,7 +247,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForRevision_RowCellClick(object sender, DevExpress.XtraGrid.Views.Grid.RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle ovrlHndl = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -300,7 +300,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovrlHndl);
+                CloseProgressPanel(handle);
             }
         }
     }
