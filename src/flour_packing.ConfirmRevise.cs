@@ -362,20 +362,20 @@ namespace Downtime_Logs_System
                 }
                 else
                 {
-                    DialogResult del;
+                    DialogResult dialog;
                     // Acknowledged and noted records only take remarks, so the prompt wording
                     // depends on the tab. The same tab test later chooses between the remarks path
                     // and the revise path.
                     if (this.tabPaneFlour.SelectedPage == this.tabNavigationPageAck || this.tabPaneFlour.SelectedPage == this.tabNavigationPageNoted)
                     {
-                        del = XtraMessageBox.Show("Are you sure you want to add remarks?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        dialog = XtraMessageBox.Show("Are you sure you want to add remarks?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     }
                     else
                     {
-                        del = XtraMessageBox.Show("Are you sure you want to revise?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        dialog = XtraMessageBox.Show("Are you sure you want to revise?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     }
 
-                    if (del == DialogResult.Yes)
+                    if (dialog == DialogResult.Yes)
                     {
                         // The progress panel appears only after the user confirms. The finally
                         // block closes it through handle, which is still null when validation

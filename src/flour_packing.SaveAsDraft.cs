@@ -61,9 +61,9 @@ namespace Downtime_Logs_System
                 }
                 else
                 {
-                    DialogResult del = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    DialogResult dialog = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                    if (del == DialogResult.Yes)
+                    if (dialog == DialogResult.Yes)
                     {
                         // From here on, the existing drafts for this shift and branch are deleted
                         // before any line is posted. Saving twice therefore replaces the drafts

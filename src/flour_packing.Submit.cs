@@ -213,9 +213,9 @@ namespace Downtime_Logs_System
                 // text. The operands are all bool, so & gives the same result as && here.
                 if ((!validateA1 & !validateA2 & !validateB1 & !validateB2 & !validateCA & !validateCB & !validateA1TO & !validateA2TO & !validateB1TO & !validateB2TO & !validateCATO & !validateCBTO) & !String.IsNullOrEmpty(comboBoxEditShift.Text) & !String.IsNullOrEmpty(comboBoxEditShiftMiller.Text))
                 {
-                    DialogResult del = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                    if (del == DialogResult.Yes)
+                    if (dialog == DialogResult.Yes)
                     {
                         // The handle stays null when the panel is never shown. The finally block
                         // passes it on either way.
