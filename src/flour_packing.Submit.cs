@@ -251,20 +251,20 @@ namespace Downtime_Logs_System
 
                             foreach(var c in cd)
                             {
-                                var m = new dlsapi.Models.Downtime();
-                                m.Category = c.category;
-                                m.CreatedBy = GlobalVariable.userlogin;
-                                m.Location = "Flour Packing";
-                                m.Shift = comboBoxEditShift.Text;
-                                m.ShiftMiller = comboBoxEditShiftMiller.Text;
-                                m.Status = "DT Created";
-                                m.TotalDt = c.textEditTD.Text;
-                                m.TotalOutput = c.txttotaloutput.Text;
-                                m.Branch = GlobalVariable.branch;
+                                var downtime = new dlsapi.Models.Downtime();
+                                downtime.Category = c.category;
+                                downtime.CreatedBy = GlobalVariable.userlogin;
+                                downtime.Location = "Flour Packing";
+                                downtime.Shift = comboBoxEditShift.Text;
+                                downtime.ShiftMiller = comboBoxEditShiftMiller.Text;
+                                downtime.Status = "DT Created";
+                                downtime.TotalDt = c.textEditTD.Text;
+                                downtime.TotalOutput = c.txttotaloutput.Text;
+                                downtime.Branch = GlobalVariable.branch;
                                 // Each line gets its own downtime record, created with status "DT
                                 // Created". The log rows below depend on the id and reference
                                 // number returned for it.
-                                response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/flourpacking", m)).EnsureSuccessStatusCode();
+                                response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/flourpacking", downtime)).EnsureSuccessStatusCode();
 
                                 if (response.IsSuccessStatusCode)
                                 {
@@ -279,37 +279,37 @@ namespace Downtime_Logs_System
                                         for (var i = 0; i < c.bandedGridView.DataRowCount; i++)
                                         {
                                             var rowhandle = c.bandedGridView.GetRowHandle(i);
-                                            var m2 = new DowntimeLog();
+                                            var downtimeLog = new DowntimeLog();
 
-                                            m2.InvolvedDept = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["involved_dept"]).ToString();
-                                            m2.LogDetails = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["log_details"]).ToString();
+                                            downtimeLog.InvolvedDept = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["involved_dept"]).ToString();
+                                            downtimeLog.LogDetails = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["log_details"]).ToString();
                                             // Every log row of a line points at the record just
                                             // created for that line, through its id and logRefNo.
-                                            m2.DtId = int.Parse(obj["id"].ToString());
+                                            downtimeLog.DtId = int.Parse(obj["id"].ToString());
                                             // An empty cell leaves the property at whatever
                                             // default DowntimeLog gives it. A non-numeric cell
                                             // makes int.Parse throw, and the error is shown by the
                                             // catch below.
-                                            m2.DurationHrs = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) : m2.DurationHrs;
-                                            m2.DurationMins = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) : m2.DurationMins;
-                                            m2.Stat = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["stat"]).ToString();
-                                            m2.StdRefHrs = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : m2.StdRefHrs;
-                                            m2.StdRefMins = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : m2.StdRefMins;
+                                            downtimeLog.DurationHrs = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) : downtimeLog.DurationHrs;
+                                            downtimeLog.DurationMins = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) : downtimeLog.DurationMins;
+                                            downtimeLog.Stat = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["stat"]).ToString();
+                                            downtimeLog.StdRefHrs = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : downtimeLog.StdRefHrs;
+                                            downtimeLog.StdRefMins = !String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : downtimeLog.StdRefMins;
                                             // A zero excess is treated the same as an empty cell
                                             // and leaves the property at its default. Any other
                                             // value is parsed and stored, e.g. "2" gives 2.
-                                            m2.ExcessHrs = String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) ? m2.ExcessHrs : (int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) == 0 ? m2.ExcessHrs : int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()));
-                                            m2.ExcessMins = String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) ? m2.ExcessMins : (int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) == 0 ? m2.ExcessMins : int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()));
-                                            m2.LogRefNo = obj["logRefNo"].ToString();
+                                            downtimeLog.ExcessHrs = String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) ? downtimeLog.ExcessHrs : (int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) == 0 ? downtimeLog.ExcessHrs : int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()));
+                                            downtimeLog.ExcessMins = String.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) ? downtimeLog.ExcessMins : (int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) == 0 ? downtimeLog.ExcessMins : int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()));
+                                            downtimeLog.LogRefNo = obj["logRefNo"].ToString();
                                             // Only the time of day is kept, e.g. a cell parsed as
                                             // 14:30 becomes 14:30:00 with the date dropped.
                                             // Parsing follows the current culture.
-                                            m2.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
-                                            m2.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
+                                            downtimeLog.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
+                                            downtimeLog.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
 
                                             // A rejected row ends in the catch, before the drafts
                                             // are deleted.
-                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", m2)).EnsureSuccessStatusCode();
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", downtimeLog)).EnsureSuccessStatusCode();
                                         }
                                     }
                                 }
