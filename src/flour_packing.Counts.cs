@@ -62,7 +62,7 @@ namespace Downtime_Logs_System
                         // "status" field makes the indexer below throw, and the catch reports it.
                         // If the body is the JSON literal null, dt is null and dt.Rows throws into
                         // the same catch.
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -139,7 +139,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         var json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -200,7 +200,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         var json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -259,7 +259,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         var json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -318,7 +318,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         var json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -383,7 +383,7 @@ namespace Downtime_Logs_System
                         if (response.IsSuccessStatusCode)
                         {
                             var json = await response.Content.ReadAsStringAsync();
-                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                             if (dt.Rows.Count > 0)
                             {
@@ -578,7 +578,7 @@ namespace Downtime_Logs_System
                         if (response.IsSuccessStatusCode)
                         {
                             var json = await response.Content.ReadAsStringAsync();
-                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                             if (dt.Rows.Count > 0)
                             {

@@ -37,7 +37,7 @@ namespace Downtime_Logs_System
 				if (response.IsSuccessStatusCode)
 				{
 					string json = await response.Content.ReadAsStringAsync();
-					var dt = (System.Data.DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+					var dt = (System.Data.DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
 
 					if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
 					{
@@ -264,7 +264,7 @@ namespace Downtime_Logs_System
 								if (response.IsSuccessStatusCode)
 								{
 									s = await response.Content.ReadAsStringAsync();
-									bline1.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, (typeof(System.Data.DataTable)));
+									bline1.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, typeof(System.Data.DataTable));
 								}
 							}
 							if (item["category"].ToString() == "B-Line-2")
@@ -276,7 +276,7 @@ namespace Downtime_Logs_System
 								if (response.IsSuccessStatusCode)
 								{
 									s = await response.Content.ReadAsStringAsync();
-									bline2.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, (typeof(System.Data.DataTable)));
+									bline2.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, typeof(System.Data.DataTable));
 								}
 							}
 							if (item["category"].ToString() == "A-Line-1")
@@ -288,7 +288,7 @@ namespace Downtime_Logs_System
 								if (response.IsSuccessStatusCode)
 								{
 									s = await response.Content.ReadAsStringAsync();
-									aline1.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, (typeof(System.Data.DataTable)));
+									aline1.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, typeof(System.Data.DataTable));
 								}
 							}
 							if (item["category"].ToString() == "A-Line-2")
@@ -300,7 +300,7 @@ namespace Downtime_Logs_System
 								if (response.IsSuccessStatusCode)
 								{
 									s = await response.Content.ReadAsStringAsync();
-									aline2.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, (typeof(System.Data.DataTable)));
+									aline2.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, typeof(System.Data.DataTable));
 								}
 							}
 							if (item["category"].ToString() == "C-Line-A")
@@ -312,7 +312,7 @@ namespace Downtime_Logs_System
 								if (response.IsSuccessStatusCode)
 								{
 									s = await response.Content.ReadAsStringAsync();
-									clinea.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, (typeof(System.Data.DataTable)));
+									clinea.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, typeof(System.Data.DataTable));
 								}
 							}
 							if (item["category"].ToString() == "C-Line-B")
@@ -324,7 +324,7 @@ namespace Downtime_Logs_System
 								if (response.IsSuccessStatusCode)
 								{
 									s = await response.Content.ReadAsStringAsync();
-									clineb.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, (typeof(System.Data.DataTable)));
+									clineb.gridControl.DataSource = (System.Data.DataTable)JsonConvert.DeserializeObject(s, typeof(System.Data.DataTable));
 								}
 							}
 						}

@@ -47,7 +47,7 @@ namespace Downtime_Logs_System
                     string json = await response.Content.ReadAsStringAsync();
                     // A JSON body of "null" yields a null table, and the Rows access below then
                     // throws into the catch.
-                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                     // The tab check guards the filter below, which reads SelectedPage.ControlName.
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
@@ -111,7 +111,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
                         var row = dt.AsEnumerable().Where(x => x["category"].ToString() == tabPaneDataLine.SelectedPage.ControlName);
@@ -164,7 +164,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
 
@@ -218,7 +218,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
                         var row = dt.AsEnumerable().Where(x => x["category"].ToString() == tabPaneDataLine.SelectedPage.ControlName);
@@ -271,7 +271,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
 
@@ -326,7 +326,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
                     {
                         // Branch and role are matched as exact, case-sensitive strings. A branch

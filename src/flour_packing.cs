@@ -1020,7 +1020,7 @@ namespace Downtime_Logs_System
                     var json = await response.Content.ReadAsStringAsync();
 
 
-                    foreach (DataRow row in ((DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)))).Rows)
+                    foreach (DataRow row in ((DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable))).Rows)
                     {
                         comboBoxEditShiftMiller.Properties.Items.Add(row["name"].ToString());
 
