@@ -27,7 +27,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void simpleButtonConfirmRevise_Click(object sender, EventArgs e)
         {
-            IOverlaySplashScreenHandle ovl = null;
+            IOverlaySplashScreenHandle handle = null;
             try
             {
                 // Each flag is true when its mill grid is incomplete: it has a row missing a
@@ -177,10 +177,10 @@ namespace Downtime_Logs_System
                     }
                     if (del == DialogResult.Yes)
                     {
-                        // ovl is set only after confirmation. It stays null when validation fails
+                        // handle is set only after confirmation. It stays null when validation fails
                         // or the user declines, and the finally block passes it to
                         // CloseProgressPanel either way.
-                        ovl = ShowProgressPanel();
+                        handle = ShowProgressPanel();
 
                         foreach (var c in cd)
                         {
@@ -352,7 +352,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovl);
+                CloseProgressPanel(handle);
 
             }
         }

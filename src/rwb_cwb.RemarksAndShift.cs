@@ -15,7 +15,7 @@ namespace Downtime_Logs_System
     {
         public async void addremarks(string stat)
         {
-            IOverlaySplashScreenHandle l = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -123,13 +123,13 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(l);
+                CloseProgressPanel(handle);
             }
         }
 
         private async void barButtonItemRevise_ItemClick(object sender, DevExpress.XtraBars.ItemClickEventArgs e)
         {
-            IOverlaySplashScreenHandle l = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -217,7 +217,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(l);
+                CloseProgressPanel(handle);
             }
         }
 
