@@ -164,18 +164,18 @@ namespace Downtime_Logs_System
                 }
                 else
                 {
-                    DialogResult del;
+                    DialogResult dialog;
                     // On the acknowledged or noted pages the action adds remarks, and on any other
                     // page it revises. The same choice of page decides the branch below.
                     if (tabPaneMill.SelectedPage == tabNavigationPageAck || tabPaneMill.SelectedPage == tabNavigationPageNoted)
                     {
-                        del = XtraMessageBox.Show("Are you sure you want to add remarks?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        dialog = XtraMessageBox.Show("Are you sure you want to add remarks?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     }
                     else
                     {
-                        del = XtraMessageBox.Show("Are you sure you want to revise?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        dialog = XtraMessageBox.Show("Are you sure you want to revise?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     }
-                    if (del == DialogResult.Yes)
+                    if (dialog == DialogResult.Yes)
                     {
                         // handle is set only after confirmation. It stays null when validation fails
                         // or the user declines, and the finally block passes it to

@@ -285,8 +285,8 @@ namespace Downtime_Logs_System
                 // miller chosen.
                 if (!(validatemilla || validatemillb || validatemillc || string.IsNullOrEmpty(comboBoxEditShift.Text) || string.IsNullOrEmpty(comboBoxEditShiftMiller.Text)))
                 {
-                    DialogResult del = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if (del == DialogResult.Yes)
+                    DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    if (dialog == DialogResult.Yes)
                     {
                         handle = ShowProgressPanel();
                         // A success status here means a record for this shift, branch and location

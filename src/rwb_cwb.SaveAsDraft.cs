@@ -50,8 +50,8 @@ namespace Downtime_Logs_System
                 if ((!string.IsNullOrWhiteSpace(comboBoxEditShift.Text)) && (!string.IsNullOrWhiteSpace(comboBoxEditShiftMiller.Text))
                && cd.ToList().Count > 0)
                 {
-                    DialogResult del = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if (del == DialogResult.Yes)
+                    DialogResult dialog = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    if (dialog == DialogResult.Yes)
                     {
                         handle = ShowProgressPanel();
                         // The old draft is removed before any post. A refused delete ends in the
