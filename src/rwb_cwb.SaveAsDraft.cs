@@ -60,16 +60,16 @@ namespace Downtime_Logs_System
 
                         foreach (var c in cd)
                         {
-                            var m = new DowntimeDraft();
-                            m.Category = c.category;
-                            m.CreatedBy = GlobalVariable.userlogin;
-                            m.Location = "RWB/CWB";
-                            m.Shift = comboBoxEditShift.Text;
-                            m.ShiftMiller = comboBoxEditShiftMiller.Text;
-                            m.Status = "DT Draft";
-                            m.TotalDt = c.textEditTD.Text;
-                            m.Branch = GlobalVariable.branch;
-                            response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", m)).EnsureSuccessStatusCode();
+                            var downtimeDraft = new DowntimeDraft();
+                            downtimeDraft.Category = c.category;
+                            downtimeDraft.CreatedBy = GlobalVariable.userlogin;
+                            downtimeDraft.Location = "RWB/CWB";
+                            downtimeDraft.Shift = comboBoxEditShift.Text;
+                            downtimeDraft.ShiftMiller = comboBoxEditShiftMiller.Text;
+                            downtimeDraft.Status = "DT Draft";
+                            downtimeDraft.TotalDt = c.textEditTD.Text;
+                            downtimeDraft.Branch = GlobalVariable.branch;
+                            response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/drafts", downtimeDraft)).EnsureSuccessStatusCode();
 
                             // On a non-success reply this line's rows are not sent, and the
                             // failure is shown by the catch.
@@ -88,41 +88,41 @@ namespace Downtime_Logs_System
                                             // i is a position in the view; GetRowHandle turns it
                                             // into the handle GetRowCellValue expects.
                                             int rowhandle = c.bandedGridView.GetRowHandle(i);
-                                            var m2 = new DowntimeLogsDraft();
+                                            var downtimeLogsDraft = new DowntimeLogsDraft();
                                             // Cell values are expected to be non-null. ToString on
                                             // a null value throws, and anything already posted
                                             // stays saved.
-                                            m2.InvolvedDept = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["involved_dept"]).ToString();
-                                            m2.LogDetails = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["log_details"]).ToString();
-                                            m2.DtId = int.Parse(obj["id"].ToString());
+                                            downtimeLogsDraft.InvolvedDept = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["involved_dept"]).ToString();
+                                            downtimeLogsDraft.LogDetails = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["log_details"]).ToString();
+                                            downtimeLogsDraft.DtId = int.Parse(obj["id"].ToString());
                                             // Blank text keeps the property's current value. Any
                                             // other text must parse as an integer or the save
                                             // stops.
-                                            m2.DurationHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) : m2.DurationHrs;
-                                            m2.DurationMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) : m2.DurationMins;
-                                            m2.Stat = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["stat"]).ToString();
-                                            m2.StdRefHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : m2.StdRefHrs;
-                                            m2.StdRefMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : m2.StdRefMins;
+                                            downtimeLogsDraft.DurationHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["hrs"]).ToString()) : downtimeLogsDraft.DurationHrs;
+                                            downtimeLogsDraft.DurationMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["mins"]).ToString()) : downtimeLogsDraft.DurationMins;
+                                            downtimeLogsDraft.Stat = c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["stat"]).ToString();
+                                            downtimeLogsDraft.StdRefHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_hrs"]).ToString()) : downtimeLogsDraft.StdRefHrs;
+                                            downtimeLogsDraft.StdRefMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["std_ref_mins"]).ToString()) : downtimeLogsDraft.StdRefMins;
                                             // Unlike duration, an excess of 0 is also left unset,
                                             // so only nonzero excess is copied.
-                                            m2.ExcessHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) && int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) != 0 ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) : m2.ExcessHrs;
-                                            m2.ExcessMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) && int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) != 0 ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) : m2.ExcessMins;
+                                            downtimeLogsDraft.ExcessHrs = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) && int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) != 0 ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_hrs"]).ToString()) : downtimeLogsDraft.ExcessHrs;
+                                            downtimeLogsDraft.ExcessMins = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) && int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) != 0 ? int.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["excess_mins"]).ToString()) : downtimeLogsDraft.ExcessMins;
                                             // Only the time of day is kept, so "2:30 PM" gives
                                             // 14:30:00. The parse uses the current culture.
-                                            m2.TimeEnd = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()) ? DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay : m2.TimeEnd;
+                                            downtimeLogsDraft.TimeEnd = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()) ? DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay : downtimeLogsDraft.TimeEnd;
                                             // A blank start falls back to TimeEnd, which is why
                                             // TimeEnd is set first.
-                                            m2.TimeStart = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()) ? (DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay) : m2.TimeEnd;
-                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2)).EnsureSuccessStatusCode();
+                                            downtimeLogsDraft.TimeStart = !string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()) ? (DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay) : downtimeLogsDraft.TimeEnd;
+                                            (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", downtimeLogsDraft)).EnsureSuccessStatusCode();
                                         }
                                     }
                                     else
                                     {
                                         // A line with no rows still gets one log carrying only
                                         // DtId.
-                                        var m2 = new DowntimeLogsDraft();
-                                        m2.DtId = int.Parse(obj["id"].ToString());
-                                        (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", m2)).EnsureSuccessStatusCode();
+                                        var downtimeLogsDraft = new DowntimeLogsDraft();
+                                        downtimeLogsDraft.DtId = int.Parse(obj["id"].ToString());
+                                        (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs/drafts", downtimeLogsDraft)).EnsureSuccessStatusCode();
                                     }
                                 }
                             }
