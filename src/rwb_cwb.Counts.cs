@@ -284,11 +284,11 @@ namespace Downtime_Logs_System
                                 // are "DT Approved 1" give a Plant Manager "For Approve(2)".
                                 if (GlobalVariable.accessright == "Plant Manager")
                                 {
-                                    int draft = dt.AsEnumerable().Where(x => x["status"].ToString() == "DT Approved 1").ToList().Count;
-                                    if (draft > 0)
+                                    int toApprove = dt.AsEnumerable().Where(x => x["status"].ToString() == "DT Approved 1").ToList().Count;
+                                    if (toApprove > 0)
                                     {
                                         // This repeats the filter from the line above, so the
-                                        // caption shows the same number as draft.
+                                        // caption shows the same number as toApprove.
                                         tabNavigationPageApprove.Caption = "For Approve(" + dt.AsEnumerable().Where(x => x["status"].ToString() == "DT Approved 1").ToList().Count + ")";
                                         if (tabPaneMill.SelectedPage != null)
                                         {
@@ -325,8 +325,8 @@ namespace Downtime_Logs_System
                                 }
                                 else if (GlobalVariable.accessright == "Assistant Plant Manager")
                                 {
-                                    int draft = dt.AsEnumerable().Where(x => x["status"].ToString() == "DT Reviewed").ToList().Count;
-                                    if (draft > 0)
+                                    int toApprove = dt.AsEnumerable().Where(x => x["status"].ToString() == "DT Reviewed").ToList().Count;
+                                    if (toApprove > 0)
                                     {
                                         tabNavigationPageApprove.Caption = "For Approve(" + dt.AsEnumerable().Where(x => x["status"].ToString() == "DT Reviewed").ToList().Count + ")";
                                         if (tabPaneMill.SelectedPage != null)
@@ -362,8 +362,8 @@ namespace Downtime_Logs_System
                                 {
                                     // Admin takes every returned row, unfiltered, the same way
                                     // Calamba does below.
-                                    int draft = dt.AsEnumerable().ToList().Count;
-                                    if (draft > 0)
+                                    int toApprove = dt.AsEnumerable().ToList().Count;
+                                    if (toApprove > 0)
                                     {
                                         tabNavigationPageApprove.Caption = "For Approve(" + dt.AsEnumerable().ToList().Count + ")";
                                         if (tabPaneMill.SelectedPage != null)
