@@ -564,8 +564,8 @@ namespace Downtime_Logs_System
                 GlobalVariable.rwb_cwb = this;
                 this.Enabled = false;
                 // Opened with the window's default caption, unlike the stage buttons.
-                downtime_report ds = new downtime_report(this, "RWB/CWB");
-                ds.Show();
+                downtime_report dr = new downtime_report(this, "RWB/CWB");
+                dr.Show();
             }
             catch (Exception ex)
             {
