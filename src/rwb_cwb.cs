@@ -1147,13 +1147,13 @@ namespace Downtime_Logs_System
             // Each comma-separated department becomes its own department= pair. Entries are not
             // trimmed, so "QA, Mill" yields "department=QA&department=%20Mill".
             string[] access_dept = GlobalVariable.access_dept.Split(',');
-            IEnumerable<string> query2 =
+            IEnumerable<string> parameters =
                from d in access_dept
                select string.Format("department={0}", UrlEncode(d));
 
             // The query is built here, before any of the loaders that append it to their requests
             // can run.
-            query = string.Join("&", query2);
+            query = string.Join("&", parameters);
 
             GlobalVariable.rwb_cwb = this;
             // All three create forms are built for every branch; only the page visibility below
