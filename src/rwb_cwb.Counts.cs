@@ -50,7 +50,7 @@ namespace Downtime_Logs_System
                         // If the body deserialises to null, or to a table without a "category"
                         // column, the next lines throw. The exception goes to the catch, and any
                         // caption already set in this call stays set.
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, typeof(DataTable));
                         // Example: rows with categories Mill-A, Mill-A and Mill-C give
                         // "Drafts(3)", "Mill-A(2)" and "Mill-C(1)", and Mill-B is not touched. The
                         // stage caption uses the total row count, so a row whose category is none
@@ -105,7 +105,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string responseBody = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, typeof(DataTable));
                         if (dt.Rows.Count != 0)
                         {
                             tabNavigationPageRevise.Caption = "For Revision(" + dt.Rows.Count + ")";
@@ -146,7 +146,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string responseBody = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, typeof(DataTable));
                         if (dt.Rows.Count != 0)
                         {
                             tabNavigationPageNoted.Caption = "For Noted(" + dt.Rows.Count + ")";
@@ -187,7 +187,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string responseBody = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, typeof(DataTable));
 
                         if (dt.Rows.Count != 0)
                         {
@@ -229,7 +229,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string responseBody = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, (typeof(DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, typeof(DataTable));
                         if (dt.Rows.Count != 0)
                         {
                             tabNavigationPageReview.Caption = "For Review(" + dt.Rows.Count + ")";
@@ -274,7 +274,7 @@ namespace Downtime_Logs_System
                         if (response.IsSuccessStatusCode)
                         {
                             string responseBody = await response.Content.ReadAsStringAsync();
-                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, (typeof(DataTable)));
+                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, typeof(DataTable));
                             if (dt.Rows.Count != 0)
                             {
                                 // At Calaca the approve count depends on the role. A Plant Manager
@@ -417,7 +417,7 @@ namespace Downtime_Logs_System
                         if (response.IsSuccessStatusCode)
                         {
                             string responseBody = await response.Content.ReadAsStringAsync();
-                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, (typeof(DataTable)));
+                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(responseBody, typeof(DataTable));
                             if (dt.Rows.Count != 0)
                             {
                                 tabNavigationPageApprove.Caption = "For Approve(" + dt.Rows.Count + ")";

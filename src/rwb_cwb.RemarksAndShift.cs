@@ -70,7 +70,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 jsons = await response.Content.ReadAsStringAsync();
-                                milla.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, (typeof(DataTable)));
+                                milla.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, typeof(DataTable));
                                 milla.gridBandRemarks.Visible = true;
                                 milla.gridControl.EmbeddedNavigator.Buttons.Append.Visible = false;
                                 milla.gridControl.EmbeddedNavigator.Buttons.Remove.Visible = false;
@@ -89,7 +89,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 jsons = await response.Content.ReadAsStringAsync();
-                                millb.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, (typeof(DataTable)));
+                                millb.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, typeof(DataTable));
                                 millb.gridBandRemarks.Visible = true;
                                 millb.gridControl.EmbeddedNavigator.Buttons.Append.Visible = false;
                                 millb.gridControl.EmbeddedNavigator.Buttons.Remove.Visible = false;
@@ -108,7 +108,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 jsons = await response.Content.ReadAsStringAsync();
-                                millc.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, (typeof(DataTable)));
+                                millc.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, typeof(DataTable));
                                 millc.gridBandRemarks.Visible = true;
                                 millc.gridControl.EmbeddedNavigator.Buttons.Append.Visible = false;
                                 millc.gridControl.EmbeddedNavigator.Buttons.Remove.Visible = false;
@@ -170,7 +170,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 jsons = await response.Content.ReadAsStringAsync();
-                                milla.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, (typeof(DataTable)));
+                                milla.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, typeof(DataTable));
                                 milla.gridBandStatus.Visible = true;
                             }
                         }
@@ -187,7 +187,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 jsons = await response.Content.ReadAsStringAsync();
-                                millb.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, (typeof(DataTable)));
+                                millb.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, typeof(DataTable));
                                 millb.gridBandStatus.Visible = true;
                             }
                         }
@@ -204,7 +204,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 jsons = await response.Content.ReadAsStringAsync();
-                                millc.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, (typeof(DataTable)));
+                                millc.gridControl.DataSource = JsonConvert.DeserializeObject(jsons, typeof(DataTable));
                                 millc.gridBandStatus.Visible = true;
                             }
                         }

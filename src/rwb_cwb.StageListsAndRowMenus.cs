@@ -43,7 +43,7 @@ namespace Downtime_Logs_System
                     // Newtonsoft builds the DataTable columns from the JSON it reads, so each row
                     // needs a "category" field. If that column is missing, the indexer below
                     // throws and the catch reports the error.
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0)
                     {
                         if (tabPaneDataLine.SelectedPage != null)
@@ -287,7 +287,7 @@ namespace Downtime_Logs_System
                                 if (response.IsSuccessStatusCode)
                                 {
                                     json = await response.Content.ReadAsStringAsync();
-                                    milla.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                    milla.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                                 }
                             }
                             if (data["category"].ToString() == "Mill-B")
@@ -298,7 +298,7 @@ namespace Downtime_Logs_System
                                 if (response.IsSuccessStatusCode)
                                 {
                                     json = await response.Content.ReadAsStringAsync();
-                                    millb.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                    millb.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                                 }
                             }
                             if (data["category"].ToString() == "Mill-C")
@@ -309,7 +309,7 @@ namespace Downtime_Logs_System
                                 if (response.IsSuccessStatusCode)
                                 {
                                     json = await response.Content.ReadAsStringAsync();
-                                    millc.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                    millc.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                                 }
                             }
                         }
