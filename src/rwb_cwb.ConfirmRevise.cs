@@ -222,7 +222,7 @@ namespace Downtime_Logs_System
                                     dl.IsDeclined = dl.IsDeclined;
 
 
-                                    var resdl = (await GlobalVariable.httpclient().PutAsJsonAsync<DowntimeLog>("downtime/logs", dl)).EnsureSuccessStatusCode();
+                                    (await GlobalVariable.httpclient().PutAsJsonAsync<DowntimeLog>("downtime/logs", dl)).EnsureSuccessStatusCode();
                                 }
                                 // One history entry is written per mill, after all of its rows
                                 // have been sent.
@@ -231,7 +231,7 @@ namespace Downtime_Logs_System
                                 dh.Branch = GlobalVariable.branch;
                                 dh.Details = "Added Remarks";
                                 dh.Tby = GlobalVariable.userlogin;
-                                var resdh = (await GlobalVariable.httpclient().PostAsJsonAsync<DowntimeHistory>("downtime/history", dh)).EnsureSuccessStatusCode();
+                                (await GlobalVariable.httpclient().PostAsJsonAsync<DowntimeHistory>("downtime/history", dh)).EnsureSuccessStatusCode();
                             }
                             else
                             {
@@ -286,7 +286,7 @@ namespace Downtime_Logs_System
                                                 dl.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                                 dl.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
 
-                                                var res = (await GlobalVariable.httpclient().PostAsJsonAsync<DowntimeLog>("downtime/logs", dl)).EnsureSuccessStatusCode();
+                                                (await GlobalVariable.httpclient().PostAsJsonAsync<DowntimeLog>("downtime/logs", dl)).EnsureSuccessStatusCode();
 
                                             }
                                             else

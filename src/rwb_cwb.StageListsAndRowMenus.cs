@@ -231,12 +231,10 @@ namespace Downtime_Logs_System
 
             try
             {
-                DevExpress.XtraGrid.Views.Grid.GridView gv2 = (DevExpress.XtraGrid.Views.Grid.GridView)gridViewForDrafts;
-
                 // Fetches every draft entry for the focused row's shift in this branch and
                 // location. The mill editors are filled from this result, not from the clicked row
                 // alone.
-                response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + gv2.GetRowCellValue(gv2.FocusedRowHandle, gv2.Columns["shift"])?.ToString() + "&branch=" + GlobalVariable.branch + "&location=RWB/CWB");
+                response = await GlobalVariable.httpclient().GetAsync("downtime/drafts/filter2?shift=" + gridViewForDrafts.GetRowCellValue(gridViewForDrafts.FocusedRowHandle, gridViewForDrafts.Columns["shift"])?.ToString() + "&branch=" + GlobalVariable.branch + "&location=RWB/CWB");
                 if (response.IsSuccessStatusCode)
                 {
                     // The form switches into edit mode and picks the mill tab before the body is
@@ -248,15 +246,15 @@ namespace Downtime_Logs_System
                     // The category cell is read without ?., so a null cell throws and ends in the
                     // error box. A value other than the three mill names keeps the current create
                     // tab.
-                    if (gv2.GetRowCellValue(gv2.FocusedRowHandle, gv2.Columns["category"]).ToString() == "Mill-A")
+                    if (gridViewForDrafts.GetRowCellValue(gridViewForDrafts.FocusedRowHandle, gridViewForDrafts.Columns["category"]).ToString() == "Mill-A")
                     {
                         tabPaneCreate.SelectedPage = tabNavigationPageCreateMillA;
                     }
-                    if (gv2.GetRowCellValue(gv2.FocusedRowHandle, gv2.Columns["category"]).ToString() == "Mill-B")
+                    if (gridViewForDrafts.GetRowCellValue(gridViewForDrafts.FocusedRowHandle, gridViewForDrafts.Columns["category"]).ToString() == "Mill-B")
                     {
                         tabPaneCreate.SelectedPage = tabNavigationPageCreateMillB;
                     }
-                    if (gv2.GetRowCellValue(gv2.FocusedRowHandle, gv2.Columns["category"]).ToString() == "Mill-C")
+                    if (gridViewForDrafts.GetRowCellValue(gridViewForDrafts.FocusedRowHandle, gridViewForDrafts.Columns["category"]).ToString() == "Mill-C")
                     {
                         tabPaneCreate.SelectedPage = tabNavigationPageCreateMillC;
                     }
