@@ -325,7 +325,7 @@ namespace Downtime_Logs_System
                 if (!validatemilla && !validatemillb && !validatemillc && !string.IsNullOrEmpty(comboBoxEditShift.Text)  && !string.IsNullOrEmpty(comboBoxEditShiftMiller.Text))
                 {
                     DialogResult del = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if (del == (DialogResult.Yes))
+                    if (del == DialogResult.Yes)
                     #region Press Yes
                     {
                         // The panel is shown after the confirmation dialog so that it does not

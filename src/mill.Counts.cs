@@ -58,7 +58,7 @@ namespace Downtime_Logs_System
 
                         // Json.NET builds the table from a JSON array of objects. A body of "null"
                         // yields null, and the Rows access below then throws into the catch.
-                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         // An empty array gives a table with no rows and possibly no columns. This
                         // check must therefore come before any row["category"] lookup, which
@@ -120,7 +120,7 @@ namespace Downtime_Logs_System
                     {
                         String json = await response.Content.ReadAsStringAsync();
 
-                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -165,7 +165,7 @@ namespace Downtime_Logs_System
                     {
                         String json = await response.Content.ReadAsStringAsync();
 
-                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -210,7 +210,7 @@ namespace Downtime_Logs_System
                     {
                         String json = await response.Content.ReadAsStringAsync();
 
-                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -254,7 +254,7 @@ namespace Downtime_Logs_System
                     {
                         String json = await response.Content.ReadAsStringAsync();
 
-                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                        DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                         if (dt.Rows.Count > 0)
                         {
@@ -303,7 +303,7 @@ namespace Downtime_Logs_System
                         {
                             String json = await response.Content.ReadAsStringAsync();
 
-                            DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                            DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                             if (dt.Rows.Count > 0)
                             {
@@ -453,7 +453,7 @@ namespace Downtime_Logs_System
                         {
                             String json = await response.Content.ReadAsStringAsync();
 
-                            DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                            DataTable dt = (DataTable)Newtonsoft.Json.JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                             if (dt.Rows.Count > 0)
                             {

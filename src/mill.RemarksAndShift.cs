@@ -96,7 +96,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 json = await response.Content.ReadAsStringAsync();
-                                milla.gridControl.DataSource = JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                milla.gridControl.DataSource = JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                                 milla.gridBandRemarks.Visible = true;
                                 // Append and Remove are hidden because remarks are added to
@@ -120,7 +120,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 json = await response.Content.ReadAsStringAsync();
-                                millb.gridControl.DataSource = JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                millb.gridControl.DataSource = JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                                 millb.gridBandRemarks.Visible = true;
                                 millb.gridControl.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -142,7 +142,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 json = await response.Content.ReadAsStringAsync();
-                                millc.gridControl.DataSource = JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                millc.gridControl.DataSource = JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                                 millc.gridBandRemarks.Visible = true;
                                 millc.gridControl.EmbeddedNavigator.Buttons.Append.Visible = false;
@@ -209,7 +209,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 json = await response.Content.ReadAsStringAsync();
-                                milla.gridControl.DataSource = JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                milla.gridControl.DataSource = JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                                 milla.gridBandStatus.Visible = true;
                             }
@@ -229,7 +229,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 json = await response.Content.ReadAsStringAsync();
-                                millb.gridControl.DataSource = JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                millb.gridControl.DataSource = JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                                 millb.gridBandStatus.Visible = true;
                             }
@@ -249,7 +249,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 json = await response.Content.ReadAsStringAsync();
-                                millc.gridControl.DataSource = JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                millc.gridControl.DataSource = JsonConvert.DeserializeObject(json, typeof(DataTable));
 
                                 millc.gridBandStatus.Visible = true;
                             }

@@ -31,7 +31,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     var json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     // With no rows, or no line page selected, the grid is cleared and the no-data
                     // image shown. A non-success response changes nothing, so the grid keeps its
                     // previous data.
@@ -248,7 +248,7 @@ namespace Downtime_Logs_System
                                 if (response.IsSuccessStatusCode)
                                 {
                                     json = await response.Content.ReadAsStringAsync();
-                                    milla.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                    milla.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                                 }
                             }
                             if (jsonResp["category"].ToString() == "Mill-B")
@@ -258,7 +258,7 @@ namespace Downtime_Logs_System
                                 if (response.IsSuccessStatusCode)
                                 {
                                     json = await response.Content.ReadAsStringAsync();
-                                    millb.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                    millb.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                                 }
                             }
                             if (jsonResp["category"].ToString() == "Mill-C")
@@ -268,7 +268,7 @@ namespace Downtime_Logs_System
                                 if (response.IsSuccessStatusCode)
                                 {
                                     json = await response.Content.ReadAsStringAsync();
-                                    millc.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                                    millc.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                                 }
                             }
                         }

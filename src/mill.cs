@@ -987,7 +987,7 @@ namespace Downtime_Logs_System
 
                     // The body must be a JSON array of objects with a "name" field, or the row lookup
                     // below throws.
-                    DataTable dtprem = (DataTable)JsonConvert.DeserializeObject(strRslt, (typeof(DataTable)));
+                    DataTable dtprem = (DataTable)JsonConvert.DeserializeObject(strRslt, typeof(DataTable));
                     foreach (DataRow drow in dtprem.Rows)
                     {
                         // Names are appended to whatever the combo already holds.
@@ -1249,7 +1249,7 @@ namespace Downtime_Logs_System
 
                     string strRslt = await response.Content.ReadAsStringAsync();
 
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(strRslt, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(strRslt, typeof(DataTable));
                     // Rows are matched on their "category" field against the selected line page's
                     // ControlName. With no line page selected, the result is treated as no data.
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
@@ -1316,7 +1316,7 @@ namespace Downtime_Logs_System
 
                     string strRslt = await response.Content.ReadAsStringAsync();
 
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(strRslt, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(strRslt, typeof(DataTable));
                     // As in retrieve_list, an empty result or no selected line page both count as
                     // no data.
                     if (dt.Rows.Count > 0 && tabPaneDataLine.SelectedPage != null)
