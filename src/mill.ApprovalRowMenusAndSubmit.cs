@@ -38,11 +38,9 @@ namespace Downtime_Logs_System
                     // missing or non-numeric id throws here and is reported by the catch.
                     GlobalVariable.dt_id = int.Parse(gridViewForReview.GetRowCellValue(gridViewForReview.FocusedRowHandle, gridViewForReview.Columns["id"]).ToString());
 
-                    HttpClient httpClient = GlobalVariable.httpclient();
                     // This is a relative path, resolved against the client's base address. For
                     // example, an id of 57 gives "downtime/filter1?id=57".
-                    string dt = "downtime/filter1?id=", fp = gridViewForReview.GetRowCellValue(gridViewForReview.FocusedRowHandle, gridViewForReview.Columns["id"])?.ToString();
-                    response = await httpClient.GetAsync(dt + fp);
+                    response = await GlobalVariable.httpclient().GetAsync("downtime/filter1?id=" + gridViewForReview.GetRowCellValue(gridViewForReview.FocusedRowHandle, gridViewForReview.Columns["id"])?.ToString());
 
                     if (response.IsSuccessStatusCode)
                     {
@@ -105,9 +103,7 @@ namespace Downtime_Logs_System
                     gridViewForApprove.SelectRow(gridViewForApprove.FocusedRowHandle);
                     GlobalVariable.dt_id = int.Parse(gridViewForApprove.GetRowCellValue(gridViewForApprove.FocusedRowHandle, gridViewForApprove.Columns["id"]).ToString());
 
-                    HttpClient httpClient = GlobalVariable.httpclient();
-                    string dt = "downtime/filter1?id=", fp = gridViewForApprove.GetRowCellValue(gridViewForApprove.FocusedRowHandle, gridViewForApprove.Columns["id"])?.ToString();
-                    response = await httpClient.GetAsync(dt + fp);
+                    response = await GlobalVariable.httpclient().GetAsync("downtime/filter1?id=" + gridViewForApprove.GetRowCellValue(gridViewForApprove.FocusedRowHandle, gridViewForApprove.Columns["id"])?.ToString());
 
                     if (response.IsSuccessStatusCode)
                     {
@@ -164,9 +160,7 @@ namespace Downtime_Logs_System
                     gridViewForRevision.SelectRow(gridViewForRevision.FocusedRowHandle);
                     GlobalVariable.dt_id = int.Parse(gridViewForRevision.GetRowCellValue(gridViewForRevision.FocusedRowHandle, gridViewForRevision.Columns["id"]).ToString());
 
-                    HttpClient httpClient = GlobalVariable.httpclient();
-                    string dt = "downtime/filter1?id=", fp = gridViewForRevision.GetRowCellValue(gridViewForRevision.FocusedRowHandle, gridViewForRevision.Columns["id"])?.ToString();
-                    response = await httpClient.GetAsync(dt + fp);
+                    response = await GlobalVariable.httpclient().GetAsync("downtime/filter1?id=" + gridViewForRevision.GetRowCellValue(gridViewForRevision.FocusedRowHandle, gridViewForRevision.Columns["id"])?.ToString());
 
                     if (response.IsSuccessStatusCode)
                     {

@@ -168,11 +168,9 @@ namespace Downtime_Logs_System
                 tableLayoutPanel1.RowStyles[0].SizeType = SizeType.Absolute;
                 simpleButtonCreate.Visible = true;
 
-                DevExpress.XtraGrid.Views.Grid.GridView view = gridViewForRevision;
-
                 // Revision always reads from the revision grid, so the focused row there decides
                 // which log opens.
-                response = await GlobalVariable.httpclient().GetAsync("downtime/filter1?id=" + view.GetRowCellValue(view.FocusedRowHandle, view.Columns["id"])?.ToString());
+                response = await GlobalVariable.httpclient().GetAsync("downtime/filter1?id=" + gridViewForRevision.GetRowCellValue(gridViewForRevision.FocusedRowHandle, gridViewForRevision.Columns["id"])?.ToString());
 
                 if (response.IsSuccessStatusCode)
                 {

@@ -146,15 +146,14 @@ namespace Downtime_Logs_System
             var loadingPanel = ShowProgressPanel();
             try
             {
-                var row = gridViewForDrafts;
                 // True for any nonzero count of selected rows. With none selected, the handler
                 // only shows and closes the progress panel.
-                var selected = Convert.ToBoolean(row.SelectedRowsCount);
+                var selected = Convert.ToBoolean(gridViewForDrafts.SelectedRowsCount);
                 if (selected)
                 {
                     clearall();
-                    row.SelectRow(row.FocusedRowHandle);
-                    response = await GlobalVariable.httpclient().GetAsync(@"downtime/drafts/filter1?id=" + row.GetRowCellValue(row.FocusedRowHandle, row.Columns["id"]));
+                    gridViewForDrafts.SelectRow(gridViewForDrafts.FocusedRowHandle);
+                    response = await GlobalVariable.httpclient().GetAsync(@"downtime/drafts/filter1?id=" + gridViewForDrafts.GetRowCellValue(gridViewForDrafts.FocusedRowHandle, gridViewForDrafts.Columns["id"]));
                     if (response.IsSuccessStatusCode)
                     {
                         // The body is kept in GlobalVariable.json rather than a local, so it
@@ -197,10 +196,9 @@ namespace Downtime_Logs_System
             var loadingPanel = ShowProgressPanel();
             try
             {
-                var row = gridViewForDrafts;
                 // Drafts are fetched by the focused row's shift, not its id. The response can
                 // therefore hold entries for several lines of that shift in this branch.
-                response = await GlobalVariable.httpclient().GetAsync(@"downtime/drafts/filter2?shift=" + row.GetRowCellValue(row.FocusedRowHandle, row.Columns["shift"]) + @"&branch=" + GlobalVariable.branch + @"&location=Mill");
+                response = await GlobalVariable.httpclient().GetAsync(@"downtime/drafts/filter2?shift=" + gridViewForDrafts.GetRowCellValue(gridViewForDrafts.FocusedRowHandle, gridViewForDrafts.Columns["shift"]) + @"&branch=" + GlobalVariable.branch + @"&location=Mill");
                 if (response.IsSuccessStatusCode)
                 {
                     // The layout and button switch to update mode as soon as the request succeeds,
@@ -211,15 +209,15 @@ namespace Downtime_Logs_System
 
                     // Category text other than Mill-A, Mill-B or Mill-C leaves the create tab
                     // unchanged.
-                    if (row.GetRowCellValue(row.FocusedRowHandle, row.Columns["category"]).ToString() == "Mill-A")
+                    if (gridViewForDrafts.GetRowCellValue(gridViewForDrafts.FocusedRowHandle, gridViewForDrafts.Columns["category"]).ToString() == "Mill-A")
                     {
                         tabPaneCreate.SelectedPage = tabNavigationPageCreateMillA;
                     }
-                    if (row.GetRowCellValue(row.FocusedRowHandle, row.Columns["category"]).ToString() == "Mill-B")
+                    if (gridViewForDrafts.GetRowCellValue(gridViewForDrafts.FocusedRowHandle, gridViewForDrafts.Columns["category"]).ToString() == "Mill-B")
                     {
                         tabPaneCreate.SelectedPage = tabNavigationPageCreateMillB;
                     }
-                    if (row.GetRowCellValue(row.FocusedRowHandle, row.Columns["category"]).ToString() == "Mill-C")
+                    if (gridViewForDrafts.GetRowCellValue(gridViewForDrafts.FocusedRowHandle, gridViewForDrafts.Columns["category"]).ToString() == "Mill-C")
                     {
                         tabPaneCreate.SelectedPage = tabNavigationPageCreateMillC;
                     }
@@ -290,16 +288,15 @@ namespace Downtime_Logs_System
             var loadingPanel = ShowProgressPanel();
             try
             {
-                var row = gridViewForNoted;
-                var selected = Convert.ToBoolean(row.SelectedRowsCount);
+                var selected = Convert.ToBoolean(gridViewForNoted.SelectedRowsCount);
                 if (selected)
                 {
                     clearall();
-                    row.SelectRow(row.FocusedRowHandle);
+                    gridViewForNoted.SelectRow(gridViewForNoted.FocusedRowHandle);
                     // A missing or non-integer id throws here. The catch below reports it, and no
                     // request is sent.
-                    GlobalVariable.dt_id = int.Parse(row.GetRowCellValue(row.FocusedRowHandle, row.Columns["id"]).ToString());
-                    response = await GlobalVariable.httpclient().GetAsync(@"downtime/filter1?id=" + row.GetRowCellValue(row.FocusedRowHandle, row.Columns["id"]));
+                    GlobalVariable.dt_id = int.Parse(gridViewForNoted.GetRowCellValue(gridViewForNoted.FocusedRowHandle, gridViewForNoted.Columns["id"]).ToString());
+                    response = await GlobalVariable.httpclient().GetAsync(@"downtime/filter1?id=" + gridViewForNoted.GetRowCellValue(gridViewForNoted.FocusedRowHandle, gridViewForNoted.Columns["id"]));
                     if (response.IsSuccessStatusCode)
                     {
                         var json = await response.Content.ReadAsStringAsync();
@@ -346,14 +343,13 @@ namespace Downtime_Logs_System
             var loadingPanel = ShowProgressPanel();
             try
             {
-                var row = gridViewList;
-                var selected = Convert.ToBoolean(row.SelectedRowsCount);
+                var selected = Convert.ToBoolean(gridViewList.SelectedRowsCount);
                 if (selected)
                 {
                     clearall();
-                    row.SelectRow(row.FocusedRowHandle);
-                    GlobalVariable.dt_id = int.Parse(row.GetRowCellValue(row.FocusedRowHandle, row.Columns["id"]).ToString());
-                    response = await GlobalVariable.httpclient().GetAsync(@"downtime/filter1?id=" + row.GetRowCellValue(row.FocusedRowHandle, row.Columns["id"]));
+                    gridViewList.SelectRow(gridViewList.FocusedRowHandle);
+                    GlobalVariable.dt_id = int.Parse(gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, gridViewList.Columns["id"]).ToString());
+                    response = await GlobalVariable.httpclient().GetAsync(@"downtime/filter1?id=" + gridViewList.GetRowCellValue(gridViewList.FocusedRowHandle, gridViewList.Columns["id"]));
                     if (response.IsSuccessStatusCode)
                     {
                         var json = await response.Content.ReadAsStringAsync();
@@ -523,14 +519,13 @@ namespace Downtime_Logs_System
             var loadingPanel = ShowProgressPanel();
             try
             {
-                var row = gridViewForAck;
-                var selected = Convert.ToBoolean(row.SelectedRowsCount);
+                var selected = Convert.ToBoolean(gridViewForAck.SelectedRowsCount);
                 if (selected)
                 {
                     clearall();
-                    row.SelectRow(row.FocusedRowHandle);
-                    GlobalVariable.dt_id = int.Parse(row.GetRowCellValue(row.FocusedRowHandle, row.Columns["id"]).ToString());
-                    response = await GlobalVariable.httpclient().GetAsync(@"downtime/filter1?id=" + row.GetRowCellValue(row.FocusedRowHandle, row.Columns["id"]));
+                    gridViewForAck.SelectRow(gridViewForAck.FocusedRowHandle);
+                    GlobalVariable.dt_id = int.Parse(gridViewForAck.GetRowCellValue(gridViewForAck.FocusedRowHandle, gridViewForAck.Columns["id"]).ToString());
+                    response = await GlobalVariable.httpclient().GetAsync(@"downtime/filter1?id=" + gridViewForAck.GetRowCellValue(gridViewForAck.FocusedRowHandle, gridViewForAck.Columns["id"]));
                     if (response.IsSuccessStatusCode)
                     {
                         var json = await response.Content.ReadAsStringAsync();
