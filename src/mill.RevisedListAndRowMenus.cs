@@ -417,11 +417,11 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.mill = this;
                 Enabled = false;
-                downtime_report truck = new downtime_report(this, "Mill");
+                downtime_report report = new downtime_report(this, "Mill");
                 // All four report buttons open the same downtime_report with "Mill". Only the
                 // window title tells them apart.
-                truck.Text = "Noted Downtime Logs Report";
-                truck.Show();
+                report.Text = "Noted Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -438,9 +438,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.mill = this;
                 Enabled = false;
-                downtime_report truck = new downtime_report(this, "Mill");
-                truck.Text = "Acknowledge Downtime Logs Report";
-                truck.Show();
+                downtime_report report = new downtime_report(this, "Mill");
+                report.Text = "Acknowledge Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -457,9 +457,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.mill = this;
                 Enabled = false;
-                downtime_report truck = new downtime_report(this, "Mill");
-                truck.Text = "Review Downtime Logs Report";
-                truck.Show();
+                downtime_report report = new downtime_report(this, "Mill");
+                report.Text = "Review Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -476,9 +476,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.mill = this;
                 Enabled = false;
-                downtime_report truck = new downtime_report(this, "Mill");
-                truck.Text = "Approve Downtime Logs Report";
-                truck.Show();
+                downtime_report report = new downtime_report(this, "Mill");
+                report.Text = "Approve Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -499,9 +499,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.mill = this;
                 Enabled = false;
-                downtime_report truck = new downtime_report(this, "Mill");
+                downtime_report report = new downtime_report(this, "Mill");
 
-                truck.Show();
+                report.Show();
             }
             catch (Exception ex)
             {
