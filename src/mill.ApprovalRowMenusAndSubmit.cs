@@ -318,8 +318,8 @@ namespace Downtime_Logs_System
                 // shift miller have text. Any other case falls to the error markers below.
                 if (!validatemilla && !validatemillb && !validatemillc && !string.IsNullOrEmpty(comboBoxEditShift.Text)  && !string.IsNullOrEmpty(comboBoxEditShiftMiller.Text))
                 {
-                    DialogResult del = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if (del == DialogResult.Yes)
+                    DialogResult dialog = DevExpress.XtraEditors.XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    if (dialog == DialogResult.Yes)
                     #region Press Yes
                     {
                         // The panel is shown after the confirmation dialog so that it does not

@@ -151,8 +151,8 @@ namespace Downtime_Logs_System
                     // included, goes to the revise branch.
                     if (tabPaneMill.SelectedPage == tabNavigationPageAck || tabPaneMill.SelectedPage == tabNavigationPageNoted)
                     {
-                        DialogResult del = XtraMessageBox.Show("Are you sure you want to add remarks?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                        if (del == DialogResult.Yes)
+                        DialogResult dialog = XtraMessageBox.Show("Are you sure you want to add remarks?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        if (dialog == DialogResult.Yes)
                         {
                             // The panel is shown only after the user answers Yes. If the user
                             // answers No, or validation fails, handle stays null when the finally
@@ -233,8 +233,8 @@ namespace Downtime_Logs_System
                     }
                     else
                     {
-                        DialogResult del = XtraMessageBox.Show("Are you sure you want to revise?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                        if (del == DialogResult.Yes)
+                        DialogResult dialog = XtraMessageBox.Show("Are you sure you want to revise?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                        if (dialog == DialogResult.Yes)
                         {
                             handle = ShowProgressPanel();
 

@@ -63,8 +63,8 @@ namespace Downtime_Logs_System
                 }
                 else
                 {
-                    DialogResult del = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if (del == DialogResult.Yes)
+                    DialogResult dialog = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    if (dialog == DialogResult.Yes)
                     {
                         Handle = ShowProgressPanel();
                         // Earlier drafts for this shift and branch are deleted before any new
