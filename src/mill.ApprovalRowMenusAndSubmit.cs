@@ -355,7 +355,7 @@ namespace Downtime_Logs_System
 
                                 // Each mill is sent as its own header with status "DT Created".
                                 // TotalDt is taken as text from that mill's total box.
-                                Downtime m = new Downtime()
+                                Downtime downtime = new Downtime()
                                 {
                                     Category = c.category,
                                     CreatedBy = GlobalVariable.userlogin,
@@ -368,7 +368,7 @@ namespace Downtime_Logs_System
                                 };
                                 // The shared response field is overwritten here, so it no longer
                                 // holds the pending-check result.
-                                response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/mill", m)).EnsureSuccessStatusCode();
+                                response = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/mill", downtime)).EnsureSuccessStatusCode();
 
                                 if (response.IsSuccessStatusCode)
                                 {
