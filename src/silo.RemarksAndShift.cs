@@ -23,7 +23,7 @@ namespace Downtime_Logs_System
       /// </summary>
       public  async void addremarks(string stat)
         {
-            var waitind = ShowProgressPanel();
+            var handle = ShowProgressPanel();
             try
             {
                 // Pins the top row to 30 pixels absolute in both the remarks and revision modes.
@@ -102,7 +102,7 @@ namespace Downtime_Logs_System
             {
                 // Runs on success, on non-success status and after an exception, so the progress
                 // panel never stays open.
-                CloseProgressPanel(waitind);
+                CloseProgressPanel(handle);
             }
 
 
@@ -110,7 +110,7 @@ namespace Downtime_Logs_System
 
         private async void barButtonItemRevise_ItemClick(object sender, ItemClickEventArgs e)
         {
-            var waitind = ShowProgressPanel();
+            var handle = ShowProgressPanel();
             try
             {
                 tableLayoutPanel1.RowStyles[0].Height = 30;
@@ -163,7 +163,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(waitind);
+                CloseProgressPanel(handle);
             }
 
         }

@@ -27,7 +27,7 @@ namespace Downtime_Logs_System
         {
             // The panel is shown before the try block, so the finally block always has a handle to
             // close, even when the request or the parsing throws.
-            IOverlaySplashScreenHandle IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -88,7 +88,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
         /// <summary>
@@ -97,7 +97,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewList_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -138,7 +138,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -149,8 +149,8 @@ namespace Downtime_Logs_System
         /// </summary>
         private void barButtonItemLogs_ItemClick(object sender, ItemClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = null;
-            IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = null;
+            handle = ShowProgressPanel();
             try
             {
                 // The form is stored in GlobalVariable.silo before it is disabled. Nothing in
@@ -166,15 +166,15 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
 
         }
 
         private void barButtonItemNoted_ItemClick(object sender, ItemClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = null;
-            IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = null;
+            handle = ShowProgressPanel();
 
             try
             {
@@ -192,14 +192,14 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
 
         private void barButtonItemAcknowledge_ItemClick(object sender, ItemClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = null;
-            IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = null;
+            handle = ShowProgressPanel();
             try
             {
                 GlobalVariable.silo = this;
@@ -214,14 +214,14 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
 
         private void barButtonItemReview_ItemClick(object sender, ItemClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = null;
-            IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = null;
+            handle = ShowProgressPanel();
             try
             {
                 GlobalVariable.silo = this;
@@ -236,14 +236,14 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
 
         private void barButtonItemApprove_ItemClick(object sender, ItemClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = null;
-            IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = null;
+            handle = ShowProgressPanel();
             try
             {
                 GlobalVariable.silo = this;
@@ -258,14 +258,14 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
 
         private void barButtonItemView_ItemClick(object sender, ItemClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = null;
-            IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = null;
+            handle = ShowProgressPanel();
             try
             {
                 GlobalVariable.silo = this;
@@ -280,7 +280,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -290,7 +290,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForAck_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -338,7 +338,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -347,7 +347,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForReview_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -394,7 +394,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -403,7 +403,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForApprove_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -451,7 +451,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -462,7 +462,7 @@ namespace Downtime_Logs_System
         /// </summary>
         private async void gridViewForRevision_RowCellClick(object sender, RowCellClickEventArgs e)
         {
-            IOverlaySplashScreenHandle IosssHandle = ShowProgressPanel();
+            IOverlaySplashScreenHandle handle = ShowProgressPanel();
 
             try
             {
@@ -509,7 +509,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(IosssHandle);
+                CloseProgressPanel(handle);
             }
         }
     }

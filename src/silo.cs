@@ -1122,10 +1122,10 @@ namespace Downtime_Logs_System
         /// </summary>
         public async void retrieve_list()
         {
-            IOverlaySplashScreenHandle ovs = null;
+            IOverlaySplashScreenHandle handle = null;
             try
             {
-                ovs = ShowProgressPanel();
+                handle = ShowProgressPanel();
                 // This runs before the list request and is not awaited by this method.
                 retrieve_notif("List");
 
@@ -1173,7 +1173,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovs);
+                CloseProgressPanel(handle);
             }
 
         }
@@ -1183,10 +1183,10 @@ namespace Downtime_Logs_System
         /// </summary>
         public async void retrieve_drafts()
         {
-            IOverlaySplashScreenHandle ovs = null;
+            IOverlaySplashScreenHandle handle = null;
             try
             {
-                ovs = ShowProgressPanel();
+                handle = ShowProgressPanel();
                 retrieve_notif("Drafts");
 
                 response = await GlobalVariable.httpclient().GetAsync("downtime?stat=Drafts&location=Silo&branch=" + GlobalVariable.branch + "&" + query);
@@ -1227,7 +1227,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovs);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -1237,10 +1237,10 @@ namespace Downtime_Logs_System
         /// </summary>
         public async void retrieve_noted()
         {
-            IOverlaySplashScreenHandle ovs = null;
+            IOverlaySplashScreenHandle handle = null;
             try
             {
-                ovs = ShowProgressPanel();
+                handle = ShowProgressPanel();
                 retrieve_notif("Noted");
                 response = await GlobalVariable.httpclient().GetAsync("downtime?stat=Noted&location=Silo&branch=" + GlobalVariable.branch + "&" + query);
                 if (response.IsSuccessStatusCode)
@@ -1278,7 +1278,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovs);
+                CloseProgressPanel(handle);
             }
         }
 
@@ -1288,10 +1288,10 @@ namespace Downtime_Logs_System
         /// </summary>
         public async void retrieve_acknowledged()
         {
-            IOverlaySplashScreenHandle ovs = null;
+            IOverlaySplashScreenHandle handle = null;
             try
             {
-                ovs = ShowProgressPanel();
+                handle = ShowProgressPanel();
                 retrieve_notif("Acknowledged");
                 response = await GlobalVariable.httpclient().GetAsync("downtime?stat=Acknowledged&location=Silo&branch=" + GlobalVariable.branch + "&" + query);
                 if (response.IsSuccessStatusCode)
@@ -1329,7 +1329,7 @@ namespace Downtime_Logs_System
             }
             finally
             {
-                CloseProgressPanel(ovs);
+                CloseProgressPanel(handle);
             }
         }
     }
