@@ -77,20 +77,20 @@ namespace Downtime_Logs_System
                 dxErrorProvider1.ClearErrors();
                 if (validateslo == false && string.IsNullOrEmpty(comboBoxEditShift.Text) == false && string.IsNullOrEmpty(comboBoxEditShiftMiller.Text) == false)
                 {
-                    DialogResult del;
+                    DialogResult dialog;
                     // The Acknowledged and Noted tabs mean a remarks-only update. The same tab
                     // test at the send step picks which path runs.
                     if (tabPaneSilo.SelectedPage == tabNavigationPageAck || tabPaneSilo.SelectedPage == tabNavigationPageNoted)
                     {
-                        del = XtraMessageBox.Show("Are you sure you want to add remarks?", "",
+                        dialog = XtraMessageBox.Show("Are you sure you want to add remarks?", "",
                             MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     }
                     else
                     {
-                        del = XtraMessageBox.Show("Are you sure you want to revise?", "",
+                        dialog = XtraMessageBox.Show("Are you sure you want to revise?", "",
                             MessageBoxButtons.YesNo, MessageBoxIcon.Question);
                     }
-                    if (del == DialogResult.Yes)
+                    if (dialog == DialogResult.Yes)
                     {
                         // The progress panel opens only after the user confirms, so cancelling
                         // never shows it.

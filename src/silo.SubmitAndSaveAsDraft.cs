@@ -92,8 +92,8 @@ namespace Downtime_Logs_System
                 }
                 else
                 {
-                    DialogResult del = XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if (del == DialogResult.Yes)
+                    DialogResult dialog = XtraMessageBox.Show("Are you sure you want to submit?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    if (dialog == DialogResult.Yes)
                     {
                         // The handle stays null until the panel is shown, and finally passes it on
                         // as is.
@@ -239,8 +239,8 @@ namespace Downtime_Logs_System
                 // missing, while submit only rejects empty text.
                 if (!string.IsNullOrWhiteSpace(comboBoxEditShift.Text) && !string.IsNullOrWhiteSpace(comboBoxEditShiftMiller.Text) && cd.ToList().Count > 0)
                 {
-                    DialogResult del = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-                    if (del == DialogResult.Yes)
+                    DialogResult dialog = XtraMessageBox.Show("Are you sure you want to save as draft?", "", MessageBoxButtons.YesNo, MessageBoxIcon.Question);
+                    if (dialog == DialogResult.Yes)
                     {
                         handle = ShowProgressPanel();
                         // Existing drafts for this shift and branch are deleted before the new
