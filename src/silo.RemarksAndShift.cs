@@ -82,7 +82,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 responseJson = await response.Content.ReadAsStringAsync();
-                                slo.gridControl.DataSource = JsonConvert.DeserializeObject(responseJson, (typeof(DataTable)));
+                                slo.gridControl.DataSource = JsonConvert.DeserializeObject(responseJson, typeof(DataTable));
 
                                 slo.gridBandRemarks.Visible = true;
                                 // Hiding Append and Remove limits the grid to editing remarks on
@@ -150,7 +150,7 @@ namespace Downtime_Logs_System
                             if (response.IsSuccessStatusCode)
                             {
                                 responseJson = await response.Content.ReadAsStringAsync();
-                                slo.gridControl.DataSource = JsonConvert.DeserializeObject(responseJson, (typeof(DataTable)));
+                                slo.gridControl.DataSource = JsonConvert.DeserializeObject(responseJson, typeof(DataTable));
                                 slo.gridBandStatus.Visible = true;
                             }
                         }

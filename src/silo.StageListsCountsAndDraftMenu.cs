@@ -40,7 +40,7 @@ namespace Downtime_Logs_System
                     string json = await response.Content.ReadAsStringAsync();
                     // Json.NET takes each column's type from the first row's value. A body of
                     // "null" yields a null table, so dt.Rows throws and the error box shows it.
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                     if (dt.Rows.Count > 0)
                     {
                         var row = dt.AsEnumerable();
@@ -92,7 +92,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                     // An empty result clears the page and shows the "nodata" image whatever the
                     // branch or role.
                     if (dt.Rows.Count > 0)
@@ -206,7 +206,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0)
                         {
                             // The caption shows the row count only when it is non-zero: 3 rows
@@ -229,7 +229,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0)
                         {
                             tabNavigationPageRevise.Caption = "For Revision(" + dt.Rows.Count.ToString() + ")";
@@ -246,7 +246,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0)
                         {
                             tabNavigationPageNoted.Caption = "For Noted(" + dt.Rows.Count.ToString() + ")";
@@ -263,7 +263,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0)
                         {
                             tabNavigationPageAck.Caption = "For Acknowledge(" + dt.Rows.Count.ToString() + ")";
@@ -280,7 +280,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0)
                         {
                             tabNavigationPageReview.Caption = "For Review(" + dt.Rows.Count.ToString() + ")";
@@ -300,7 +300,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string json = await response.Content.ReadAsStringAsync();
-                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                        DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                         if (dt.Rows.Count > 0)
                         {
                             // These role filters match the ones in retrieve_approved, so in Calaca
@@ -359,7 +359,7 @@ namespace Downtime_Logs_System
                         if (response.IsSuccessStatusCode)
                         {
                             string json = await response.Content.ReadAsStringAsync();
-                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                            DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                             if (dt.Rows.Count > 0)
                             {
                                 // In Calamba the count covers every row the service returned, with
@@ -395,7 +395,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                     if (dt.Rows.Count > 0)
                     {
                         var row = dt.AsEnumerable();
@@ -575,7 +575,7 @@ namespace Downtime_Logs_System
                                     json = await response.Content.ReadAsStringAsync();
                                     // A failed detail request leaves the grid with whatever data
                                     // it already had.
-                                    slo.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, (typeof(System.Data.DataTable)));
+                                    slo.gridControl.DataSource = (DataTable)JsonConvert.DeserializeObject(json, typeof(System.Data.DataTable));
                                 }
                             }
                         }

@@ -912,7 +912,7 @@ namespace Downtime_Logs_System
                 {
                 
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable list = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable list = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     foreach (DataRow dr in list.Rows)
                     {
                         // Items are appended without clearing first, so every call adds the names
@@ -1133,7 +1133,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     // CopyToDataTable throws InvalidOperationException on an empty sequence, so it
                     // is only reached once rows exist.
                     if (dt.Rows.Count > 0)
@@ -1193,7 +1193,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0)
                     {
                         var row = dt.AsEnumerable();
@@ -1246,7 +1246,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0)
                     {
                         var row = dt.AsEnumerable();
@@ -1297,7 +1297,7 @@ namespace Downtime_Logs_System
                 if (response.IsSuccessStatusCode)
                 {
                     string json = await response.Content.ReadAsStringAsync();
-                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, (typeof(DataTable)));
+                    DataTable dt = (DataTable)JsonConvert.DeserializeObject(json, typeof(DataTable));
                     if (dt.Rows.Count > 0)
                     {
                         var row = dt.AsEnumerable();
