@@ -135,7 +135,7 @@ namespace Downtime_Logs_System
                                     // an empty string.
                                     downtimeLog.Remarks = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString()) ? downtimeLog.Remarks : c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString();
                                     downtimeLog.IsDeclined = downtimeLog.IsDeclined;
-                                    HttpResponseMessage response2 = (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", downtimeLog)).EnsureSuccessStatusCode();
+                                    (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", downtimeLog)).EnsureSuccessStatusCode();
                                 }
 
                                 // One history entry is written per create_downtime, after all of
@@ -146,7 +146,7 @@ namespace Downtime_Logs_System
                                 downtimeHistory.Branch = GlobalVariable.branch;
                                 downtimeHistory.Details = "Added Remarks";
                                 downtimeHistory.Tby = GlobalVariable.userlogin;
-                                HttpResponseMessage response3 = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history", downtimeHistory)).EnsureSuccessStatusCode();
+                                (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/history", downtimeHistory)).EnsureSuccessStatusCode();
                             }
                             else
                             {
@@ -199,7 +199,7 @@ namespace Downtime_Logs_System
                                                 downtimeLog.LogRefNo = obj["logRefNo"].ToString();
                                                 downtimeLog.TimeEnd = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["end"]).ToString()).TimeOfDay;
                                                 downtimeLog.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
-                                                HttpResponseMessage response2 = (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", downtimeLog)).EnsureSuccessStatusCode();
+                                                (await GlobalVariable.httpclient().PostAsJsonAsync("downtime/logs", downtimeLog)).EnsureSuccessStatusCode();
                                             }
                                             else
                                             {
@@ -219,7 +219,7 @@ namespace Downtime_Logs_System
                                                 downtimeLog.TimeStart = DateTime.Parse(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["start"]).ToString()).TimeOfDay;
                                                 downtimeLog.Remarks = string.IsNullOrEmpty(c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString()) ? downtimeLog.Remarks : c.bandedGridView.GetRowCellValue(rowhandle, c.bandedGridView.Columns["remarks"]).ToString();
                                                 downtimeLog.IsDeclined = downtimeLog.IsDeclined;
-                                                HttpResponseMessage response2 = (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", downtimeLog)).EnsureSuccessStatusCode();
+                                                (await GlobalVariable.httpclient().PutAsJsonAsync("downtime/logs", downtimeLog)).EnsureSuccessStatusCode();
                                             }
                                         }
                                     }
