@@ -182,9 +182,9 @@ namespace Downtime_Logs_System
                 Enabled = false;
                 // Every workflow action uses the same constructor and arguments. Only the window
                 // title set next tells them apart.
-                downtime_report lh = new downtime_report(this, "Silo");
-                lh.Text = "Noted Downtime Logs Report";
-                lh.Show();
+                downtime_report report = new downtime_report(this, "Silo");
+                report.Text = "Noted Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -204,9 +204,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.silo = this;
                 Enabled = false;
-                downtime_report lh = new downtime_report(this, "Silo");
-                lh.Text = "Acknowledge Downtime Logs Report";
-                lh.Show();
+                downtime_report report = new downtime_report(this, "Silo");
+                report.Text = "Acknowledge Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -226,9 +226,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.silo = this;
                 Enabled = false;
-                downtime_report lh = new downtime_report(this, "Silo");
-                lh.Text = "Review Downtime Logs Report";
-                lh.Show();
+                downtime_report report = new downtime_report(this, "Silo");
+                report.Text = "Review Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -248,9 +248,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.silo = this;
                 Enabled = false;
-                downtime_report lh = new downtime_report(this, "Silo");
-                lh.Text = "Approve Downtime Logs Report";
-                lh.Show();
+                downtime_report report = new downtime_report(this, "Silo");
+                report.Text = "Approve Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -271,8 +271,8 @@ namespace Downtime_Logs_System
                 GlobalVariable.silo = this;
                 Enabled = false;
                 // View keeps the report's default title.
-                downtime_report lh = new downtime_report(this, "Silo");
-                lh.Show();
+                downtime_report report = new downtime_report(this, "Silo");
+                report.Show();
             }
             catch (Exception ex)
             {
