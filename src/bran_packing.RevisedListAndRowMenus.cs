@@ -416,8 +416,8 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.bp = this;
                 this.Enabled = false;
-                log_history frmpf = new log_history("Bran Packing");
-                frmpf.Show();
+                log_history history = new log_history("Bran Packing");
+                history.Show();
             }
             catch (Exception es)
             {
@@ -440,9 +440,9 @@ namespace Downtime_Logs_System
                 this.Enabled = false;
                 // The report handlers differ only in the caption given to downtime_report; the
                 // View handler keeps the form's default caption.
-                downtime_report frmpf = new downtime_report(this, "Bran Packing");
-                frmpf.Text = "Noted Downtime Logs Report";
-                frmpf.Show();
+                downtime_report report = new downtime_report(this, "Bran Packing");
+                report.Text = "Noted Downtime Logs Report";
+                report.Show();
             }
             catch (Exception es)
             {
@@ -463,9 +463,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.bp = this;
                 this.Enabled = false;
-                downtime_report frmpf = new downtime_report(this, "Bran Packing");
-                frmpf.Text = "Acknowledge Downtime Logs Report";
-                frmpf.Show();
+                downtime_report report = new downtime_report(this, "Bran Packing");
+                report.Text = "Acknowledge Downtime Logs Report";
+                report.Show();
             }
             catch (Exception es)
             {
@@ -486,9 +486,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.bp = this;
                 this.Enabled = false;
-                downtime_report frmpf = new downtime_report(this, "Bran Packing");
-                frmpf.Text = "Review Downtime Logs Report";
-                frmpf.Show();
+                downtime_report report = new downtime_report(this, "Bran Packing");
+                report.Text = "Review Downtime Logs Report";
+                report.Show();
             }
             catch (Exception es)
             {
@@ -509,9 +509,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.bp = this;
                 this.Enabled = false;
-                downtime_report frmpf = new downtime_report(this, "Bran Packing");
-                frmpf.Text = "Approve Downtime Logs Report";
-                frmpf.Show();
+                downtime_report report = new downtime_report(this, "Bran Packing");
+                report.Text = "Approve Downtime Logs Report";
+                report.Show();
             }
             catch (Exception es)
             {
@@ -532,8 +532,8 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.bp = this;
                 this.Enabled = false;
-                downtime_report frmpf = new downtime_report(this, "Bran Packing");
-                frmpf.Show();
+                downtime_report report = new downtime_report(this, "Bran Packing");
+                report.Show();
             }
             catch (Exception es)
             {

@@ -23,8 +23,8 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.fp = this;
                 this.Enabled = false;
-                downtime_report frm = new downtime_report(this, "Flour Packing");
-                frm.Show();
+                downtime_report report = new downtime_report(this, "Flour Packing");
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -288,7 +288,6 @@ namespace Downtime_Logs_System
                     }
                     else
                     {
-                        // This warning text is the same as in the review grid handler.
                         XtraMessageBox.Show("Already Revised!", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     }
                 }

@@ -467,11 +467,11 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.rwb_cwb = this;
                 this.Enabled = false;
-                downtime_report dr = new downtime_report(this, "RWB/CWB");
+                downtime_report report = new downtime_report(this, "RWB/CWB");
                 // The caption is the only thing that differs between the stage buttons. Each one
                 // opens the same downtime_report with this form and "RWB/CWB".
-                dr.Text = "Noted Downtime Logs Report";
-                dr.Show();
+                report.Text = "Noted Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -492,9 +492,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.rwb_cwb = this;
                 this.Enabled = false;
-                downtime_report dr = new downtime_report(this, "RWB/CWB");
-                dr.Text = "Acknowledge Downtime Logs Report";
-                dr.Show();
+                downtime_report report = new downtime_report(this, "RWB/CWB");
+                report.Text = "Acknowledge Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -515,9 +515,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.rwb_cwb = this;
                 this.Enabled = false;
-                downtime_report dr = new downtime_report(this, "RWB/CWB");
-                dr.Text = "Review Downtime Logs Report";
-                dr.Show();
+                downtime_report report = new downtime_report(this, "RWB/CWB");
+                report.Text = "Review Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -538,9 +538,9 @@ namespace Downtime_Logs_System
             {
                 GlobalVariable.rwb_cwb = this;
                 this.Enabled = false;
-                downtime_report dr = new downtime_report(this, "RWB/CWB");
-                dr.Text = "Approve Downtime Logs Report";
-                dr.Show();
+                downtime_report report = new downtime_report(this, "RWB/CWB");
+                report.Text = "Approve Downtime Logs Report";
+                report.Show();
             }
             catch (Exception ex)
             {
@@ -562,8 +562,8 @@ namespace Downtime_Logs_System
                 GlobalVariable.rwb_cwb = this;
                 this.Enabled = false;
                 // Opened with the window's default caption, unlike the stage buttons.
-                downtime_report dr = new downtime_report(this, "RWB/CWB");
-                dr.Show();
+                downtime_report report = new downtime_report(this, "RWB/CWB");
+                report.Show();
             }
             catch (Exception ex)
             {
