@@ -405,7 +405,7 @@ namespace Downtime_Logs_System
 					if (response.IsSuccessStatusCode)
 					{
 						string json = await response.Content.ReadAsStringAsync();
-						JObject.Parse(json);
+						JObject obj = JObject.Parse(json);
 						barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
 						barButtonItemNoted.Visibility = BarItemVisibility.Never;
 						barButtonItemAcknowledge.Visibility = BarItemVisibility.Never;

@@ -400,7 +400,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         var json = await response.Content.ReadAsStringAsync();
-                        JObject.Parse(json);
+                        JObject status = JObject.Parse(json);
                         // List rows offer only View and Logs, whatever the record's status.
                         barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                         barButtonItemNoted.Visibility = BarItemVisibility.Never;

@@ -113,7 +113,7 @@ namespace Downtime_Logs_System
                     if (response.IsSuccessStatusCode)
                     {
                         string jsonResponse = await response.Content.ReadAsStringAsync();
-                        JObject.Parse(jsonResponse);
+                        var data = JObject.Parse(jsonResponse);
 
                         barButtonItemModifyDrafts.Visibility = BarItemVisibility.Never;
                         barButtonItemNoted.Visibility = BarItemVisibility.Never;
