@@ -219,6 +219,7 @@ namespace DevExpress.XtraEditors
     {
         private readonly ComboBox box = new ComboBox();
         private readonly RepositoryItemComboBox properties = new RepositoryItemComboBox();
+        private bool clearing;
 
         public ComboBoxEdit()
         {
@@ -226,7 +227,7 @@ namespace DevExpress.XtraEditors
             Host(box);
             Size = new Size(100, 20);
             properties.Changed += SyncItems;
-            box.SelectedIndexChanged += (s, e) => SelectedValueChanged?.Invoke(this, EventArgs.Empty);
+            box.SelectedIndexChanged += (s, e) => { if (!clearing) SelectedValueChanged?.Invoke(this, EventArgs.Empty); };
             box.KeyPress += (s, e) => { if (properties.TextEditStyle != TextEditStyles.Standard) e.Handled = true; };
             box.MouseDown += (s, e) => { if (properties.TextEditStyle != TextEditStyles.Standard && box.Enabled) box.DroppedDown = true; };
         }
@@ -239,7 +240,17 @@ namespace DevExpress.XtraEditors
         public override string Text
         {
             get => box.Text;
-            set => box.Text = value ?? "";
+            set
+            {
+                // A text that matches no item leaves no item chosen, so choosing the old one again is a change.
+                if (box.SelectedIndex >= 0 && box.FindStringExact(value ?? "") < 0)
+                {
+                    clearing = true;
+                    box.SelectedIndex = -1;
+                    clearing = false;
+                }
+                box.Text = value ?? "";
+            }
         }
 
         public object SelectedItem
@@ -248,7 +259,7 @@ namespace DevExpress.XtraEditors
             set
             {
                 if (value != null && box.Items.Contains(value)) box.SelectedItem = value;
-                else box.Text = value?.ToString() ?? "";
+                else Text = value?.ToString();
             }
         }
 

@@ -215,11 +215,16 @@ namespace Downtime_Logs_System.Tests
                     Ui.Until(() => Ui.Messages.Count == 1);
                     Ui.Settle();
                     Assert.Equal("", shift.Text);
-                    shift.SelectedItem = "3rd Shift";
+                    shift.SelectedItem = "2nd Shift";   // the same shift again, after the box was cleared
                     Ui.Until(() => Ui.Messages.Count == 2);
                     Ui.Settle();
                     Assert.Equal("", shift.Text);
+                    shift.SelectedItem = "3rd Shift";
+                    Ui.Until(() => Ui.Messages.Count == 3);
+                    Ui.Settle();
+                    Assert.Equal("", shift.Text);
                     Assert.Equal(new[] { "There's a pending transaction in this shift that needs to be completed first!",
+                        "There's a pending transaction in this shift that needs to be completed first!",
                         "There's already pending drafts in this shift that needs to be submitted first!" }, Ui.Messages);
                 });
             }
