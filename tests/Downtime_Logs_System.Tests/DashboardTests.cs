@@ -211,18 +211,15 @@ namespace Downtime_Logs_System.Tests
                     var dash = Open(key, "admincalaca");
                     Click(dash, "simpleButtonCreate");
                     var shift = Combo(dash, "comboBoxEditShift");
-                    shift.SelectedItem = "2nd Shift";
-                    Ui.Until(() => Ui.Messages.Count == 1);
-                    Ui.Settle();
-                    Assert.Equal("", shift.Text);
-                    shift.SelectedItem = "2nd Shift";   // the same shift again, after the box was cleared
-                    Ui.Until(() => Ui.Messages.Count == 2);
-                    Ui.Settle();
-                    Assert.Equal("", shift.Text);
-                    shift.SelectedItem = "3rd Shift";
-                    Ui.Until(() => Ui.Messages.Count == 3);
-                    Ui.Settle();
-                    Assert.Equal("", shift.Text);
+                    // The open record's shift twice, the second time after the box was cleared.
+                    string[] chosen = { "2nd Shift", "2nd Shift", "3rd Shift" };
+                    for (int i = 0; i < chosen.Length; i++)
+                    {
+                        shift.SelectedItem = chosen[i];
+                        Ui.Until(() => Ui.Messages.Count == i + 1);
+                        Ui.Settle();
+                        Assert.Equal("", shift.Text);
+                    }
                     Assert.Equal(new[] { "There's a pending transaction in this shift that needs to be completed first!",
                         "There's a pending transaction in this shift that needs to be completed first!",
                         "There's already pending drafts in this shift that needs to be submitted first!" }, Ui.Messages);
