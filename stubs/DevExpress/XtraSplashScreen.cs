@@ -64,7 +64,7 @@ namespace DevExpress.XtraSplashScreen
                 open.Remove(h.Owner);
                 if (h.Owner.IsDisposed) return;
                 var label = h.Owner.Controls[OverlayLabelName];
-                if (label != null) { h.Owner.Controls.Remove(label); label.Dispose(); }
+                if (label != null) { h.Owner.Controls.Remove(label); label.Dispose(); label.Font.Dispose(); }
             }
             catch { }
         }
