@@ -30,7 +30,7 @@ namespace Downtime_Logs_System.Tests
 
         public Service()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory;
+            string dir = Path.GetDirectoryName(typeof(Service).Assembly.Location);
             while (!File.Exists(Path.Combine(dir, "Downtime_Logs_System.sln"))) dir = Path.GetDirectoryName(dir);
             var start = new ProcessStartInfo("dotnet", "stubs/dlsapi/bin/Debug/net10.0/dlsapi.dll --urls http://localhost:5080")
             { WorkingDirectory = dir, UseShellExecute = false, RedirectStandardOutput = true };
@@ -148,6 +148,10 @@ namespace Downtime_Logs_System.Tests
                 finally
                 {
                     foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { f.Hide(); f.Dispose(); }
+                    // libgdiplus is not safe across threads: the test's drawing objects are
+                    // finalized now, while this thread draws nothing.
+                    GC.Collect();
+                    GC.WaitForPendingFinalizers();
                     done.Set();
                 }
             });
