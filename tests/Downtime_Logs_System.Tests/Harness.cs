@@ -55,24 +55,54 @@ namespace Downtime_Logs_System.Tests
     }
 
     /// <summary>
+    /// The program's way to the service stand-in: each request finishes after the call that
+    /// starts it has returned, as over a network. On Mono a request to this machine can finish
+    /// inside that call, before the program has done what it does next (such as putting the
+    /// list's grid on its page after the list, empty, took it off).
+    /// </summary>
+    public class Network : DelegatingHandler
+    {
+        static readonly FieldInfo client = typeof(GlobalVariable).GetField("client", BindingFlags.NonPublic | BindingFlags.Static);
+
+        public Network() : base(new HttpClientHandler()) { }
+
+        /// <summary>Makes the handler the program's way to the service.</summary>
+        public static void Connect(Network handler)
+        {
+            client.SetValue(null, new HttpClient(handler) { BaseAddress = Service.Client.BaseAddress });
+        }
+
+        protected sealed override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
+        {
+            // Called on the UI thread, the request is sent once that thread is back in its
+            // message loop.
+            await Task.Yield();
+            return await Answer(request, token);
+        }
+
+        protected virtual Task<HttpResponseMessage> Answer(HttpRequestMessage request, CancellationToken token)
+        {
+            return base.SendAsync(request, token);
+        }
+    }
+
+    /// <summary>
     /// While it lives, the program's requests of one method to one route fail, answered with an
     /// error status or, with none given, unanswered as when the service can't be reached; every
     /// other request reaches the service stand-in.
     /// </summary>
-    public sealed class Fault : DelegatingHandler
+    public sealed class Fault : Network
     {
-        static readonly FieldInfo client = typeof(GlobalVariable).GetField("client", BindingFlags.NonPublic | BindingFlags.Static);
         readonly HttpMethod method;
         readonly string route;
         readonly HttpStatusCode? status;
 
         public Fault(HttpMethod method, string route, HttpStatusCode? status = HttpStatusCode.InternalServerError)
-            : base(new HttpClientHandler())
         {
             this.method = method;
             this.route = route;
             this.status = status;
-            client.SetValue(null, new HttpClient(this) { BaseAddress = Service.Client.BaseAddress });
+            Connect(this);
         }
 
         /// <summary>
@@ -91,18 +121,17 @@ namespace Downtime_Logs_System.Tests
             }
         }
 
-        protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken token)
+        protected override Task<HttpResponseMessage> Answer(HttpRequestMessage request, CancellationToken token)
         {
-            if (request.Method != method || request.RequestUri.AbsolutePath.Trim('/') != route) return base.SendAsync(request, token);
+            if (request.Method != method || request.RequestUri.AbsolutePath.Trim('/') != route) return base.Answer(request, token);
             if (status == null) return Task.FromException<HttpResponseMessage>(new HttpRequestException("No connection could be made to the service"));
             return Task.FromResult(new HttpResponseMessage(status.Value) { RequestMessage = request });
         }
 
         protected override void Dispose(bool disposing)
         {
-            // The program makes itself a plain client again at its next request; requests still
-            // on their way finish through this one.
-            if (disposing) client.SetValue(null, null);
+            // Requests still on their way finish through this one.
+            if (disposing) Connect(new Network());
         }
     }
 
@@ -136,6 +165,7 @@ namespace Downtime_Logs_System.Tests
                     SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
                     Messages.Clear();
                     answers.Clear();
+                    Network.Connect(new Network());
                     if (timer == null)
                     {
                         timer = new System.Windows.Forms.Timer { Interval = 50 };
